@@ -1,0 +1,17 @@
+namespace JalveVex.Reporting.Data
+{
+	public interface IDataSource
+	{
+		DataNavigator GetDataNavigator();
+	}
+
+	public interface IDataSourceManager
+	{
+		/// <summary>
+		/// Results are untyped objects; callers must cast them before use.
+		/// </summary>
+		object GetDataSource(string name);
+		string[] GetKnownDataSourceNames();
+		object[] GetDataSources();
+	}
+}

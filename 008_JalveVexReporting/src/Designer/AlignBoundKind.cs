@@ -1,0 +1,9 @@
+namespace JalveVex.Reporting.Designer
+{
+	public enum AlignBoundKind
+	{
+		Page,
+		Selection,
+		Band,
+	}
+}

@@ -1,0 +1,4 @@
+namespace JalveVex.Reporting.Designer
+{
+	internal delegate void PageOrderEventHandler(object sender,PageOrderEventArgs args);
+}

@@ -1,0 +1,9 @@
+namespace JalveVex.Reporting.Rendering
+{
+	internal enum ExceptionQueryResult
+	{
+		Abort,
+		Ignore,
+		IgnoreAll,
+	}
+}

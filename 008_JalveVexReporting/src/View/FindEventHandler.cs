@@ -1,0 +1,7 @@
+namespace JalveVex.Reporting.View
+{
+	/// <summary>
+	/// Called by find/replace dialogs
+	/// </summary>
+	public delegate void FindEventHandler( object sender, FindEventArgs e );
+}

@@ -1,0 +1,91 @@
+namespace JalveVex.Reporting.View
+{
+	/// <summary>
+	/// Text search flags; matching is case-insensitive by default.
+	/// </summary>
+	public class FindTextOptions
+	{
+		public FindTextOptions()
+		{
+			
+		}
+
+		public bool MatchCase
+		{
+			get
+			{
+				return matchCase;
+			}
+			set
+			{
+				matchCase = value;
+			}
+		}
+
+		bool matchCase = false;
+	}
+
+	/// <summary>
+	/// A search request. Defaults to searching downward from the beginning, with empty text.
+	/// </summary>
+	public class FindTextArgument
+	{
+
+		FindTextOptions options = new FindTextOptions();
+		FindScope findScope = FindScope.FromBegin;
+		FindDirection findDirection = FindDirection.Down;
+		string findText = string.Empty;
+
+		public FindTextArgument()
+		{
+		}
+
+		public FindTextOptions Options
+		{
+			get
+			{
+				return options;
+			}
+			set
+			{
+				options = value;
+			}
+		}
+
+		public FindScope FindScope
+		{
+			get
+			{
+				return findScope;
+			}
+			set
+			{
+				findScope = value;
+			}
+		}
+
+		public FindDirection FindDirection
+		{
+			get
+			{
+				return findDirection;
+			}
+			set
+			{
+				findDirection = value;
+			}
+		}
+
+		public string FindText
+		{
+			get
+			{
+				return findText;
+			}
+			set
+			{
+				findText = value;
+			}
+		}
+	}
+}
