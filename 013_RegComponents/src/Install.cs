@@ -125,12 +125,12 @@ namespace RegComponents
 		
 		static void AddAssembly(XmlElement node, string assemblyName, bool remove)
 		{
-			// Removing a child while enumerating ChildNodes can skip the following sibling, so
-			// only one matching entry per name is reliably removed in a single pass.
-			foreach (XmlNode n in node.ChildNodes)
+			// Children are walked from the last one, so removing an entry skips none.
+			for (int i = node.ChildNodes.Count - 1; i >= 0; i--)
 			{
 				try
 				{
+					XmlNode n = node.ChildNodes[i];
 					XmlElement el = n as XmlElement;
 					if (el != null)
 					{
