@@ -9,7 +9,7 @@ namespace JalveVex.Basics.Drawing
 		private LineDirection lineKind=LineDirection.Slash;
 		
 		/// <summary><para>direction of line</para></summary>
-		[System.ComponentModel.DefaultValueAttribute(LineDirection.Slash)]
+		[Stored(StoredModes.Value), System.ComponentModel.DefaultValueAttribute(LineDirection.Slash)]
 		public LineDirection LineKind{get{return lineKind;}set{lineKind=value;}}
 	
 		public override GraphicsPath CreatePath(System.Drawing.RectangleF rect)

@@ -213,7 +213,7 @@ namespace JalveVex.Basics.Drawing
 		/// <returns>text representation</returns>
 		public override string ToString()
 		{
-			return "{("+Location.ToString()+";"+Size.ToString()+"}";
+			return "{"+Location.ToString()+";"+Size.ToString()+"}";
 		}
 
 		/// <summary>converts System.Drawing.Rectangle to VectorRect</summary>
