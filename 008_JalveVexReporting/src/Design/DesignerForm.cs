@@ -16,7 +16,7 @@ using JalveVex.Basics.Serialization;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.Components.Design;
 using JalveVex.Basics.Drawing.Design;
-using JalveVex.Reporting.View.Design;
+using JalveVex.Reporting.Designer;
 using IContainerControl = JalveVex.Reporting.DOM.IContainerControl;
 using ContainerControl = JalveVex.Reporting.DOM.ContainerControl;
 namespace JalveVex.Reporting.Design
@@ -1465,12 +1465,12 @@ namespace JalveVex.Reporting.Design
 		#region IServiceProvider Members
 
 		/// <summary>
-		/// Only IReportDesignerService and IMeasureUnitService are provided; any other request gets
-		/// null.
+		/// Only IReportDesignerService (both the Design and the Designer one) and IMeasureUnitService
+		/// are provided; any other request gets null.
 		/// </summary>
 		object IServiceProvider.GetService(Type serviceType)
 		{
-			if(serviceType==typeof(IReportDesignerService) || serviceType==typeof(IMeasureUnitService))
+			if(serviceType==typeof(IReportDesignerService) || serviceType==typeof(JalveVex.Reporting.Designer.IReportDesignerService) || serviceType==typeof(IMeasureUnitService))
 			{
 				return this;
 			}
