@@ -1296,6 +1296,8 @@ namespace JalveVex.Reporting.Design
 			Initializator.InitializeAssembly(typeof(ReportControl).Assembly);
 
 			InitControlList();
+			// The canvas starts at zoom 0, which it cannot draw or fit to the page width.
+			viewCanvas.ZoomScale = 1;
 			FillZoomCombo();
 			propertyGrid1.PropertyTabs.AddTabType(typeof(BindingsPropertyTab),PropertyTabScope.Static);
 			UpdateActions();

@@ -4,7 +4,6 @@ namespace JalveVex.Reporting.DOM.Design {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using JalveVex.Reporting.Designer;
-	using JalveVex.Reporting.DataBinding;
 	using JalveVex.Basics;
 	using JalveVex.Basics.Localization;
 	internal class FormattedTextEditorForm : Form {
