@@ -1,6 +1,5 @@
 using System.Collections;
 using JalveVex.Basics;
-using JalveVex.Reporting.Type;
 
 /// <summary>
 /// Two shared static tables. Both are null until assigned.

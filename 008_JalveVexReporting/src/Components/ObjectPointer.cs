@@ -30,7 +30,7 @@ namespace JalveVex.Reporting.Components
 		{
 		}
 
-		[AutoConstructorAttribute(AutoConstructorKind.Parameters)]    
+		[AutoConstructorAttribute(AutoConstructorKind.Special)]    
 		public ObjectPointer([ConstructorParamAttribute("Name")] string name, 
 		                     [ConstructorParamAttribute("Item")] object item)
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using JalveVex.Basics;
-using JalveVex.Basics.Reflection;
 using JalveVex.Basics.Drawing;
 using System.Drawing.Drawing2D;
 using System.Resources;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using JalveVex.Basics;
 using JalveVex.Basics.Drawing;
-using JalveVex.Basics.Rtf;
 using JalveVex.Reporting.DOM.Design;
 using JalveVex.Reporting.Generator;
 using JalveVex.Reporting.Rendering;

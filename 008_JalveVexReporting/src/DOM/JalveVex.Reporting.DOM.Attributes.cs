@@ -4,8 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 
-using JalveVex.Basics.Evaluation;
-using JalveVex.Reporting.Type;
 using JalveVex.Reporting;
 using JalveVex.Reporting.DOM.Design;
 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using JalveVex.Basics;
-using JalveVex.Basics.Reflection;
 using JalveVex.Basics.Drawing;
 using System.Drawing.Drawing2D;
 using System.Resources;

@@ -7,10 +7,8 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using JalveVex.Basics;
 using JalveVex.Basics.Drawing;
-using JalveVex.Basics.Drawing.Printing;
 using JalveVex.Basics.Serialization;
 using JalveVex.Reporting.View;
-using ControlPrintPage=JalveVex.Reporting.DOM.Production;
 
 
 

@@ -7,13 +7,10 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using JalveVex.Basics;
 using JalveVex.Basics.Drawing;
-using JalveVex.Basics.Drawing.Printing;
 using JalveVex.Basics.Text;
-using JalveVex.Basics.Database;
 using JalveVex.Basics.Utils;
 using JalveVex.Reporting.View;
 using JalveVex.Reporting.DOM.Design;
-using ControlPrintPage=JalveVex.Reporting.DOM.Production;
 
 
 

@@ -8,14 +8,12 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms;
 
 using JalveVex.Reporting.Design;
-using JalveVex.Reporting.Type;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.DOM.Design;
 using JalveVex.Reporting.Components;
 
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Drawing.Design;
-using JalveVex.Basics.Evaluation;
 
 
 #endregion

@@ -5,9 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using JalveVex.Basics;
-using JalveVex.Basics.Drawing.Printing;
 using JalveVex.Basics.Utils;
-using JalveVex.Basics.Store;
 
 namespace JalveVex.Reporting.Design
 {

@@ -3,7 +3,6 @@
 using System;
 
 using JalveVex.Reporting.DOM;
-using JalveVex.Reporting.Type.Scripts;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Collections;
 using System.Collections.Specialized;
 using JalveVex.Basics.Utils;
-using JalveVex.Basics.Events;
 using JalveVex.Reporting.DOM;
 
 namespace JalveVex.Reporting.Rendering
