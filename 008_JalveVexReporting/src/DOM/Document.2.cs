@@ -340,6 +340,14 @@ namespace JalveVex.Reporting.DOM
 	#region ReportDataBinding
 	public class ReportDataBinding: Atom
 	{
+		public ReportDataBinding(){}
+
+		public ReportDataBinding(string propertyName, string expression)
+		{
+			this.propertyName=propertyName;
+			this.expression=expression;
+		}
+
 		private string propertyName=string.Empty;
 
 		[Stored(StoredModes.Always), DefaultValue("")]

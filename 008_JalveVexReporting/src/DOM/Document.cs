@@ -328,11 +328,13 @@ namespace JalveVex.Reporting.DOM
 
 		#region Methods
 		/// <summary>
-		/// Requires Engine to be set. Styles are cloned so changes made while rendering leave the
-		/// template's styles untouched. Grid display is switched off for the output.
+		/// Requires Engine to be set. Generate is raised first, then styles are cloned so changes
+		/// made while rendering leave the template's styles untouched. Grid display is switched off
+		/// for the output.
 		/// </summary>
 		public Document RenderInstance()
 		{
+			RaiseGenerate();
             Document prodDocument = new Document();
             prodDocument.Name = Name;
             prodDocument.IsTemplate = false;

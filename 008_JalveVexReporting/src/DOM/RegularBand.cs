@@ -559,7 +559,7 @@ namespace JalveVex.Reporting.DOM
 
         public override void GetScripts(ScriptInfoCollection scripts)
         {
-            // Unlike CrossBand, base scripts are not gathered here.
+            base.GetScripts(scripts);
             if (this.getDataScript != string.Empty)
             {
                 ScriptInfo si = new ScriptInfo();

@@ -152,34 +152,6 @@ namespace JalveVex.Reporting.DOM
 				a.Font=this.Font;
 			}
 		}
-		/// <summary>
-		/// Contains-search; case is ignored by upper-casing both sides, and the concatenation turns
-		/// a null pattern into an empty one, which always matches.
-		/// </summary>
-		public override bool FindText(string pattern, FindTextOptions options)
-		{
-			string txt=""+Text;
-			string p=""+pattern;
-			if(!options.MatchCase)
-			{
-				txt=txt.ToUpper();
-				p=p.ToUpper();
-			}
-			if(txt.IndexOf(p)==-1)
-			{
-				return false;
-			}
-			else
-			{
-				return true;
-			}
-		}
-	}
-	#endregion
-	#region TextBox: textbox control
-	[ToolboxBitmap( typeof(TextBox))]
-	public class TextBox: TextControl
-	{
         #region TextFill: Color of the text
         private FillPattern textFill=null;
 
@@ -224,6 +196,65 @@ namespace JalveVex.Reporting.DOM
 			textFill=null;
 		}
 		#endregion
+        private int angle=0;
+		
+		[ReportBindable]
+		[Stored(StoredModes.Always)]
+		[Category("Appearance"), DefaultValue(0)]
+        public int Angle
+		{
+			get
+			{
+				return angle;
+			}
+			// Only 0, 90, 180 and 270 are accepted; any other value is ignored silently, so the
+			// previous angle stays.
+			set
+			{
+				switch(value)
+				{
+					case 0:
+						break;
+					case 90:
+						break;
+					case 180:
+						break;
+					case 270:
+						break;
+					default:
+						return;
+				}
+				angle=value;
+			}
+		}
+		/// <summary>
+		/// Contains-search; case is ignored by upper-casing both sides, and the concatenation turns
+		/// a null pattern into an empty one, which always matches.
+		/// </summary>
+		public override bool FindText(string pattern, FindTextOptions options)
+		{
+			string txt=""+Text;
+			string p=""+pattern;
+			if(!options.MatchCase)
+			{
+				txt=txt.ToUpper();
+				p=p.ToUpper();
+			}
+			if(txt.IndexOf(p)==-1)
+			{
+				return false;
+			}
+			else
+			{
+				return true;
+			}
+		}
+	}
+	#endregion
+	#region TextBox: textbox control
+	[ToolboxBitmap( typeof(TextBox))]
+	public class TextBox: TextControl
+	{
 		#region CanGrow and CanShrink
 		private bool canGrow=false;
 
@@ -258,38 +289,6 @@ namespace JalveVex.Reporting.DOM
 			}
 		}
 		#endregion
-
-        private int angle=0;
-		
-		[ReportBindable]
-		[Stored(StoredModes.Always)]
-		[Category("Appearance"), DefaultValue(0)]
-        public int Angle
-		{
-			get
-			{
-				return angle;
-			}
-			// Only 0, 90, 180 and 270 are accepted; any other value is ignored silently, so the
-			// previous angle stays.
-			set
-			{
-				switch(value)
-				{
-					case 0:
-						break;
-					case 90:
-						break;
-					case 180:
-						break;
-					case 270:
-						break;
-					default:
-						return;
-				}
-				angle=value;
-			}
-		}
 
         private StringFormat GetStringFormat()
 		{
@@ -427,7 +426,7 @@ namespace JalveVex.Reporting.DOM
 			// If the height of the rectangle is "CanGrow", enlarge it as needed
 			if(this.CanGrow || this.CanShrink)
 			{
-                if (angle == 0 || angle == 180)
+                if (Angle == 0 || Angle == 180)
                 {
                     SizeF curSize = (SizeF)this.ContentRectangle.Size;
                     curSize.Height = 50000f;
@@ -466,7 +465,7 @@ namespace JalveVex.Reporting.DOM
 			TextBox a=production as TextBox;
 			// TextFill is copied only when set explicitly, so a style-derived fill is resolved by
 			// the production control itself.
-			if(this.textFill!=null)
+			if(this.ShouldSerializeTextFill())
 			{
 				a.TextFill=this.TextFill;
 			}

@@ -54,5 +54,12 @@ public class ZipCode : Box {
     painter.SegmentThickness = er.Height / 60;
     painter.PaintString(graphics, ContentRectangle.Location, code);
 	}
+
+  protected override void PopulateProperties(ReportControl production) {
+    base.PopulateProperties(production);
+    ZipCode zipCode = (ZipCode)production;
+    zipCode.Code = code;
+    zipCode.Color = color;
+  }
 }
 }

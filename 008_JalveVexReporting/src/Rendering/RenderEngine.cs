@@ -188,11 +188,11 @@ public class RenderEngine {
 
   /// <summary>
   /// Cancellation is polled: a request takes effect only when rendering code calls this, and it
-  /// surfaces as an exception.
+  /// surfaces as a CancelRenderException.
   /// </summary>
   public void CheckCancel() {
     if (cancelFlag)
-      throw new Exception("Render canceled by user");
+      throw new CancelRenderException("Render canceled by user");
   }
 
 	/// <summary>
