@@ -348,8 +348,8 @@ namespace JalveVex.Reporting.Rendering
 				}
 				CompilerResults results = script.CompileAssemblyFromDom (parameters, scriptDOM);
 
-				// Errors also holds warnings, so a warning alone throws as well.
-				if (results != null && results.Errors.Count > 0)
+				// Errors also holds warnings; only real errors throw.
+				if (results != null && results.Errors.HasErrors)
 				{
 					throw new ScriptException (results);
 				}
