@@ -26,7 +26,7 @@ namespace JalveVex.Reporting.DOM
             {
                 // Local rectangle starting at the origin, since painting is already translated to
                 // the control's location.
-                return new RectangleF(new PointF(0, 0), Size);
+                return new RectangleF(new PointF(0, 0), (SizeF)Size);
             }
         }
         [Stored(StoredModes.Never)]
