@@ -205,7 +205,7 @@ public class RenderEngine {
 		templateDocument = CloneTemplate(template);
 		templateDocument.Engine = this;
     cancelFlag = false;
-		thread = new Thread(new ThreadStart(RenderThread));
+		thread = new Thread(new ThreadStart(InternalRenderDocument));
     thread.Start();
     site.ProgressStart();
 	}
@@ -222,23 +222,6 @@ public class RenderEngine {
     return productionDocument;
 	}
 	
-  /// <summary>
-  /// Worker entry. An exception ends the render and goes to the site instead of ending the
-  /// process; script errors were reported already and a cancel needs no report.
-  /// </summary>
-  void RenderThread() {
-    try {
-      InternalRenderDocument();
-    }
-    catch (ScriptException) {
-    }
-    catch (CancelRenderException) {
-    }
-    catch (Exception e) {
-      site.ShowError(e);
-    }
-  }
-
   //------------------------------Init
   
   void InitState() {
