@@ -20,7 +20,9 @@ namespace JalveVex.Reporting
 		Standard,
 		Web,
 		Academic,
-		Professional
+		Professional,
+		Start,
+		Developer
 	}
 	#endregion
 	#region RegisterKeyAttribute

@@ -13,6 +13,7 @@ using System.CodeDom;
 
 using JalveVex.Basics.Serialization;
 using System.IO;
+using System.Threading;
 
 using System.Windows.Forms.Design; 
 using System.Drawing.Design;
@@ -40,6 +41,8 @@ namespace JalveVex.Reporting.Components
 		private DOM.Document template = new DOM.Document();
 		private bool modalProgressForm = false;
 		private IRenderSite externalRenderSite = null;
+		private SynchronizationContext renderContext = null;
+		private Thread renderThread = null;
 
 		public ReportGenerator(IContainer container)
 		{
@@ -132,11 +135,14 @@ namespace JalveVex.Reporting.Components
 				// The form must exist before StartRender, because the engine's progress callbacks
 				// only act on it when it is set.
 				CreateProgressForm();
+				renderThread = Thread.CurrentThread;
+				renderContext = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
 				engine.StartRender(template);
 			}
-			finally
+			catch
 			{
 				progressForm = null;
+				throw;
 			}
 		}
 
@@ -150,6 +156,7 @@ namespace JalveVex.Reporting.Components
 			}
 
 			externalRenderSite = renderSite;
+			renderContext = null;
 			engine = new RenderEngine(this);
 
 			engine.Objects =  DataSources;
@@ -242,8 +249,22 @@ namespace JalveVex.Reporting.Components
 		private void CreateProgressForm () 
 		{
 			progressForm = new RenderProgressForm ();
-			progressForm = new RenderProgressForm ();
 			progressForm.cancelButton.Click += new EventHandler(this.CancelPrepare);
+		}
+
+		/// <summary>
+		/// While Prepare runs a render, the engine calls the site from its worker thread. Such a
+		/// call is posted, in order, to the thread that called Prepare, which owns the progress
+		/// form and the RenderComplited listeners, and true is returned.
+		/// </summary>
+		bool PostToRenderThread(SendOrPostCallback call)
+		{
+			if (renderContext == null || Thread.CurrentThread == renderThread)
+			{
+				return false;
+			}
+			renderContext.Post(call, null);
+			return true;
 		}
 
 		void IRenderSite.ProgressStart()
@@ -280,6 +301,10 @@ namespace JalveVex.Reporting.Components
 		
 		void IRenderSite.ProgressEnd()
 		{
+			if (PostToRenderThread(delegate { ((IRenderSite)this).ProgressEnd(); }))
+			{
+				return;
+			}
 			if (externalRenderSite == null)
 			{
 				DoProgressEnd();
@@ -302,6 +327,10 @@ namespace JalveVex.Reporting.Components
 
 		void IRenderSite.ShowProgress(string state, string subState)
 		{
+			if (PostToRenderThread(delegate { ((IRenderSite)this).ShowProgress(state, subState); }))
+			{
+				return;
+			}
 			if (externalRenderSite == null)
 			{
 				DoShowProgress(state,subState);
@@ -330,6 +359,10 @@ namespace JalveVex.Reporting.Components
 		/// </summary>
 		void IRenderSite.ShowError(Exception e)
 		{
+			if (PostToRenderThread(delegate { ((IRenderSite)this).ShowError(e); }))
+			{
+				return;
+			}
 			if (externalRenderSite == null)
 			{
 				
@@ -411,6 +444,10 @@ namespace JalveVex.Reporting.Components
 		/// </summary>
 		void IRenderSite.DocumentComplited(DOM.Document document)
 		{
+			if (PostToRenderThread(delegate { ((IRenderSite)this).DocumentComplited(document); }))
+			{
+				return;
+			}
 			this.Document = engine.ProductionDocument;
 			engine = null;
 			OnRenderComplited();

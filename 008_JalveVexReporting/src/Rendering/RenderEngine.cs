@@ -260,7 +260,7 @@ public class RenderEngine {
     site.ShowProgress("Compiling scripts","");	
 		generator.CompileScript();
     }
-    catch(Exception e) {
+    catch(Exception e) when (Thread.CurrentThread != thread) {
     site.ShowError(e);
     throw;
 		}
@@ -284,6 +284,11 @@ public class RenderEngine {
 			}
 			
 			
+    }
+    catch(Exception e) when (Thread.CurrentThread == thread) {
+      // On the worker thread an error, a script error included, is reported here once and ends
+      // the render; it never reaches the top of the thread, which would end the process.
+      site.ShowError(e);
     }
     finally {
     site.ProgressEnd();

@@ -5,7 +5,6 @@
 using System;
 using System.ComponentModel.Design;
 using System.Diagnostics;
-using JalveVex.Reporting.DataMap;
 using JalveVex.Reporting.Design;
 
 using System.Reflection;
@@ -88,7 +87,7 @@ namespace JalveVex.Reporting.Components.Design
 			}
 			// This runs after the dialog closes, so the design host is told about the template
 			// taken back from the form.
-			PropertyDescriptorCollection coll = TypeDescriptor.GetProperties(this);
+			PropertyDescriptorCollection coll = TypeDescriptor.GetProperties(pg);
 			PropertyDescriptor pd = coll.Find ("Template",false);
 				
 			RaiseComponentChanged(pd, pg.Template,pg.Template);
