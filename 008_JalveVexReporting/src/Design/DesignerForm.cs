@@ -1748,7 +1748,7 @@ namespace JalveVex.Reporting.Design
 		private void PasteFromClipboard()
 		{
 			IDataObject dataObject = Clipboard.GetDataObject();
-			String dataS = (String)dataObject.GetData(typeof(String));
+			String dataS = dataObject==null ? null : (String)dataObject.GetData(typeof(String));
 			if(dataS!=null && dataS!=String.Empty)
 			{
 				ReportClipboard rc=null;
