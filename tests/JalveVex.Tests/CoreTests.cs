@@ -1,0 +1,79 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using JalveVex.Reporting.DOM;
+using JalveVex.Reporting.Rendering;
+using Xunit;
+
+namespace JalveVex.Tests
+{
+	public class CoreTests
+	{
+		static Document Render(Document template, IList items, RecordingSite site)
+		{
+			RenderEngine engine = new RenderEngine(site);
+			engine.Objects = new JalveVex.Reporting.Components.ObjectPointerCollection(new string[] { "Items" }, new object[] { items });
+			return engine.RenderDocument(template);
+		}
+
+		static ArrayList Items(int count)
+		{
+			ArrayList items = new ArrayList();
+			for (int i = 1; i <= count; i++)
+				items.Add(new Item("Item" + i, i));
+			return items;
+		}
+
+		[Fact]
+		public void TemplateRendersRowsHeaderAndTotal()
+		{
+			Document doc = Render(ReportTemplates.ItemsReport(), Items(3), new RecordingSite());
+			Assert.Single(doc.Pages);
+			ArrayList texts = ReportTemplates.Texts(doc.Pages[0]);
+			Assert.Equal(new object[] { "Items page 1", "Item1", "1", "Item2", "2", "Item3", "3", "Total 6" }, texts.ToArray());
+		}
+
+		[Fact]
+		public void ScriptErrorReachesTheSite()
+		{
+			Document template = ReportTemplates.ItemsReport();
+			((TextBox)template.ControlByName("Title")).GenerateScript = "Title.Text = NoSuchName;";
+			RecordingSite site = new RecordingSite();
+			RenderEngine engine = new RenderEngine(site);
+			engine.StartRender(template);
+			Assert.True(site.Done.WaitOne(60000));
+			Assert.Null(site.Completed);
+			ScriptException e = Assert.IsType<ScriptException>(Assert.Single(site.Errors.ToArray()));
+			Assert.Contains(e.CompilerResults.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), err => err.ErrorText.Contains("NoSuchName"));
+		}
+
+		[Fact]
+		public void RenderedDocumentSavesAndLoads()
+		{
+			Document doc = Render(ReportTemplates.ItemsReport(), Items(3), new RecordingSite());
+			string file = Path.GetTempFileName();
+			new JalveVex.Basics.Serialization.XmlSerializationManager().Serialize(doc, file);
+			Document back = (Document)new JalveVex.Basics.Serialization.XmlSerializationManager().DeSerialize(file);
+			File.Delete(file);
+			Assert.Equal(doc.Pages.Count, back.Pages.Count);
+			Assert.Equal(ReportTemplates.Texts(doc.Pages[0]).ToArray(), ReportTemplates.Texts(back.Pages[0]).ToArray());
+		}
+
+		[Fact]
+		public void RowsOverflowOntoNextPage()
+		{
+			Document doc = Render(ReportTemplates.ItemsReport(), Items(80), new RecordingSite());
+			Assert.True(doc.Pages.Count >= 2);
+			ArrayList second = ReportTemplates.Texts(doc.Pages[1]);
+			Assert.Equal("Items page 2", second[0]);
+			int rows = 0;
+			foreach (Page p in doc.Pages)
+				foreach (object t in ReportTemplates.Texts(p))
+					if (((string)t).StartsWith("Item") && !((string)t).StartsWith("Items"))
+						rows++;
+			Assert.Equal(80, rows);
+			Assert.Contains("Total 3240", ReportTemplates.Texts(doc.Pages[doc.Pages.Count - 1]).ToArray());
+		}
+	}
+}
