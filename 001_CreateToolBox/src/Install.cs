@@ -109,8 +109,8 @@ namespace CreateToolBox
             try
             {
                 // Items are deleted from the end so that removals do not shift the indexes still
-                // to be visited.
-                for (int i = toolBoxTab.ToolBoxItems.Count - 1; i >= 0; i--)
+                // to be visited; the items collection is indexed from 1.
+                for (int i = toolBoxTab.ToolBoxItems.Count; i >= 1; i--)
                     try { toolBoxTab.ToolBoxItems.Item(i).Delete(); }
                     catch { }
                 toolBoxTab.Delete();
@@ -125,8 +125,7 @@ namespace CreateToolBox
             // falls back to 7.1.
             if (Environment.Version.Major == 2)
                 progID = "VisualStudio.DTE.8.0";
-            Type t = Type.GetTypeFromProgID(progID);
-            return Activator.CreateInstance(t) as EnvDTE.DTE;
+            return Microsoft.VisualBasic.Interaction.CreateObject(progID) as EnvDTE.DTE;
         }
     }
 }
