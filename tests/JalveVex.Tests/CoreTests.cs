@@ -35,6 +35,19 @@ namespace JalveVex.Tests
 		}
 
 		[Fact]
+		public void VisualBasicScriptsRender()
+		{
+			Document template = ReportTemplates.ItemsReport();
+			template.ScriptLanguage = ScriptLanguage.VisualBasicNET;
+			((TextBox)template.ControlByName("Title")).GenerateScript = "Title.Text = \"VB page \" & PageNumber";
+			foreach (string name in new string[] { "NameText", "AmountText", "TotalText" })
+				template.ControlByName(name).DataBindings.Clear();
+			((Detail)template.ControlByName("Detail1")).Aggregates.Clear();
+			Document doc = Render(template, Items(1), new RecordingSite());
+			Assert.Equal("VB page 1", ReportTemplates.Texts(doc.Pages[0])[0]);
+		}
+
+		[Fact]
 		public void ScriptErrorReachesTheSite()
 		{
 			Document template = ReportTemplates.ItemsReport();
