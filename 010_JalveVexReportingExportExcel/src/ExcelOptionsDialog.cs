@@ -83,7 +83,7 @@ namespace JalveVex.Reporting.Export.Excel
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.pageRangeControl = new JalveVex.Reporting.Export.Excel.PageRangeControl();
+			this.pageRangeControl = new PageRangeControl();
 			this.acuracyLabel = new System.Windows.Forms.Label();
 			this.accuracyTextBox = new System.Windows.Forms.TextBox();
 			this.cancelButton = new System.Windows.Forms.Button();
