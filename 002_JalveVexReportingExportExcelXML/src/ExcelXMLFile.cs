@@ -22,8 +22,8 @@ namespace JalveVex.Reporting.Export.ExcelXML
 		public ExcelXMLFile(string title)
 		{
 			this.title = title;
-			// A blank title falls back to a default sheet name; a null title throws here.
-			if (title.Trim() == string.Empty)
+			// A missing or blank title falls back to a default sheet name.
+			if (title == null || title.Trim() == string.Empty)
 				this.title = "sheet1";
 		}
 
@@ -59,7 +59,7 @@ namespace JalveVex.Reporting.Export.ExcelXML
 			switch (lineStyle)
 			{
 				case LineStyle.None:		return "None";
-				case LineStyle.Continuous:	return "Continuous";
+				case LineStyle.Solid:		return "Continuous";
 				case LineStyle.Dash:		return "Dash";
 				case LineStyle.DashDot:		return "DashDot";
 				case LineStyle.DashDotDot:	return "DashDotDot";
@@ -336,7 +336,7 @@ namespace JalveVex.Reporting.Export.ExcelXML
 											{
 												writer.WriteString(s[i]);
 												if (i < s.Length-1)
-													writer.WriteRaw("&#10");
+													writer.WriteRaw("&#10;");
 											}
 										writer.WriteEndElement();
 									}
