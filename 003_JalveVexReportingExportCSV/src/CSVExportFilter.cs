@@ -632,6 +632,11 @@ namespace JalveVex.Reporting.Export.CSV
 			return filter;
 		}
 
+		public override string GetFilterName()
+		{
+			return "CSV export filter";
+		}
+
 		public override string GetFilterFormat()
 		{
 			return "CSV";
@@ -677,6 +682,7 @@ namespace JalveVex.Reporting.Export.CSV
 																  Encoding.UTF7.EncodingName,
 																  Encoding.UTF8.EncodingName});
 			this.filter = filter;
+			this.pageRangeControl.PageRange = filter.PagesRange;
 			this.encodingComboBox.Text  = filter.Encoding.EncodingName;
 			this.separatorTextBox.Text = filter.Separator;
 			if (this.filter.ExportMode == ExportMode.WholeDocument)
