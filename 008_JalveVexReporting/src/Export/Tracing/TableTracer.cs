@@ -36,7 +36,7 @@ namespace JalveVex.Reporting.Export.Tracing
 		private ArrayList bounds = new ArrayList();
 		private float currentY = 0;
 		/// <summary>
-		/// Per row: the list of its cells and the list of their spans.
+		/// Per row: the list of its cells (null for an empty one) and the list of their spans.
 		/// </summary>
 		private ArrayList rows = new ArrayList();
 		private ArrayList spans = new ArrayList();
@@ -108,11 +108,13 @@ namespace JalveVex.Reporting.Export.Tracing
 		}
 
 		/// <summary>
-		/// The cell at the given index within the row (not the column index).
+		/// The cell at the given index within the row (not the column index). An empty cell is a
+		/// new Cell on every call, so its Render flag never carries over.
 		/// </summary>
 		public Cell GetCell(int cell, int row)
 		{
-			return (Cell) ((ArrayList) rows[row])[cell];
+			Cell result = (Cell) ((ArrayList) rows[row])[cell];
+			return result != null ? result : new Cell(null);
 		}
 
 		/// <summary>
@@ -124,14 +126,14 @@ namespace JalveVex.Reporting.Export.Tracing
 		}
 
 		/// <summary>
-		/// Replaces the list's contents with the row's cells.
+		/// Replaces the list's contents with the row's cells, as GetCell gives them.
 		/// </summary>
 		public void GetRowCells(int row, IList list)
 		{
 			list.Clear();
-			foreach (Cell cell in (ArrayList) rows[row])
+			for (int i = 0; i < CountXCells(row); i++)
 			{
-				list.Add(cell);
+				list.Add(GetCell(i, row));
 			}
 		}
 
@@ -219,15 +221,8 @@ namespace JalveVex.Reporting.Export.Tracing
 					while (col + width < columnCount && grid[row, col + width] == cell)
 						width++;
 					int height = 1;
-					if (cell == null)
-					{
-						cell = new Cell(null);
-					}
-					else
-					{
-						while (row + height < rowCount && grid[row + height, col] == cell)
-							height++;
-					}
+					while (cell != null && row + height < rowCount && grid[row + height, col] == cell)
+						height++;
 					rowCells.Add(cell);
 					rowSpans.Add(new Vector(width, height));
 					col += width;
