@@ -11,17 +11,6 @@ namespace JalveVex.Tests
 	/// </summary>
 	static class ExportDocuments
 	{
-		class Site : IRenderSite
-		{
-			public void ProgressStart() { }
-			public void ProgressEnd() { }
-			public void ShowProgress(string state, string subState) { }
-			public void ShowError(Exception e) { }
-			public void DocumentCreated(Document document) { }
-			public void DocumentComplited(Document document) { }
-			public event EventHandler CancelRender { add { } remove { } }
-		}
-
 		/// <summary>
 		/// One template page per array of controls; scripts in C#, since Mono has no VB compiler here.
 		/// </summary>
@@ -36,7 +25,7 @@ namespace JalveVex.Tests
 				foreach (ReportControl control in controls)
 					page.Controls.Add(control);
 			}
-			return new RenderEngine(new Site()).RenderDocument(template);
+			return new RenderEngine(new RecordingSite()).RenderDocument(template);
 		}
 
 		public static T Place<T>(T control, string name, string text, float x, float y, float width, float height) where T : TextControl
