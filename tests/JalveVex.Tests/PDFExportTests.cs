@@ -5,63 +5,52 @@ using System.IO;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Export.PDF;
-using JalveVex.Reporting.Rendering;
 using Xunit;
 
 namespace JalveVex.Tests
 {
 	public class PDFExportTests
 	{
-		class Site : IRenderSite
+		static TextBox Text(string text, Font font, ContentAlignment align, float y)
 		{
-			public void ProgressStart() { }
-			public void ProgressEnd() { }
-			public void ShowProgress(string state, string subState) { }
-			public void ShowError(Exception e) { }
-			public void DocumentCreated(Document document) { }
-			public void DocumentComplited(Document document) { }
-			public event EventHandler CancelRender { add { } remove { } }
-		}
-
-		static T Add<T>(Page page, T control, float x, float y, float width, float height) where T : ReportControl
-		{
-			control.Location = new Vector(x, y);
-			control.Size = new Vector(width, height);
-			page.Controls.Add(control);
-			return control;
-		}
-
-		static JalveVex.Reporting.DOM.TextBox Text(Page page, string text, Font font, ContentAlignment align, float y)
-		{
-			JalveVex.Reporting.DOM.TextBox box = Add(page, new JalveVex.Reporting.DOM.TextBox(), 100, y, 1500, 150);
-			box.Text = text;
+			TextBox box = ExportDocuments.Text("t", text, 100, y, 1500, 150);
 			box.Font = font;
 			box.TextAlign = align;
 			return box;
 		}
 
+		static T Place<T>(T control, float x) where T : ReportControl
+		{
+			control.Location = new Vector(x, 900);
+			control.Size = new Vector(400, 300);
+			return control;
+		}
+
+		static ReportControl[] PageControls(int p)
+		{
+			Box box = Place(new Box(), 100);
+			box.Border = new Border(new BorderLine(LineStyle.Solid, Color.Blue, 6));
+			box.Fill = new SolidFill(Color.LightYellow);
+			Shape shape = Place(new Shape(), 600);
+			shape.ShapeStyle = new EllipseShape();
+			Picture picture = Place(new Picture(), 1100);
+			Bitmap image = new Bitmap(40, 30);
+			using (Graphics g = Graphics.FromImage(image))
+				g.Clear(Color.Red);
+			picture.Image = image;
+			return new ReportControl[]
+			{
+				Text("Title of page " + p, new Font("Times New Roman", 16, FontStyle.Bold), ContentAlignment.MiddleLeft, 200),
+				Text("Centred italic " + p, new Font("Arial", 10, FontStyle.Italic), ContentAlignment.MiddleCenter, 400),
+				Text("Right mono " + p, new Font("Courier New", 10), ContentAlignment.BottomRight, 600),
+				box, shape, picture
+			};
+		}
+
 		[Fact]
 		public void RenderedPagesExportWithTheirTexts()
 		{
-			Document template = new Document();
-			template.ScriptLanguage = ScriptLanguage.CSharp;
-			for (int p = 1; p <= 2; p++)
-			{
-				Page page = new Page();
-				template.Pages.Add(page);
-				Text(page, "Title of page " + p, new Font("Times New Roman", 16, FontStyle.Bold), ContentAlignment.MiddleLeft, 200);
-				Text(page, "Centred italic " + p, new Font("Arial", 10, FontStyle.Italic), ContentAlignment.MiddleCenter, 400);
-				Text(page, "Right mono " + p, new Font("Courier New", 10), ContentAlignment.BottomRight, 600);
-				Box box = Add(page, new Box(), 100, 900, 600, 300);
-				box.Border = new Border(new BorderLine(LineStyle.Solid, Color.Blue, 6));
-				box.Fill = new SolidFill(Color.LightYellow);
-				Add(page, new Shape(), 800, 900, 400, 300).ShapeStyle = new EllipseShape();
-				Bitmap image = new Bitmap(40, 30);
-				using (Graphics g = Graphics.FromImage(image))
-					g.Clear(Color.Red);
-				Add(page, new Picture(), 1300, 900, 400, 300).Image = image;
-			}
-			Document document = new RenderEngine(new Site()).RenderDocument(template);
+			Document document = ExportDocuments.Render(PageControls(1), PageControls(2));
 			Assert.Equal(2, document.Pages.Count);
 
 			string file = Path.Combine(Path.GetTempPath(), "pdf-export-" + Guid.NewGuid().ToString("N") + ".pdf");
