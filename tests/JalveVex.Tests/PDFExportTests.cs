@@ -64,6 +64,14 @@ namespace JalveVex.Tests
 				Assert.Contains("Right mono " + p, text);
 				Assert.DoesNotContain("page " + (3 - p), text);
 			}
+
+			// Only the pages in PagesRange are written.
+			PDFExportFilter filter = new PDFExportFilter();
+			filter.PagesRange = "2";
+			using (FileStream stream = new FileStream(file, FileMode.Create))
+				filter.Export(document, stream);
+			Assert.Contains("Title of page 2", PdfToText(file, 1));
+			Assert.Equal("", PdfToText(file, 2));
 			File.Delete(file);
 		}
 
