@@ -41,5 +41,51 @@ namespace JalveVex.Basics.Drawing
 				blue = 255 ;
 			return Color.FromArgb (red, green, blue) ;
 		}
+
+		// Draws the text as a filled outline whose size is the font's size in the page unit of the
+		// graphics, so text lands in place in every page unit; libgdiplus (Mono) leaves the text of
+		// DrawString unscaled and unmoved in page units other than Pixel.
+		public static void DrawString (Graphics g, string text, Font font, Brush brush, RectangleF layout, StringFormat format)
+		{
+			using (GraphicsPath path = new GraphicsPath ())
+			{
+				path.AddString (text, font.FontFamily, (int)font.Style, EmSize (g, font), layout, format) ;
+				g.FillPath (brush, path) ;
+			}
+		}
+
+		public static void DrawString (Graphics g, string text, Font font, Brush brush, PointF origin, StringFormat format)
+		{
+			using (GraphicsPath path = new GraphicsPath ())
+			{
+				path.AddString (text, font.FontFamily, (int)font.Style, EmSize (g, font), origin, format) ;
+				g.FillPath (brush, path) ;
+			}
+		}
+
+		// The font's em height in the page unit of the graphics.
+		private static float EmSize (Graphics g, Font font)
+		{
+			float unitsPerInch ;
+			switch (g.PageUnit)
+			{
+				case GraphicsUnit.Document :
+					unitsPerInch = 300f ;
+					break ;
+				case GraphicsUnit.Inch :
+					unitsPerInch = 1f ;
+					break ;
+				case GraphicsUnit.Point :
+					unitsPerInch = 72f ;
+					break ;
+				case GraphicsUnit.Millimeter :
+					unitsPerInch = 25.4f ;
+					break ;
+				default :
+					unitsPerInch = g.DpiY ;
+					break ;
+			}
+			return font.SizeInPoints / 72f * unitsPerInch / g.PageScale ;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Text;
 
 namespace JalveVex.Reporting.DOM
@@ -26,7 +27,7 @@ namespace JalveVex.Reporting.DOM
 		{
 			RectangleF rect = ContentRectangle;
 			Brush brush = TextFill != null ? TextFill.CreateBrush(rect) : new SolidBrush(Color.Black);
-			args.Graphics.DrawString(GetFormattedText().ToString(), Font, brush, rect);
+			GraphicsUtils.DrawString(args.Graphics, GetFormattedText().ToString(), Font, brush, rect, StringFormat.GenericDefault);
 			brush.Dispose();
 		}
 

@@ -38,7 +38,7 @@ namespace JalveVex.Reporting.DOM
                 // from the band's own area.
                 g.FillRectangle(new SolidBrush(GetSectionCaptionColor()), 0, -captionHeight, Size.X, captionHeight);
                 g.DrawRectangle(framePen, 0, -captionHeight, Size.X, captionHeight);
-                g.DrawString(GetSectionCaption(), new Font("Arial", 8), Brushes.Black, 0.4F, -captionHeight + 0.02F);
+                GraphicsUtils.DrawString(g, GetSectionCaption(), new Font("Arial", 8), Brushes.Black, new PointF(0.4F, -captionHeight + 0.02F), StringFormat.GenericDefault);
             }
             g.DrawRectangle(framePen, 0, 0, Size.X, Size.Y);
             // Frame and caption are drawn first so the children paint over them.

@@ -31,7 +31,7 @@ namespace JalveVex.Reporting.DOM
 			g.DrawRectangle(pen, -captionWidth, 0f, captionWidth, Size.Y);
 			StringFormat sf = new StringFormat();
 			sf.FormatFlags |= StringFormatFlags.DirectionVertical;
-			g.DrawString(GetSectionCaption(), new Font("Arial", 7), Brushes.Black, -captionWidth + 0.02f, 0f, sf);
+			GraphicsUtils.DrawString(g, GetSectionCaption(), new Font("Arial", 7), Brushes.Black, new PointF(-captionWidth + 0.02f, 0f), sf);
 			g.DrawRectangle(pen, 0, 0, Size.X, Size.Y);
 
 			base.OnPaint(args);

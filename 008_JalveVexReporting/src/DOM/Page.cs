@@ -367,7 +367,7 @@ namespace JalveVex.Reporting.DOM
 			Graphics g = args.Graphics;
 			if (Register.Version == ProductVersion.Trial)
 			{
-				g.DrawString("Report Sharp-Shooter - Unregistered", new Font("Arial", 12), Brushes.Red, 100, 100);
+				GraphicsUtils.DrawString(g, "Report Sharp-Shooter - Unregistered", new Font("Arial", 12), Brushes.Red, new PointF(100, 100), StringFormat.GenericDefault);
 			}
 		}
 		#endregion

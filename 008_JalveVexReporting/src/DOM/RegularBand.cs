@@ -295,7 +295,7 @@ namespace JalveVex.Reporting.DOM
             {
                 g.FillRectangle((Brush)new SolidBrush(GetSectionCaptionColor()), 0, Size.Height - captionHeight, Size.X, captionHeight);
                 g.DrawRectangle(pen, 0, Size.Height - captionHeight, Size.X, captionHeight);
-                g.DrawString("end of " + Name, new Font("Arial", 8), Brushes.Black, 0.4f, Size.Height - captionHeight + 0.02f);
+                GraphicsUtils.DrawString(g, "end of " + Name, new Font("Arial", 8), Brushes.Black, new PointF(0.4f, Size.Height - captionHeight + 0.02f), StringFormat.GenericDefault);
             }
         }
 

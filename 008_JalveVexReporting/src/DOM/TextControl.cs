@@ -407,7 +407,7 @@ namespace JalveVex.Reporting.DOM
 					txt=this.TextFormat.FormatValue(txt);
 				}
 			}
-			g.DrawString(txt, this.Font, b, r1, f);
+			GraphicsUtils.DrawString(g, txt, this.Font, b, r1, f);
 			// The brush is created on each paint, so it is disposed here; the StringFormat is not.
 			b.Dispose();
 			if(Angle!=0)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using JalveVex.Basics.Drawing;
 
 namespace JalveVex.Reporting.Generator
 {
@@ -206,7 +207,7 @@ namespace JalveVex.Reporting.Generator
 						break;
 				}
 				using (Brush text = new SolidBrush(textColor))
-					g.DrawString(label, font, text, labelRect, format);
+					GraphicsUtils.DrawString(g, label, font, text, labelRect, format);
 			}
 
 			// Every symbol is 11 modules wide and the stop symbol 13.
