@@ -57,26 +57,6 @@ namespace JalveVex.Basics.Text
 		}
 
 		/// <summary>
-		/// The fragments with the ascent and descent of each fragment's font, in points; the parts
-		/// of a style left open are taken from baseFont.
-		/// </summary>
-		public FragmentInfo[] GetFragments(Font baseFont)
-		{
-			FragmentInfo[] result = new FragmentInfo[runs.Count];
-			for (int i = 0; i < runs.Count; i++)
-			{
-				Run r = (Run)runs[i];
-				using (Font f = r.Style.CreateFont(baseFont))
-				{
-					float k = f.SizeInPoints / f.FontFamily.GetEmHeight(f.Style);
-					result[i] = new FragmentInfo(r.Style, r.Start, r.Length,
-						f.FontFamily.GetCellAscent(f.Style) * k, f.FontFamily.GetCellDescent(f.Style) * k);
-				}
-			}
-			return result;
-		}
-
-		/// <summary>
 		/// The markup HtmlTextReader reads: font, b, i and u tags around each fragment, "&lt;br&gt;"
 		/// plus "\n" for a line break, entities for the characters markup would change.
 		/// </summary>

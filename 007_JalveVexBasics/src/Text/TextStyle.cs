@@ -60,22 +60,6 @@ namespace JalveVex.Basics.Text
 		}
 
 		/// <summary>
-		/// Builds the font of this style; the parts the style leaves open come from baseFont.
-		/// </summary>
-		public Font CreateFont(Font baseFont)
-		{
-			FontStyle fs = FontStyle.Regular;
-			if (bold)
-				fs |= FontStyle.Bold;
-			if (italic)
-				fs |= FontStyle.Italic;
-			if (underline)
-				fs |= FontStyle.Underline;
-			return new Font(fontName != null ? fontName : baseFont.Name,
-				fontSize > 0 ? fontSize : baseFont.SizeInPoints, fs, GraphicsUnit.Point);
-		}
-
-		/// <summary>
 		/// True when both styles give the same font and colour.
 		/// </summary>
 		public bool SameAs(TextStyle other)
