@@ -80,7 +80,7 @@ namespace JalveVex.Reporting.Export.PDF
 					// The same mark the page paints on screen.
 					if (Register.Version == ProductVersion.Trial)
 					{
-						gfx.DrawString("Report Sharp-Shooter - Unregistered", CreateFont(new Font("Arial", 12)), XBrushes.Red, 100, 100, XStringFormats.TopLeft);
+						gfx.DrawString(Page.TrialMark, CreateFont(new Font("Arial", 12)), XBrushes.Red, 100, 100, XStringFormats.TopLeft);
 					}
 				}
 			}

@@ -361,13 +361,18 @@ namespace JalveVex.Reporting.DOM
 		#endregion
 
 		#region OnPaint
+		/// <summary>
+		/// The mark every page of the trial edition carries.
+		/// </summary>
+		public const string TrialMark = "Report Sharp-Shooter - Unregistered";
+
 		protected override void OnPaint( PaintArguments args )
 		{
 			base.OnPaint (args);
 			Graphics g = args.Graphics;
 			if (Register.Version == ProductVersion.Trial)
 			{
-				GraphicsUtils.DrawString(g, "Report Sharp-Shooter - Unregistered", new Font("Arial", 12), Brushes.Red, new PointF(100, 100), StringFormat.GenericDefault);
+				GraphicsUtils.DrawString(g, TrialMark, new Font("Arial", 12), Brushes.Red, new PointF(100, 100), StringFormat.GenericDefault);
 			}
 		}
 		#endregion
