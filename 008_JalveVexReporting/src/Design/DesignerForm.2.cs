@@ -6,6 +6,7 @@ using JalveVex.Reporting.Data;
 using JalveVex.Reporting.View;
 using JalveVex.Basics.Drawing;
 using IContainerControl = JalveVex.Reporting.DOM.IContainerControl;
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("JalveVex.Tests")]
 namespace JalveVex.Reporting.Design
 {
 	partial class DesignerForm : JalveVex.Reporting.Designer.IReportDesignerService

@@ -1717,7 +1717,7 @@ namespace JalveVex.Reporting.Design
 		/// The selection is stored as serialized XML text. Paste reads any string from the
 		/// clipboard, and text that does not deserialize is reported there.
 		/// </summary>
-		private void CopyToClipboard()
+		internal void CopyToClipboard()
 		{
 			if(!selectionGroup.IsEmpty)
 			{
@@ -1745,7 +1745,7 @@ namespace JalveVex.Reporting.Design
 		/// The paste target is the main selected control when it is a container, otherwise the
 		/// current page. Each pasted control is registered, so clashing names get generated ones.
 		/// </summary>
-		private void PasteFromClipboard()
+		internal void PasteFromClipboard()
 		{
 			IDataObject dataObject = Clipboard.GetDataObject();
 			String dataS = dataObject==null ? null : (String)dataObject.GetData(typeof(String));
