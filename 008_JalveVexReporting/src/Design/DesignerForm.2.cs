@@ -38,7 +38,7 @@ namespace JalveVex.Reporting.Design
 		/// selects it (Ctrl adds it to the selection, a selected one becomes Main) and moves the
 		/// selection, a press on the bare page starts a lasso. Add mode: the press places newObject
 		/// in the container under the point and drags its bottom-right corner. Pan and Zoom modes
-		/// remember the press for the drag.
+		/// remember the press for the drag. The canvas repaints, so the handles follow the selection.
 		/// </summary>
 		internal void CanvasMouseDown(Point point, Keys modifiers)
 		{
@@ -117,6 +117,7 @@ namespace JalveVex.Reporting.Design
 					break;
 				}
 			}
+			viewCanvas.Invalidate();
 		}
 
 		/// <summary>
