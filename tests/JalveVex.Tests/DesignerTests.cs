@@ -1,16 +1,38 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.Design;
 using JalveVex.Reporting.DOM;
+using JalveVex.Reporting.DOM.Design;
 using JalveVex.Reporting.View;
 using Xunit;
 using TextBox = JalveVex.Reporting.DOM.TextBox;
 
 namespace JalveVex.Tests
 {
+	/// <summary>
+	/// What the property grid hands an editor: the edited instance, a dialog service that fills the
+	/// dialog in, and the designer form's services for everything else.
+	/// </summary>
+	class EditorHost : ITypeDescriptorContext, IWindowsFormsEditorService
+	{
+		public IServiceProvider Designer;
+		public Func<Form, DialogResult> Dialog;
+		public object Instance { get; set; }
+		public PropertyDescriptor PropertyDescriptor { get; set; }
+		public IContainer Container { get { return null; } }
+		public object GetService(Type t) { return t == typeof(IWindowsFormsEditorService) ? this : Designer.GetService(t); }
+		public DialogResult ShowDialog(Form f) { return Dialog(f); }
+		public void DropDownControl(Control c) { }
+		public void CloseDropDown() { }
+		public bool OnComponentChanging() { return true; }
+		public void OnComponentChanged() { }
+	}
+
 	/// <summary>The old designer form driven by its mouse and edit methods.</summary>
 	public class DesignerTests
 	{
@@ -133,6 +155,29 @@ namespace JalveVex.Tests
 				Assert.Equal(1, page.Controls.IndexOf(text));
 				form.SelectionMoveBackward();
 				Assert.Equal(0, page.Controls.IndexOf(text));
+			}
+		}
+
+		[Fact]
+		public void TextEditorsAndTheBindingsTabWriteBackThroughTheFormsService()
+		{
+			using (DesignerForm form = Open())
+			{
+				form.CanvasMouseDown(Center(form, text), Keys.None);
+				EditorHost host = new EditorHost();
+				host.Designer = form;
+				host.Instance = text;
+				host.PropertyDescriptor = TypeDescriptor.GetProperties(text)["Text"];
+				host.Dialog = f => { ((FormattedTextEditorForm)f).FormattedText = " <b>bold</b> "; return DialogResult.OK; };
+				Assert.Equal("<b>bold</b>", new FormattedTextEditor().EditValue(host, host, "old"));
+				host.Dialog = f => { ((RichTextEditorForm)f).textBox.Text = "rich"; return DialogResult.OK; };
+				Assert.Contains("rich", (string)new RichTextEditor().EditValue(host, host, @"{\rtf1 old}"));
+
+				PropertyDescriptor value = new BindingsPropertyTab().GetProperties(host, text, null)["Value"];
+				value.SetValue(text, "Items.Name");
+				Assert.Equal("Items.Name", text.DataBindings.FindBinding("Value").Expression);
+				value.SetValue(text, "");
+				Assert.Null(text.DataBindings.FindBinding("Value"));
 			}
 		}
 	}
