@@ -61,16 +61,18 @@ namespace JalveVex.Reporting.Export.Html
 		}
 
 		/// <summary>
-		/// Document units (1/300 inch) to points: 300 units make 72pt.
+		/// Document units (1/300 inch) to CSS pixels (1/96 inch): 300 units make 96px. Pixels,
+		/// since browsers read the table's width and height attributes as pixels whatever
+		/// unit follows the number.
 		/// </summary>
 		public float Scale
 		{
-			get { return 0.24f; }
+			get { return 0.32f; }
 		}
 
 		public string Units
 		{
-			get { return "pt"; }
+			get { return "px"; }
 		}
 
 		public bool SupportImages
@@ -79,7 +81,7 @@ namespace JalveVex.Reporting.Export.Html
 		}
 
 		/// <summary>
-		/// Scales to points and rounds to 8 decimals: 100 becomes "24pt".
+		/// Scales to pixels and rounds to 8 decimals: 100 becomes "32px".
 		/// </summary>
 		public string FormatUnits(float value)
 		{

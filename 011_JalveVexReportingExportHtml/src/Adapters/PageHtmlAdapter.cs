@@ -22,6 +22,9 @@ namespace JalveVex.Reporting.Export.Html.Adapters {
 			Context.Writer.AddStyleAttribute(
 				System.Web.UI.HtmlTextWriterStyle.BorderWidth, "1");
 			Context.Writer.AddStyleAttribute("page-break-after", "always");
+			// Block and relative, so the absolutely placed controls go inside their own page.
+			Context.Writer.AddStyleAttribute("display", "block");
+			Context.Writer.AddStyleAttribute("position", "relative");
 		}
 
 		/// <summary>
