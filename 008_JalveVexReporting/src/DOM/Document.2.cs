@@ -27,6 +27,11 @@ namespace JalveVex.Reporting.DOM
     {
         public Margins() {}
 
+		/// <summary>
+		/// All four margins zero; shared, so it is not to be changed.
+		/// </summary>
+		public static readonly Margins Empty=new Margins();
+
 		public Margins(float top, float bottom, float left, float right)
 		{
 			this.top = top;

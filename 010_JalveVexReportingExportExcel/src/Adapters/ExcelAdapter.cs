@@ -1,5 +1,6 @@
 using Color=System.Drawing.Color;
 using JalveVex.Basics;
+using JalveVex.Reporting.Export.Excel.Internal;
 using JalveVex.Reporting.DOM;
 
 namespace JalveVex.Reporting.Export.Excel.Adapters
@@ -10,22 +11,10 @@ namespace JalveVex.Reporting.Export.Excel.Adapters
 	/// </summary>
 	public abstract class ExcelAdapter
 	{
-		#region Property - Control
-
-		ReportControl control;
-
-		public ReportControl Control
-		{
-			get{return control;}
-		}
-
-		#endregion
-
-		public ExcelAdapter(ReportControl control)
-		{
-			this.control = control;
-		}
-
-		public abstract void Render(ExcelFile file);
+		/// <summary>
+		/// Writes the control into the area that starts at row and col (1-based) and spans height
+		/// rows and width columns.
+		/// </summary>
+		public abstract void Render(ExcelSheet sheet, int row, int col, int height, int width, ReportControl control);
 	}
 }

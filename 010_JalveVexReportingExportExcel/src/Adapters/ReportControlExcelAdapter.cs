@@ -1,3 +1,5 @@
+using JalveVex.Reporting.Export.Excel.Internal;
+
 namespace JalveVex.Reporting.Export.Excel.Adapters
 {
 	/// <summary>
@@ -6,11 +8,7 @@ namespace JalveVex.Reporting.Export.Excel.Adapters
 	/// </summary>
 	public class ReportControlExcelAdapter:ExcelAdapter
 	{
-		public ReportControlExcelAdapter(DOM.ReportControl control) : base(control)
-		{
-		}
-
-		public override void Render(ExcelFile file)
+		public override void Render(ExcelSheet sheet, int row, int col, int height, int width, DOM.ReportControl control)
 		{
 		}
 	}
