@@ -131,16 +131,19 @@ namespace JalveVex.Reporting.Export.Excel.Internal
         {
             FontRecord fr = null;
 
+            // A font missing on the machine takes its substitute's name, so two of these can be
+            // equal; each still takes its place in the list.
+
             fr = new FontRecord(new Font("Arial", 8f), GetColorIndex(Color.Black));
-            hashFonts.Add(fr, fonts.Add(fr));
+            hashFonts[fr] = fonts.Add(fr);
             fr = new FontRecord(new Font("Arial", 10f), GetColorIndex(Color.Black));
-            hashFonts.Add(fr, fonts.Add(fr));
+            hashFonts[fr] = fonts.Add(fr);
             fr = new FontRecord(new Font("Arial", 12f), GetColorIndex(Color.Black));
-            hashFonts.Add(fr, fonts.Add(fr));
+            hashFonts[fr] = fonts.Add(fr);
             fr = new FontRecord(new Font("MS Sans Serif", 10f), GetColorIndex(Color.Black));
-            hashFonts.Add(fr, fonts.Add(fr));
+            hashFonts[fr] = fonts.Add(fr);
             fr = new FontRecord(new Font("MS Sans Serif", 12f), GetColorIndex(Color.Black));
-            hashFonts.Add(fr, fonts.Add(fr));
+            hashFonts[fr] = fonts.Add(fr);
             
             formats.Add(new ExtendetFormatStyleRecord(0, 0));
             formats.Add(new ExtendetFormatStyleRecord(1, 0));

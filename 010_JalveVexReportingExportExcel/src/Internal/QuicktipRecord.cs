@@ -32,7 +32,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 
     public override int Length
     {
-      get { return 10 + tooltip.Length * 2; }
+      get { return 16 + tooltip.Length * 2; }
     }
 
     protected override void WriteRecord(System.IO.BinaryWriter writer)
