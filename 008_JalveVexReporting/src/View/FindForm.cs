@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 namespace JalveVex.Reporting.View
 {
-	delegate void FindEventHandler (object sender, FindEventArgs e);
-	
 	/// <summary>
 	/// Find dialog. Closing only hides it, so one instance keeps its typed-text history across
 	/// uses.

@@ -1071,7 +1071,7 @@ namespace JalveVex.Reporting.View
 			{
 				int way=1;
 				if(e.FindTextArgument.FindDirection == FindDirection.Up) way=-1;
-				if(e.FindTextArgument.FindScope == FindScope.AllDocument)
+				if(e.FindTextArgument.FindScope == FindScope.FromBegin)
 				{
 					if(e.FindTextArgument.FindDirection == FindDirection.Up)
 					{

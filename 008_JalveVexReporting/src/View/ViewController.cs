@@ -10,7 +10,7 @@ namespace JalveVex.Reporting.View {
 	/// Base for document views. It maps page and screen coordinates and handles zoom, paging and
 	/// scrolling. Repaint requests are batched through BeginUpdate and EndUpdate.
 	/// </summary>
-	internal abstract class ViewController {
+	public abstract class ViewController {
 		public event EventHandler NeedInvalidate;
 
 		public const int MinMargin = 4;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Drawing.Imaging;
+using System.Windows.Forms;
 
 using JalveVex.Reporting.DOM;
 
@@ -7,6 +8,16 @@ namespace JalveVex.Reporting.Export.Graph {
 public abstract class ImageExportFilter : ExportFilter {
 
   protected abstract void ExportPage(Page page,string fileName);
+
+  /// <summary>
+  /// The first use of any image filter offers all four image formats for export.
+  /// </summary>
+  static ImageExportFilter() {
+		ExportFilters.Add(BitmapExportFilterFactory.Factory);
+		ExportFilters.Add(GifExportFilterFactory.Factory);
+		ExportFilters.Add(JpgExportFilterFactory.Factory);
+		ExportFilters.Add(EmfExportFilterFactory.Factory);
+  }
 
   public ImageExportFilter() {
   }
@@ -16,10 +27,9 @@ public abstract class ImageExportFilter : ExportFilter {
 		// Each page goes to its own file named base_N.ext, counting from 1; a document with no
 		// pages writes no files.
 		foreach (Page page in document.Pages)  {
-			// Only the bare file name is kept, so the directory and extension passed in are
-			// dropped.
-			string fname = Path.GetFileNameWithoutExtension(fileName)+
-				"_"+(pageCounter++).ToString()+"."+GetFilterFileExtension();
+			// The page files go into the folder of the name passed in; its extension is dropped.
+			string fname = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(fileName)), Path.GetFileNameWithoutExtension(fileName)+
+				"_"+(pageCounter++).ToString()+"."+GetFilterFileExtension());
 			ExportPage(page,fname);
 		}
 	}
@@ -31,7 +41,8 @@ public abstract class ImageExportFilter : ExportFilter {
 		DoExport(document,fileName);
 	}
 
-	public override void ShowDialog() {
+	public override DialogResult ShowDialog() {
+		return DialogResult.OK;
 	}
 }
 }

@@ -14,7 +14,7 @@ public abstract class VectorImageExportFilter : ImageExportFilter {
 
   protected override void ExportPage(Page page,string fileName) {
 	  
-	  TextBox tb = new TextBox();
+	  System.Windows.Forms.TextBox tb = new System.Windows.Forms.TextBox();
     // A temporary control supplies the reference device context the metafile is recorded against.
     Graphics tg = tb.CreateGraphics();
     IntPtr hdc = tg.GetHdc();

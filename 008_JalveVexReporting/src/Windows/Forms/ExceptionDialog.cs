@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using JalveVex.Reporting.Rendering;
-using RS = JalveVex.Reporting.Rendering.RenderingSharedStrings;
 namespace JalveVex.Reporting.Windows.Forms
 {
 	internal class ExceptionDialog : System.Windows.Forms.Form
