@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Drawing2D;
 
-using JalveVex.Reporting.Type;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.Design;
 using JalveVex.Reporting.DOM;
