@@ -164,6 +164,7 @@ namespace JalveVex.Reporting.View
 			this.viewCanvas1.Size = new System.Drawing.Size(468, 251);
 			this.viewCanvas1.TabIndex = 0;
 			this.viewCanvas1.Text = "viewCanvas1";
+			this.viewCanvas1.ZoomScale = 1F;
 			this.viewCanvas1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.viewCanvas1_KeyDown);
 			this.viewCanvas1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.viewCanvas1_MouseUp);
 			this.viewCanvas1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.viewCanvas1_MouseMove);

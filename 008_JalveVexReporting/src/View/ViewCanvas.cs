@@ -8,7 +8,6 @@ using System.Windows.Forms.Design;
 using System.Drawing.Drawing2D;
 
 using JalveVex.Reporting.Components;
-using JalveVex.Reporting.Design;
 using JalveVex.Reporting.DOM;
 using JalveVex.Basics.Drawing;
 
@@ -276,8 +275,11 @@ namespace JalveVex.Reporting.View
 			if( page != null )
 			{
 				Graphics g			=	pe.Graphics;
+				// The paint clip is dropped first: libgdiplus scales a clip taken into a container
+				// by the page unit set inside it, which would cut the page short.
+				g.ResetClip();
 				GraphicsContainer	gc	=	g.BeginContainer();
-				g.PageUnit = GraphicsUnit.Millimeter;
+				g.PageUnit = GraphicsUnit.Document;
 				Matrix mx = new Matrix();
 				mx.Scale( ZoomScale, ZoomScale );
 				mx.Translate( pointTo.X + Origin.X, pointTo.Y + Origin.Y );
