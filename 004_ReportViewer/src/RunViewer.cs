@@ -6,6 +6,7 @@ namespace ReportViewer
   using JalveVex.Reporting.Components;
   using JalveVex.Reporting.Export.CSV;
   using JalveVex.Reporting.Export.Excel;
+  using JalveVex.Reporting.Export.Graph;
   using JalveVex.Reporting.Export.Html;
   using JalveVex.Reporting.Export.PDF;
   using JalveVex.Reporting.View;
@@ -28,6 +29,8 @@ namespace ReportViewer
       PDFExportFilter pdfFilter = new PDFExportFilter();
       ExcelExportFilter excelFilter = new ExcelExportFilter();
       HtmlExportFilter htmlFilter = new HtmlExportFilter();
+      // One image filter registers all the image formats.
+      BitmapExportFilter imageFilter = new BitmapExportFilter();
 
       ReportGenerator viewer = new ReportGenerator();
 
