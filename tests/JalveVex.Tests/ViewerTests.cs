@@ -1,0 +1,113 @@
+using System.Linq;
+using System.Windows.Forms;
+using JalveVex.Reporting.Components;
+using JalveVex.Reporting.DOM;
+using JalveVex.Reporting.View;
+using Xunit;
+
+namespace JalveVex.Tests
+{
+	public class ViewerTests
+	{
+		/// <summary>A report that only hands out a document rendered beforehand.</summary>
+		class DocumentSource : ReportBase
+		{
+		}
+
+		static ReportViewer Viewer(Document document)
+		{
+			ReportViewer viewer = new ReportViewer();
+			DocumentSource source = new DocumentSource();
+			source.Document = document;
+			viewer.Source = source;
+			return viewer;
+		}
+
+		static ReportViewer ThreePages()
+		{
+			return Viewer(ExportDocuments.Render(
+				new ReportControl[] { ExportDocuments.Text("a", "alpha", 100, 100, 600, 100), ExportDocuments.Text("c1", "common", 100, 300, 600, 100) },
+				new ReportControl[] { ExportDocuments.Text("b", "beta", 100, 100, 600, 100) },
+				new ReportControl[] { ExportDocuments.Text("c3", "common", 100, 100, 600, 100) }));
+		}
+
+		static StatusBar Status(ReportViewer viewer)
+		{
+			return viewer.Controls.OfType<StatusBar>().Single();
+		}
+
+		static void Find(ReportViewer viewer, string text, FindScope scope)
+		{
+			FindTextArgument argument = new FindTextArgument();
+			argument.FindText = text;
+			argument.FindScope = scope;
+			viewer.StartFindText(null, new FindEventArgs(argument));
+		}
+
+		static void ZoomMenu(ReportViewer viewer, string item)
+		{
+			Status(viewer).ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == item).PerformClick();
+		}
+
+		[Fact]
+		public void OpensOnTheFirstPage()
+		{
+			ReportViewer viewer = ThreePages();
+			Assert.Equal(0, viewer.PageIndex);
+			Assert.Equal("Page 1 of 3", Status(viewer).Panels[0].Text);
+		}
+
+		[Fact]
+		public void NextLastAndFirstMoveBetweenPagesAndStopAtTheEnds()
+		{
+			ReportViewer viewer = ThreePages();
+			viewer.NextPage();
+			Assert.Equal(1, viewer.PageIndex);
+			viewer.LastPage();
+			viewer.NextPage();
+			Assert.Equal(2, viewer.PageIndex);
+			Assert.Equal("Page 3 of 3", Status(viewer).Panels[0].Text);
+			viewer.FirstPage();
+			viewer.PreviousPage();
+			Assert.Equal(0, viewer.PageIndex);
+		}
+
+		[Fact]
+		public void FindGoesToThePageHoldingTheText()
+		{
+			ReportViewer viewer = ThreePages();
+			Find(viewer, "BETA", FindScope.FromBegin);
+			Assert.Equal(1, viewer.PageIndex);
+		}
+
+		[Fact]
+		public void FindFromCurrentGoesToTheNextHit()
+		{
+			ReportViewer viewer = ThreePages();
+			Find(viewer, "common", FindScope.FromBegin);
+			Assert.Equal(0, viewer.PageIndex);
+			Find(viewer, "common", FindScope.FromCurrent);
+			Assert.Equal(2, viewer.PageIndex);
+		}
+
+		[Fact]
+		public void ZoomMenuSetsThePercentage()
+		{
+			ReportViewer viewer = ThreePages();
+			ZoomMenu(viewer, "200%");
+			Assert.Equal("Zoom: 200%", Status(viewer).Panels[1].Text);
+		}
+
+		[Fact]
+		public void WholePageZoomsOutFurtherThanPageWidthForAPortraitPage()
+		{
+			ReportViewer viewer = ThreePages();
+			viewer.Size = new System.Drawing.Size(800, 400);
+			ZoomMenu(viewer, "Page Width");
+			int width = int.Parse(Status(viewer).Panels[1].Text.Replace("Zoom: ", "").Replace("%", ""));
+			ZoomMenu(viewer, "Whole Page");
+			int whole = int.Parse(Status(viewer).Panels[1].Text.Replace("Zoom: ", "").Replace("%", ""));
+			Assert.True(whole < width, width + " " + whole);
+		}
+	}
+}
