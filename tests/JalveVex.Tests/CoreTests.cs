@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using JalveVex.Reporting.Components;
+using TextBox = JalveVex.Reporting.DOM.TextBox;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Rendering;
 using Xunit;
@@ -10,11 +13,17 @@ namespace JalveVex.Tests
 {
 	public class CoreTests
 	{
+		static ReportGenerator Generator(Document template, IList items)
+		{
+			ReportGenerator generator = new ReportGenerator();
+			generator.Template = template;
+			generator.DataSources = new ObjectPointerCollection(new string[] { "Items" }, new object[] { items });
+			return generator;
+		}
+
 		static Document Render(Document template, IList items, RecordingSite site)
 		{
-			RenderEngine engine = new RenderEngine(site);
-			engine.Objects = new JalveVex.Reporting.Components.ObjectPointerCollection(new string[] { "Items" }, new object[] { items });
-			return engine.RenderDocument(template);
+			return Generator(template, items).RenderDocument(site);
 		}
 
 		static ArrayList Items(int count)
@@ -53,10 +62,14 @@ namespace JalveVex.Tests
 			Document template = ReportTemplates.ItemsReport();
 			((TextBox)template.ControlByName("Title")).GenerateScript = "Title.Text = NoSuchName;";
 			RecordingSite site = new RecordingSite();
-			RenderEngine engine = new RenderEngine(site);
-			engine.StartRender(template);
-			Assert.True(site.Done.WaitOne(60000));
-			Assert.Null(site.Completed);
+			ReportGenerator generator = Generator(template, Items(1));
+			generator.Prepare(site);
+			// the render runs on a worker; its reports come back through this thread's messages
+			DateTime until = DateTime.Now.AddMinutes(1);
+			while (!site.Done.WaitOne(10) && DateTime.Now < until)
+				Application.DoEvents();
+			Assert.True(site.Done.WaitOne(0));
+			Assert.Null(generator.Document);
 			ScriptException e = Assert.IsType<ScriptException>(Assert.Single(site.Errors.ToArray()));
 			Assert.Contains(e.CompilerResults.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), err => err.ErrorText.Contains("NoSuchName"));
 		}
@@ -64,11 +77,18 @@ namespace JalveVex.Tests
 		[Fact]
 		public void RenderedDocumentSavesAndLoads()
 		{
-			Document doc = Render(ReportTemplates.ItemsReport(), Items(3), new RecordingSite());
-			string file = Path.GetTempFileName();
-			new JalveVex.Basics.Serialization.XmlSerializationManager().Serialize(doc, file);
-			Document back = (Document)new JalveVex.Basics.Serialization.XmlSerializationManager().DeSerialize(file);
-			File.Delete(file);
+			string templateFile = Path.GetTempFileName();
+			string documentFile = Path.GetTempFileName();
+			new JalveVex.Basics.Serialization.XmlSerializationManager().Serialize(ReportTemplates.ItemsReport(), templateFile);
+			ReportGenerator generator = Generator(null, Items(3));
+			generator.LoadTemplate(templateFile);
+			Document doc = generator.RenderDocument(new RecordingSite());
+			generator.SaveDocument(documentFile);
+			ReportGenerator viewer = new ReportGenerator();
+			viewer.LoadDocument(documentFile);
+			Document back = viewer.Document;
+			File.Delete(templateFile);
+			File.Delete(documentFile);
 			Assert.Equal(doc.Pages.Count, back.Pages.Count);
 			Assert.Equal(ReportTemplates.Texts(doc.Pages[0]).ToArray(), ReportTemplates.Texts(back.Pages[0]).ToArray());
 		}

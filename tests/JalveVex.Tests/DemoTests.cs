@@ -40,9 +40,10 @@ namespace JalveVex.Tests
 				o.SaleDate = new DateTime(2024, 1, i);
 				orders.Add(o);
 			}
-			RenderEngine engine = new RenderEngine(new RecordingSite());
-			engine.Objects = new ObjectPointerCollection(new string[] { "Orders" }, new object[] { orders });
-			Document doc = engine.RenderDocument(template);
+			ReportGenerator generator = new ReportGenerator();
+			generator.Template = template;
+			generator.DataSources = new ObjectPointerCollection(new string[] { "Orders" }, new object[] { orders });
+			Document doc = generator.RenderDocument(new RecordingSite());
 			Assert.Equal(new object[] { "101", "2024-01-01", "102", "2024-01-02", "103", "2024-01-03" }, ReportTemplates.Texts(doc.Pages[0]).ToArray());
 		}
 	}
