@@ -18,8 +18,8 @@ namespace JalveVex.Reporting.Web
 		/// designer writes out only values that differ from DefaultValue, so a mismatch would make
 		/// a changed setting look unchanged, or an unchanged one be written out.
 		/// </summary>
-		private ExportMode exportMode = ExportMode.Continuous;
-		private Formatting formatting = Formatting.Tag;
+		private ExportMode exportMode = ExportMode.Table;
+		private Formatting formatting = Formatting.Readable;
 		/// <summary>
 		/// 96 pixels per inch is the usual screen resolution, so by default exported images render
 		/// at one image pixel per screen pixel.
@@ -45,7 +45,7 @@ namespace JalveVex.Reporting.Web
 		/// Gets or sets the export mode.
 		/// </summary>
 		[Category("Filter Options"), 
-		DefaultValue(ExportMode.Continuous), 
+		DefaultValue(ExportMode.Table), 
 		NotifyParentProperty(true)]
 		public ExportMode ExportMode
 		{
@@ -57,7 +57,7 @@ namespace JalveVex.Reporting.Web
 		/// Gets or sets formatting method.
 		/// </summary>
 		[Category("Filter Options"), 
-		DefaultValue(Formatting.Tag), 
+		DefaultValue(Formatting.Readable), 
 		NotifyParentProperty(true)]
 		public Formatting Formatting
 		{

@@ -455,7 +455,8 @@ namespace JalveVex.Reporting.Web
 		{
 			int pagesCount =  doc == null ? 0 : doc.Pages.Count;
 			
-			int currentPage = this.PageIndex + 1;
+			// An empty report shows "Page 0 of 0" and no page numbers.
+			int currentPage = pagesCount == 0 ? 0 : this.PageIndex + 1;
 
 			output.RenderBeginTag(HtmlTextWriterTag.Table);
 			output.RenderBeginTag(HtmlTextWriterTag.Tr);			
@@ -527,9 +528,7 @@ namespace JalveVex.Reporting.Web
 					if(i != 0)
 						output.Write(".&nbsp;.&nbsp;.&nbsp;");
 					int pageNumber = pagesRanges[i, 0];
-					// A do-while always writes the range start, even when it is above the range
-					// end.
-					do
+					while(pageNumber <= pagesRanges[i, 1])
 					{
 						if(pageNumber == currentPage)
 						{
@@ -549,7 +548,6 @@ namespace JalveVex.Reporting.Web
 						}
 						pageNumber++;
 					}
-					while(pageNumber <= pagesRanges[i, 1]);
 				}
 			output.RenderEndTag();
 			
@@ -601,6 +599,7 @@ namespace JalveVex.Reporting.Web
 	class WebHtmlContext : IHtmlContext
 	{		
 		private	SharpShooterWebViewer viewer;
+		private HtmlExportFilter filter;
 		private bool supportImages;
 		private System.Web.UI.HtmlTextWriter writer;
 		private System.Globalization.NumberFormatInfo nfi = new System.Globalization.NumberFormatInfo();
@@ -668,6 +667,34 @@ namespace JalveVex.Reporting.Web
 		public string FormatUnits(float value)
 		{
 			return Math.Round(value * this.Scale, 8).ToString(nfi) + this.Units;
+		}
+
+		public HtmlExportFilter Filter
+		{
+			get
+			{
+				return this.filter;
+			}
+			set
+			{
+				this.filter = value;
+			}
+		}
+
+		public void WriteLine()
+		{
+			if(this.filter.Formatting == Formatting.Readable)
+				this.writer.WriteLine();
+		}
+
+		public void IncIndent()
+		{
+			this.writer.Indent++;
+		}
+
+		public void DecIndent()
+		{
+			this.writer.Indent--;
 		}
 
 		#endregion
