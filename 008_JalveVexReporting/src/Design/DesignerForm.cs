@@ -16,7 +16,7 @@ using JalveVex.Basics.Serialization;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.Components.Design;
 using JalveVex.Basics.Drawing.Design;
-using JalveVex.Reporting.View.Design;
+using JalveVex.Reporting.Designer;
 using IContainerControl = JalveVex.Reporting.DOM.IContainerControl;
 using ContainerControl = JalveVex.Reporting.DOM.ContainerControl;
 namespace JalveVex.Reporting.Design
@@ -1296,6 +1296,8 @@ namespace JalveVex.Reporting.Design
 			Initializator.InitializeAssembly(typeof(ReportControl).Assembly);
 
 			InitControlList();
+			// The canvas starts at zoom 0, which it cannot draw or fit to the page width.
+			viewCanvas.ZoomScale = 1;
 			FillZoomCombo();
 			propertyGrid1.PropertyTabs.AddTabType(typeof(BindingsPropertyTab),PropertyTabScope.Static);
 			UpdateActions();
@@ -1465,12 +1467,12 @@ namespace JalveVex.Reporting.Design
 		#region IServiceProvider Members
 
 		/// <summary>
-		/// Only IReportDesignerService and IMeasureUnitService are provided; any other request gets
-		/// null.
+		/// Only IReportDesignerService (both the Design and the Designer one) and IMeasureUnitService
+		/// are provided; any other request gets null.
 		/// </summary>
 		object IServiceProvider.GetService(Type serviceType)
 		{
-			if(serviceType==typeof(IReportDesignerService) || serviceType==typeof(IMeasureUnitService))
+			if(serviceType==typeof(IReportDesignerService) || serviceType==typeof(JalveVex.Reporting.Designer.IReportDesignerService) || serviceType==typeof(IMeasureUnitService))
 			{
 				return this;
 			}
@@ -1715,7 +1717,7 @@ namespace JalveVex.Reporting.Design
 		/// The selection is stored as serialized XML text. Paste reads any string from the
 		/// clipboard, and text that does not deserialize is reported there.
 		/// </summary>
-		private void CopyToClipboard()
+		internal void CopyToClipboard()
 		{
 			if(!selectionGroup.IsEmpty)
 			{
@@ -1743,10 +1745,10 @@ namespace JalveVex.Reporting.Design
 		/// The paste target is the main selected control when it is a container, otherwise the
 		/// current page. Each pasted control is registered, so clashing names get generated ones.
 		/// </summary>
-		private void PasteFromClipboard()
+		internal void PasteFromClipboard()
 		{
 			IDataObject dataObject = Clipboard.GetDataObject();
-			String dataS = (String)dataObject.GetData(typeof(String));
+			String dataS = dataObject==null ? null : (String)dataObject.GetData(typeof(String));
 			if(dataS!=null && dataS!=String.Empty)
 			{
 				ReportClipboard rc=null;

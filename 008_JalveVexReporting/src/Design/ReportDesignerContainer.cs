@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using JalveVex.Basics;
 using JalveVex.Basics.Utils;
+using JalveVex.Reporting.Designer;
 
 namespace JalveVex.Reporting.Design
 {
