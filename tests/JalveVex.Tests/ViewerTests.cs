@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using JalveVex.Reporting.Components;
@@ -9,26 +10,35 @@ namespace JalveVex.Tests
 {
 	public class ViewerTests
 	{
-		/// <summary>A report that only hands out a document rendered beforehand.</summary>
-		class DocumentSource : ReportBase
-		{
-		}
-
-		static ReportViewer Viewer(Document document)
-		{
-			ReportViewer viewer = new ReportViewer();
-			DocumentSource source = new DocumentSource();
-			source.Document = document;
-			viewer.Source = source;
-			return viewer;
-		}
-
+		/// <summary>
+		/// A three-page document rendered and saved by a generator, loaded into another one and shown
+		/// in the viewer, as the viewer program does.
+		/// </summary>
 		static ReportViewer ThreePages()
 		{
-			return Viewer(ExportDocuments.Render(
+			Document template = new Document();
+			template.ScriptLanguage = ScriptLanguage.CSharp;
+			foreach (ReportControl[] controls in new ReportControl[][] {
 				new ReportControl[] { ExportDocuments.Text("a", "alpha", 100, 100, 600, 100), ExportDocuments.Text("c1", "common", 100, 300, 600, 100) },
 				new ReportControl[] { ExportDocuments.Text("b", "beta", 100, 100, 600, 100) },
-				new ReportControl[] { ExportDocuments.Text("c3", "common", 100, 100, 600, 100) }));
+				new ReportControl[] { ExportDocuments.Text("c3", "common", 100, 100, 600, 100) } })
+			{
+				Page page = new Page();
+				template.Pages.Add(page);
+				foreach (ReportControl control in controls)
+					page.Controls.Add(control);
+			}
+			ReportGenerator generator = new ReportGenerator();
+			generator.Template = template;
+			generator.RenderDocument(new RecordingSite());
+			string file = Path.GetTempFileName();
+			generator.SaveDocument(file);
+			ReportGenerator source = new ReportGenerator();
+			source.LoadDocument(file);
+			File.Delete(file);
+			ReportViewer viewer = new ReportViewer();
+			viewer.Source = source;
+			return viewer;
 		}
 
 		static StatusBar Status(ReportViewer viewer)
