@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using JalveVex.Reporting.Components;
 using TextBox = JalveVex.Reporting.DOM.TextBox;
@@ -63,11 +64,20 @@ namespace JalveVex.Tests
 			((TextBox)template.ControlByName("Title")).GenerateScript = "Title.Text = NoSuchName;";
 			RecordingSite site = new RecordingSite();
 			ReportGenerator generator = Generator(template, Items(1));
-			generator.Prepare(site);
-			// the render runs on a worker; its reports come back through this thread's messages
-			DateTime until = DateTime.Now.AddMinutes(1);
-			while (!site.Done.WaitOne(10) && DateTime.Now < until)
-				Application.DoEvents();
+			// as on a window's thread: the worker's reports come back through this thread's messages
+			SynchronizationContext previous = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			try
+			{
+				generator.Prepare(site);
+				DateTime until = DateTime.Now.AddMinutes(1);
+				while (!site.Done.WaitOne(10) && DateTime.Now < until)
+					Application.DoEvents();
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(previous);
+			}
 			Assert.True(site.Done.WaitOne(0));
 			Assert.Null(generator.Document);
 			ScriptException e = Assert.IsType<ScriptException>(Assert.Single(site.Errors.ToArray()));
