@@ -36,6 +36,9 @@ namespace JalveVex.Basics.Drawing
 		[Browsable(false)]
 		public float Height{get{return y;}set{y=value;}}
 
+		/// <summary>X for Direction.Horz, Y for Direction.Vert</summary>
+		public float this[Direction direction]{get{return direction==Direction.Horz? x: y;}set{if(direction==Direction.Horz) x=value; else y=value;}}
+
 		/// <summary>is vector zero</summary>
 		[Browsable(false)]
 		public bool IsEmpty{get{return x==0f && y==0f;}}

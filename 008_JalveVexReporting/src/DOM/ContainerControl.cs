@@ -43,7 +43,12 @@ namespace JalveVex.Reporting.DOM
                 RectangleF rect = args.Clip;
                 rect.X += point.X;
                 rect.Y += point.Y;
-                control.Paint(new PaintArguments(g, rect));
+                control.Paint(new PaintArguments(g, rect, args.ShowObjectBounds));
+                if (args.ShowObjectBounds)
+                {
+                    using (Pen pen = new Pen(Color.Gray, 1f / g.DpiX))
+                        g.DrawRectangle(pen, 0, 0, control.Size.Width, control.Size.Height);
+                }
                 g.EndContainer(graphicsContainer);
             }
         }

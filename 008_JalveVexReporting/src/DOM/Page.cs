@@ -135,6 +135,21 @@ namespace JalveVex.Reporting.DOM
 			}
 		}
 
+		/// <summary>
+		/// Area the designer shows: the page, grown to hold controls that reach past it.
+		/// </summary>
+		[Browsable(false)]
+		public Vector TemplateSize
+		{
+			get
+			{
+				VectorRect r = Bounds;
+				foreach (ReportControl c in Controls)
+					r |= c.Bounds;
+				return r.Size;
+			}
+		}
+
 		#endregion
 		#region Custom Page Size
 		private Vector customSize = new Vector();

@@ -11,10 +11,29 @@ namespace JalveVex.Reporting.DOM
 		Graphics graphics;
 		RectangleF clip;
 
+		bool showObjectBounds;
+
 		public PaintArguments(Graphics graphics, RectangleF clip)
 		{
 			this.graphics = graphics;
 			this.clip = clip;
+		}
+
+		/// <summary>
+		/// With showObjectBounds a container outlines each of its controls, as the designer shows
+		/// them.
+		/// </summary>
+		public PaintArguments(Graphics graphics, RectangleF clip, bool showObjectBounds) : this(graphics, clip)
+		{
+			this.showObjectBounds = showObjectBounds;
+		}
+
+		public bool ShowObjectBounds
+		{
+			get
+			{
+				return showObjectBounds;
+			}
 		}
 
 		public Graphics Graphics

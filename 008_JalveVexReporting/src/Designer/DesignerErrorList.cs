@@ -10,10 +10,8 @@ using System.Reflection;
 
 using JalveVex.Basics;
 using JalveVex.Reporting;
-using JalveVex.Reporting.DataTypes;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.DOM.Design;
-using JalveVex.Reporting.RenderingModel;
 using JalveVex.Reporting.CommandModel;
 using JalveVex.Reporting.Designer;
 using JalveVex.Basics.Localization;

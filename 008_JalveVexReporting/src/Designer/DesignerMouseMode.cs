@@ -345,7 +345,7 @@ internal class AddMouseMode: SelectMouseMode {
 		}
 
 		if(Designer.GridEnabled) {
-			newObject.Size.Quant(Designer.GridStep, Designer.GridStep);
+			newObject.Size=newObject.Size.Quant(Designer.GridStep, Designer.GridStep);
 		}
 
         // A size command is recorded only when the size actually changed.

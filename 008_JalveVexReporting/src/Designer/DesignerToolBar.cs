@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Design;
-using JalveVex.Reporting.Layout;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.View;
 using JalveVex.Basics;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using JalveVex.Reporting.Layout;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.View;
 using JalveVex.Basics;

@@ -99,8 +99,8 @@ namespace JalveVex.Reporting.Designer
 					object[] obj = controls[i] as object[];
 					string actionName = (string)obj[0];
 					this.Designer.Actions[actionName].UnbindControl(obj[1]);
-					controls.Remove(0);
 				}
+				controls.Clear();
 				UnbindControls();
 			}
 		}
