@@ -7,7 +7,7 @@ using TextBox = JalveVex.Reporting.DOM.TextBox;
 
 namespace JalveVex.Tests
 {
-	public class DesignerTests
+	public class NewDesignerTests
 	{
 		static ReportDesigner Designer(out Document doc)
 		{
