@@ -4,6 +4,7 @@ using JalveVex.Reporting.Designer;
 using JalveVex.Reporting.DOM;
 using Xunit;
 using TextBox = JalveVex.Reporting.DOM.TextBox;
+using ContainerControl = JalveVex.Reporting.DOM.ContainerControl;
 
 namespace JalveVex.Tests
 {

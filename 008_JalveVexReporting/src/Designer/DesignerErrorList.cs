@@ -140,8 +140,8 @@ namespace JalveVex.Reporting.Designer
 					{
 						ei =new ErrorInfo();
 						string s=e.FileName;
-						int lastsl=s.LastIndexOf("\\");
-						// The file name after the last backslash has "$" turned into "."; the part
+						int lastsl=Math.Max(s.LastIndexOf("\\"), s.LastIndexOf("/"));
+						// The file name after the last backslash (or slash) has "$" turned into "."; the part
 						// before the first dot is the object name and the rest is the property
 						// name, so "C:\t\Text1$Value" gives "Text1" and "Value".
 						string fn=s.Substring(lastsl+1).Replace("$",".");

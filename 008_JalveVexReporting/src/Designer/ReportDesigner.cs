@@ -45,6 +45,7 @@ namespace JalveVex.Reporting.Designer
 		private bool autoLayoutBands = false;
 		private bool showRulers = true;
 		private CompilerResults compilerResults = null;
+		private int changeReports = 0;
 
 		private DesignerCanvas canvas;
 		private HRuler hRuler;
@@ -296,14 +297,25 @@ namespace JalveVex.Reporting.Designer
 			get { return document == null ? Unit.Centimeter : document.MetricUnit; }
 		}
 
+		/// <summary>
+		/// Counts the edits reported through ObjectPropertyChanged and ObjectBindingChanged, so
+		/// the property grid can tell whether its edit was reported.
+		/// </summary>
+		internal int ChangeReports
+		{
+			get { return changeReports; }
+		}
+
 		public void ObjectBindingChanged(object component, string name, string oldValue, string newValue)
 		{
+			changeReports++;
 			if (oldValue != newValue)
 				AddCommand(new BindingCommand((ReportControl)component, name, newValue, oldValue));
 		}
 
 		public void ObjectPropertyChanged(object component, string name, object oldValue, object newValue)
 		{
+			changeReports++;
 			if (!object.Equals(oldValue, newValue))
 				AddCommand(new ChangePropertyCommand(component, name, newValue, oldValue));
 		}
