@@ -195,7 +195,10 @@ namespace JalveVex.Reporting.Designer
 			{
 				if (viewController != null && value != viewController.PageNumber && value >= 0 && value < document.Pages.Count)
 				{
-					selection.Clear();
+					// A selection on the new page, or the page itself, stays selected.
+					Page page = document.Pages[value];
+					if (selection.Main != page && (selection.Main == null || selection.Main.Page != page))
+						selection.Clear();
 					viewController.PageNumber = value;
 					UpdateView(Args(false));
 				}

@@ -137,6 +137,7 @@ namespace JalveVex.Reporting.Designer
 					// it.
 					Clear();
 					selectedObject = value;
+					RaiseSelectedChanged();
 				}
 			}
 			get
