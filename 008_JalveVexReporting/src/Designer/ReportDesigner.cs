@@ -110,11 +110,11 @@ namespace JalveVex.Reporting.Designer
 			}
 			set
 			{
+				selection.Clear();
 				if (viewController != null)
 					viewController.NeedInvalidate -= new EventHandler(viewController_NeedInvalidate);
 				document = value;
 				viewController = null;
-				selection.Clear();
 				undoStack.Clear();
 				redoStack.Clear();
 				modified = false;
@@ -276,12 +276,6 @@ namespace JalveVex.Reporting.Designer
 		public float GridStep
 		{
 			get { return document == null ? 0.2f : document.GridStep; }
-		}
-
-		[Browsable(false)]
-		public bool Modified
-		{
-			get { return modified; }
 		}
 
 		#endregion
@@ -1192,7 +1186,7 @@ namespace JalveVex.Reporting.Designer
 		/// <summary>
 		/// Compiles the report script. Errors go to CompilerResults and the error list.
 		/// </summary>
-		public bool CheckScript()
+		private bool CheckScript()
 		{
 			compilerResults = null;
 			bool result = true;
