@@ -91,7 +91,7 @@ namespace JalveVex.Tests
 			designer.Selection.Select(new ReportControl[] {name, amount});
 			Assert.True(delete.Enabled);
 			delete.PerformClick();
-			Assert.Equal(0, detail.Controls.Count);
+			Assert.Empty(detail.Controls);
 			Assert.True(designer.Selection.IsEmpty);
 
 			undo.PerformClick();
