@@ -5,16 +5,13 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net;
 using JalveVex.Reporting;
-using JalveVex.Reporting.Drawing;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.View;
 using JalveVex.Basics;
 using JalveVex.Basics.Serialization;
-using JalveVex.Reporting.DOM.Code;
 using JalveVex.Reporting.Export.PDF;
 using JalveVex.Reporting.Export.Html;
-using JalveVex.Reporting.Serialization;
 
 
 namespace WebReportViewer
