@@ -13,7 +13,7 @@ namespace JalveVex.Tests
 {
 	public class CoreTests
 	{
-		static ReportGenerator Generator(Document template, IList items)
+		internal static ReportGenerator Generator(Document template, IList items)
 		{
 			ReportGenerator generator = new ReportGenerator();
 			generator.Template = template;
@@ -26,7 +26,7 @@ namespace JalveVex.Tests
 			return Generator(template, items).RenderDocument(site);
 		}
 
-		static ArrayList Items(int count)
+		internal static ArrayList Items(int count)
 		{
 			ArrayList items = new ArrayList();
 			for (int i = 1; i <= count; i++)
