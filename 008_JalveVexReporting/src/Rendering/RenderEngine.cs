@@ -509,6 +509,12 @@ public class RenderEngine {
 
   ArrayList bandsStack = new ArrayList();
   /// <summary>
+  /// The data bands being rendered, outermost first.
+  /// </summary>
+  internal ArrayList BandsStack {
+    get { return bandsStack; }
+  }
+  /// <summary>
   /// The band stack tracks nesting; the last entry is the innermost band, used for relations and
   /// for page and column notifications.
   /// </summary>

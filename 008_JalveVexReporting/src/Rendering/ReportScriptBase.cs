@@ -31,5 +31,19 @@ namespace JalveVex.Reporting.Rendering {
     public int PageCount { get { return engine.PageCount; } }
     public int ColumnNumber { get { return engine.ColumnNumber; } }
     public DateTime Now {get {return engine.Now;}}
+
+    /// <summary>
+    /// Reads a field of the current item of the innermost open data band over the named data
+    /// source: "Orders.Amount" reads Amount of the band over "Orders". Gives an empty string
+    /// when no open band reads that data source.
+    /// </summary>
+    public object GetData(string path) {
+      for (int i = engine.BandsStack.Count - 1; i >= 0; i--) {
+        DataBand band = (DataBand)engine.BandsStack[i];
+        if (band.DataSource != string.Empty && path.StartsWith(band.DataSource + "."))
+          return engine.GetDataItem(band.DataItem, path.Substring(band.DataSource.Length + 1));
+      }
+      return string.Empty;
+    }
 	}
 }

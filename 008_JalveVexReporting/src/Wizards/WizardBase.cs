@@ -9,6 +9,7 @@ using JalveVex.Reporting.DOM;
 using JalveVex.Basics;
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Localization;
+using TextBox = JalveVex.Reporting.DOM.TextBox;
 
 namespace JalveVex.Reporting.Wizards
 {
@@ -146,7 +147,7 @@ namespace JalveVex.Reporting.Wizards
 	/// </summary>
 	public class CommonWizard : WizardBase
 	{
-		string reportTitle;
+		string reportTitle = "Report Title";
 		/// <summary>
 		/// Заголовок отчета
 		/// </summary>
@@ -163,7 +164,7 @@ namespace JalveVex.Reporting.Wizards
 			}
 		}
 
-		PaperKind paperKind;
+		PaperKind paperKind = PaperKind.A4;
 		/// <summary>
 		/// тип бумаги
 		/// </summary>
@@ -217,7 +218,7 @@ namespace JalveVex.Reporting.Wizards
 		/// <summary>
 		/// Внутренние единицы
 		/// </summary>
-		Unit measureUnit;
+		Unit measureUnit = Unit.Centimeter;
 		[DefaultValue(typeof(Unit),"Centimeter"), Stored(StoredModes.Regular)]
 		public Unit MeasureUnit
 		{
@@ -232,7 +233,7 @@ namespace JalveVex.Reporting.Wizards
 		}
 		
 
-		PageNumberAlign pageNumberAlign;
+		PageNumberAlign pageNumberAlign = PageNumberAlign.Right;
 		/// <summary>
 		/// Куда выравнивать номер страницы, слева, посредине, или справа
 		/// </summary>
@@ -249,7 +250,7 @@ namespace JalveVex.Reporting.Wizards
 			}
 		}
 
-		PageNumberPosition pageNumberPosition;
+		PageNumberPosition pageNumberPosition = PageNumberPosition.Header;
 		/// <summary>
 		/// Куда ставить номер страницы, вверху или внизу
 		/// </summary>
@@ -266,7 +267,7 @@ namespace JalveVex.Reporting.Wizards
 			}
 		}
 
-		bool insertTitle;
+		bool insertTitle = true;
 		/// <summary>
 		/// Нужно ли вставлять заголовок
 		/// </summary>

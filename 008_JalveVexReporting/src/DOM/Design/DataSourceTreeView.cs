@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
+using JalveVex.Reporting.Components;
 using JalveVex.Reporting.Data;
 
 namespace JalveVex.Reporting.DOM.Design
@@ -8,7 +10,8 @@ namespace JalveVex.Reporting.DOM.Design
 	/// <summary>
 	/// Tree of what an expression can name: the data sources the manager knows, or (ByBand) the
 	/// bands with a data source around CurrentControl, innermost first. Each node's Tag is the
-	/// ReportDragData dragged onto the report.
+	/// ReportDragData dragged onto the report. With DataSource set, the tree is that data source
+	/// with its fields ("Source.Field") below it.
 	/// </summary>
 	[ToolboxItem(false)]
 	public class DataSourceTreeView : TreeView
@@ -19,6 +22,7 @@ namespace JalveVex.Reporting.DOM.Design
 		private bool showNoneValue;
 		private bool showSpecialFields;
 		private ReportControl currentControl;
+		private string dataSource = string.Empty;
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IDataSourceManager Manager
@@ -61,6 +65,61 @@ namespace JalveVex.Reporting.DOM.Design
 			set { currentControl = value; }
 		}
 
+		/// <summary>
+		/// The data source whose fields are listed; empty (or null) lists the data sources.
+		/// </summary>
+		[DefaultValue("")]
+		public string DataSource
+		{
+			get { return dataSource; }
+			set { dataSource = value == null ? string.Empty : value; }
+		}
+
+		/// <summary>
+		/// The data field of the selected node, or "(none)" when nothing or the none node is
+		/// selected.
+		/// </summary>
+		[Browsable(false)]
+		public string CurrentPath
+		{
+			get
+			{
+				ReportDragData data = SelectedNode == null ? null : SelectedNode.Tag as ReportDragData;
+				return data == null ? "(none)" : data.DataField;
+			}
+		}
+
+		/// <summary>
+		/// Builds the tree and selects the node whose data field is selectPath.
+		/// </summary>
+		public void BuildTree(string selectPath, bool showNoneValue, bool showSpecialFields)
+		{
+			this.showNoneValue = showNoneValue;
+			this.showSpecialFields = showSpecialFields;
+			BuildTree();
+			foreach(TreeNode node in Nodes)
+			{
+				SelectPath(node, selectPath);
+			}
+			if(SelectedNode == null && Nodes.Count > 0)
+			{
+				SelectedNode = Nodes[0];
+			}
+		}
+
+		private void SelectPath(TreeNode node, string path)
+		{
+			ReportDragData data = node.Tag as ReportDragData;
+			if(data != null && data.DataField == path)
+			{
+				SelectedNode = node;
+			}
+			foreach(TreeNode child in node.Nodes)
+			{
+				SelectPath(child, path);
+			}
+		}
+
 		public void BuildTree()
 		{
 			BeginUpdate();
@@ -76,24 +135,65 @@ namespace JalveVex.Reporting.DOM.Design
 					DataBand band = c as DataBand;
 					if(band!=null && band.DataSource!=string.Empty)
 					{
-						AddNode(band.Name);
+						AddNode(Nodes, band.Name, band.Name);
 					}
 				}
+			}
+			else if(manager!=null && dataSource!=string.Empty)
+			{
+				AddFields(AddNode(Nodes, dataSource, dataSource));
 			}
 			else if(manager!=null)
 			{
 				foreach(string name in manager.GetKnownDataSourceNames())
 				{
-					AddNode(name);
+					TreeNode node = AddNode(Nodes, name, name);
+					// The tables of a DataSet are data sources of their own.
+					DataSet dataSet = manager.GetDataSource(name) as DataSet;
+					if(dataSet != null)
+					{
+						foreach(DataTable table in dataSet.Tables)
+						{
+							AddNode(node.Nodes, table.TableName, name + "." + table.TableName);
+						}
+					}
 				}
 			}
 			EndUpdate();
 		}
 
-		private void AddNode(string name)
+		private TreeNode AddNode(TreeNodeCollection nodes, string text, string path)
 		{
-			TreeNode node = Nodes.Add(name);
-			node.Tag = new ReportDragData(name, name);
+			TreeNode node = nodes.Add(text);
+			node.Tag = new ReportDragData(path, path);
+			return node;
+		}
+
+		/// <summary>
+		/// Adds the columns of a table (or of a relation's child table) or the properties of a
+		/// list's items, found the way the render engine finds the data source.
+		/// </summary>
+		private void AddFields(TreeNode root)
+		{
+			string[] names = manager.GetKnownDataSourceNames();
+			object[] objects = new object[names.Length];
+			for(int i = 0; i < names.Length; i++)
+			{
+				objects[i] = manager.GetDataSource(names[i]);
+			}
+			object source = new ObjectPointerCollection(names, objects)[dataSource];
+			if(source is DataRelation)
+			{
+				source = ((DataRelation)source).ChildTable;
+			}
+			if(source != null)
+			{
+				foreach(PropertyDescriptor pd in ListBindingHelper.GetListItemProperties(source))
+				{
+					AddNode(root.Nodes, pd.Name, dataSource + "." + pd.Name);
+				}
+			}
+			root.Expand();
 		}
 	}
 }
