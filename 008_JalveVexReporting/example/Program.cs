@@ -5,6 +5,7 @@ using JalveVex.Basics.Serialization;
 using JalveVex.Reporting.Data;
 using JalveVex.Reporting.Designer;
 using JalveVex.Reporting.DOM;
+using JalveVex.Reporting.Wizards;
 
 namespace DesignerExample
 {
@@ -26,7 +27,7 @@ namespace DesignerExample
 			}
 			else
 			{
-				form.Designer.Actions["NewDocument"].DoExecute();
+				form.Designer.Document = WizardBase.CreateWizard(typeof(BlankReportWizard)).BuildTemplate();
 			}
 			Application.Run(form);
 		}

@@ -14,6 +14,7 @@ using JalveVex.Reporting.Data;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Rendering;
 using JalveVex.Reporting.View;
+using JalveVex.Reporting.Wizards;
 using JalveVex.Reporting.Windows.Forms;
 
 namespace JalveVex.Reporting.Designer
@@ -935,19 +936,26 @@ namespace JalveVex.Reporting.Designer
 		}
 
 		/// <summary>
-		/// A blank template with one page.
+		/// A template built by the report wizard the user picks (the blank one gives one empty
+		/// page).
 		/// </summary>
 		private void NewDocument(object sender, EventArgs e)
 		{
 			if (CheckSaveDocument())
 			{
-				Document doc = new Document();
-				doc.Name = "doc1";
-				Page page = new Page();
-				page.Name = "page1";
-				doc.Pages.Add(page);
-				fileName = string.Empty;
-				Document = doc;
+				WizardBase wizard;
+				using (NewReportForm form = new NewReportForm())
+				{
+					if (form.ShowDialog(FindForm()) != DialogResult.OK || form.WizardType == null)
+						return;
+					wizard = WizardBase.CreateWizard(form.WizardType);
+				}
+				if (wizard.ShowDialog(FindForm(), this) == DialogResult.OK)
+				{
+					Document doc = wizard.BuildTemplate();
+					fileName = string.Empty;
+					Document = doc;
+				}
 			}
 		}
 

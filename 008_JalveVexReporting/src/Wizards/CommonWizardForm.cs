@@ -41,7 +41,7 @@ namespace JalveVex.Reporting.Wizards
 			this.buttonPanel.Controls.Add(this.okButton);
 			this.buttonPanel.Controls.Add(this.cancelButton);
 			this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.buttonPanel.Height = 36;
+			this.buttonPanel.Size = new System.Drawing.Size(556, 36);
 			this.buttonPanel.Name = "buttonPanel";
 			// 
 			// okButton

@@ -64,7 +64,7 @@ namespace JalveVex.Reporting.Wizards
 			this.buttonPanel.Controls.Add(this.finishButton);
 			this.buttonPanel.Controls.Add(this.cancelButton);
 			this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.buttonPanel.Height = 36;
+			this.buttonPanel.Size = new System.Drawing.Size(556, 36);
 			this.buttonPanel.Name = "buttonPanel";
 			// 
 			// backButton

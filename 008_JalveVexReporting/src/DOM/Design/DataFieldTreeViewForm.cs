@@ -46,7 +46,7 @@ namespace JalveVex.Reporting.DOM.Design
 			this.panel1.Controls.Add(this.okButton);
 			this.panel1.Controls.Add(this.cancelButton);
 			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.panel1.Height = 32;
+			this.panel1.Size = new System.Drawing.Size(200, 32);
 			this.panel1.Name = "panel1";
 			// 
 			// okButton

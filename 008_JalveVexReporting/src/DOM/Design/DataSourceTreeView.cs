@@ -23,6 +23,7 @@ namespace JalveVex.Reporting.DOM.Design
 		private bool showSpecialFields;
 		private ReportControl currentControl;
 		private string dataSource = string.Empty;
+		private string currentPath = "(none)";
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IDataSourceManager Manager
@@ -76,17 +77,21 @@ namespace JalveVex.Reporting.DOM.Design
 		}
 
 		/// <summary>
-		/// The data field of the selected node, or "(none)" when nothing or the none node is
-		/// selected.
+		/// The data field of the node selected last, or "(none)" when nothing or the none node is
+		/// selected. It is kept from the selection, so it can still be read once the form holding
+		/// the tree has closed.
 		/// </summary>
 		[Browsable(false)]
 		public string CurrentPath
 		{
-			get
-			{
-				ReportDragData data = SelectedNode == null ? null : SelectedNode.Tag as ReportDragData;
-				return data == null ? "(none)" : data.DataField;
-			}
+			get { return currentPath; }
+		}
+
+		protected override void OnAfterSelect(TreeViewEventArgs e)
+		{
+			ReportDragData data = e.Node == null ? null : e.Node.Tag as ReportDragData;
+			currentPath = data == null ? "(none)" : data.DataField;
+			base.OnAfterSelect(e);
 		}
 
 		/// <summary>
@@ -124,6 +129,7 @@ namespace JalveVex.Reporting.DOM.Design
 		{
 			BeginUpdate();
 			Nodes.Clear();
+			currentPath = "(none)";
 			if(showNoneValue)
 			{
 				Nodes.Add("(none)");
