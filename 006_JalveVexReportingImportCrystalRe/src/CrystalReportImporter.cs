@@ -203,7 +203,7 @@ namespace JalveVex.Reporting.Import.CrystalReports
 				AddLink( r.Database.Links[ i ].SourceTable.Name, r.Database.Links[ i ].DestinationTable.Name );
 			// With links, the band is driven by the first link's source table; otherwise it falls
 			// back to the first table, and with neither its data source is left unset.
-			if ( r.Database.Links.Count != 0 && r.Database.Links != null )
+			if ( r.Database.Links != null && r.Database.Links.Count != 0 )
 				control.DataSource = r.Database.Links[ 0 ].SourceTable.Name;
 			else if ( r.Database.Tables.Count > 0 )
 				control.DataSource = r.Database.Tables[ 0 ].Name;
@@ -278,10 +278,10 @@ namespace JalveVex.Reporting.Import.CrystalReports
 				binding.Expression = "GetData(\"" + s.DataSource.FormulaName.Replace( "{", "" ).Replace( "}", "" ) + "\")";
 			// A binding is added only when an expression was set, so fields without a mapping stay
 			// plain text.
-			if ( binding.Expression.Length != 0 && binding.Expression != null )
+			if ( binding.Expression != null && binding.Expression.Length != 0 )
 				c.DataBindings.Add( binding );
 			c.TextFormat = new JalveVex.Basics.Text.TextFormat();
-			c.TextFormat.FormatMask = s.FieldFormat.ToString();
+			c.TextFormat.FormatMask = s.FieldFormat.FormatString;
 			// Only the RGB channels are compared, so any white background, whatever its alpha, is
 			// left without a fill.
 			if ( s.Border.BackgroundColor.R != System.Drawing.Color.White.R || s.Border.BackgroundColor.G != System.Drawing.Color.White.G || s.Border.BackgroundColor.B != System.Drawing.Color.White.B )
@@ -495,7 +495,7 @@ namespace JalveVex.Reporting.Import.CrystalReports
 				AddTableName( r.Database.Tables[ i ].Name );
 			for ( int i = 0; i < r.Database.Links.Count; i++ )
 				AddLink( r.Database.Links[ i ].SourceTable.Name, r.Database.Links[ i ].DestinationTable.Name );
-			if ( r.Database.Links.Count != 0 && r.Database.Links != null )
+			if ( r.Database.Links != null && r.Database.Links.Count != 0 )
 				db.DataSource = r.Database.Links[ 0 ].SourceTable.Name;
 			else if ( r.Database.Tables.Count > 0 )
 				db.DataSource = r.Database.Tables[ 0 ].Name;
