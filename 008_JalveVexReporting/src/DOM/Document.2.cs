@@ -7,10 +7,8 @@ using System.Drawing.Text;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using JalveVex.Basics;
-using JalveVex.Basics.Database;
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Drawing.Design;
-using JalveVex.Basics.Drawing.Printing;
 using JalveVex.Basics.Serialization;
 using JalveVex.Basics.Utils;
 using JalveVex.Reporting.View;
@@ -342,6 +340,14 @@ namespace JalveVex.Reporting.DOM
 	#region ReportDataBinding
 	public class ReportDataBinding: Atom
 	{
+		public ReportDataBinding(){}
+
+		public ReportDataBinding(string propertyName, string expression)
+		{
+			this.propertyName=propertyName;
+			this.expression=expression;
+		}
+
 		private string propertyName=string.Empty;
 
 		[Stored(StoredModes.Always), DefaultValue("")]

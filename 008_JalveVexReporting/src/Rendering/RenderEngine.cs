@@ -188,11 +188,11 @@ public class RenderEngine {
 
   /// <summary>
   /// Cancellation is polled: a request takes effect only when rendering code calls this, and it
-  /// surfaces as an exception.
+  /// surfaces as a CancelRenderException.
   /// </summary>
   public void CheckCancel() {
     if (cancelFlag)
-      throw new Exception("Render canceled by user");
+      throw new CancelRenderException("Render canceled by user");
   }
 
 	/// <summary>
@@ -260,7 +260,7 @@ public class RenderEngine {
     site.ShowProgress("Compiling scripts","");	
 		generator.CompileScript();
     }
-    catch(Exception e) {
+    catch(Exception e) when (Thread.CurrentThread != thread) {
     site.ShowError(e);
     throw;
 		}
@@ -284,6 +284,11 @@ public class RenderEngine {
 			}
 			
 			
+    }
+    catch(Exception e) when (Thread.CurrentThread == thread) {
+      // On the worker thread an error, a script error included, is reported here once and ends
+      // the render; it never reaches the top of the thread, which would end the process.
+      site.ShowError(e);
     }
     finally {
     site.ProgressEnd();
