@@ -95,7 +95,7 @@ namespace JalveVex.Basics.Drawing
 		/// <summary>converts System.Drawing.Size to Vector</summary>
 		public static implicit operator Vector(Size s){return new Vector(s.Width, s.Height);}
 		/// <summary>converts System.Drawing.SizeF to Vector</summary>
-		public static explicit operator Vector(SizeF s){return new Vector(s.Width, s.Height);}
+		public static implicit operator Vector(SizeF s){return new Vector(s.Width, s.Height);}
 		/// <summary>converts Vector to System.Drawing.SizeF</summary>
 		public static explicit operator SizeF(Vector v){return new SizeF(v.x, v.y);}
 
