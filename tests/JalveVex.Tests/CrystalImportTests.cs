@@ -1,10 +1,13 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Serialization;
+using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Import.CrystalReports;
+using JalveVex.Reporting.Rendering;
 using Xunit;
 
 namespace JalveVex.Tests
@@ -12,20 +15,21 @@ namespace JalveVex.Tests
 	public class CrystalImportTests
 	{
 		const string description = @"<Report name='Orders'>
-	<Table name='Customers' /><Table name='Orders' />
-	<Link source='Customers' destination='Orders' />
+	<Table name='Orders' /><Table name='Customers' />
+	<Link source='Orders' destination='Customers' />
 	<Section kind='ReportHeader' name='Title' height='720'>
 		<Object kind='TextObject' name='Caption' width='2880' height='360' text='Orders' />
 		<Object kind='BoxObject' name='Frame' width='2880' height='720' fillColor='Yellow' />
 	</Section>
 	<Section kind='PageHeader' name='Top' height='300' />
 	<Section kind='Detail' name='Row' height='300'>
-		<Object kind='FieldObject' name='No' field='OrderNo' formula='{Orders.OrderNo}' format='0000' left='1440' width='1440' height='300' />
+		<Object kind='FieldObject' name='Name' field='Name' formula='{Orders.Name}' width='1440' height='300' />
+		<Object kind='FieldObject' name='Amount' field='Amount' formula='{Orders.Amount}' format='0000' left='1440' width='1440' height='300' />
 	</Section>
 </Report>";
 
 		[Fact]
-		public void ImportBuildsBandsControlsBindingsAndTables()
+		public void ImportedTemplateHasBandsControlsBindingsAndTablesAndRenders()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "crystal-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
@@ -35,25 +39,30 @@ namespace JalveVex.Tests
 			CrystalReportImporter importer = new CrystalReportImporter(source, template);
 			importer.Import();
 
-			Assert.Equal(new object[] { "Customers", "Orders" }, importer.TableNames.ToArray());
-			Assert.Equal("Customers->Orders", importer.Relations[0].ToString());
+			Assert.Equal(new object[] { "Orders", "Customers" }, importer.TableNames.ToArray());
+			Assert.Equal("Orders->Customers", importer.Relations[0].ToString());
 			Document document = (Document)new XmlSerializationManager().DeSerialize(template);
+			Directory.Delete(dir, true);
 			Page page = document.Pages[0];
 			DataBand band = (DataBand)page.ControlByName("DataBand1");
-			Assert.Equal("Customers", band.DataSource);
+			Assert.Equal("Orders", band.DataSource);
 			Assert.IsType<Header>(band.ControlByName("Title1"));
 			Assert.IsType<Detail>(band.ControlByName("Row1"));
 			Assert.Same(page, page.ControlByName("Top1").Parent);
 			TextBox caption = (TextBox)band.ControlByName("Caption1");
 			Assert.Equal("Orders", caption.Text);
-			Assert.Equal(new SizeF(600, 75), caption.Size);
+			Assert.Equal(new SizeF(600, 75), (SizeF)caption.Size);
 			Shape frame = (Shape)band.ControlByName("Frame1");
 			Assert.Equal(Color.Yellow.ToArgb(), ((SolidFill)frame.Fill).Color.ToArgb());
-			TextBox no = (TextBox)band.ControlByName("No1");
-			Assert.Equal(300f, no.Location.X);
-			Assert.Equal("GetData(\"Orders.OrderNo\")", no.DataBindings[0].Expression);
-			Assert.Equal("0000", no.TextFormat.FormatMask);
-			Directory.Delete(dir, true);
+			TextBox amount = (TextBox)band.ControlByName("Amount1");
+			Assert.Equal(300f, amount.Location.X);
+			Assert.Equal("GetData(\"Orders.Amount\")", amount.DataBindings[0].Expression);
+			Assert.Equal("0000", amount.TextFormat.FormatMask);
+
+			RenderEngine engine = new RenderEngine(new RecordingSite());
+			engine.Objects = new ObjectPointerCollection(new string[] { "Orders" }, new object[] { new ArrayList { new Item("Ann", 5), new Item("Bob", 7) } });
+			Document rendered = engine.RenderDocument(document);
+			Assert.Equal(new object[] { "Orders", "Ann", "5", "Bob", "7" }, ReportTemplates.Texts(rendered.Pages[0]).ToArray());
 		}
 	}
 }

@@ -507,7 +507,7 @@ public class RenderEngine {
   	return tempGraphics;
   }
 
-  ArrayList bandsStack = new ArrayList();
+  internal ArrayList bandsStack = new ArrayList();
   /// <summary>
   /// The band stack tracks nesting; the last entry is the innermost band, used for relations and
   /// for page and column notifications.
