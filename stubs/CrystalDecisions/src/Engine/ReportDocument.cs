@@ -1,6 +1,6 @@
 // Stands in for CrystalDecisions.CrystalReports.Engine.ReportDocument and the parts of it the importer
-// reads (SummaryInfo, Database with its tables and links, ReportDefinition). Load reads a plain XML
-// description of a report instead of a .rpt file; see the README of 006 for its format.
+// reads (SummaryInfo, Database with its tables and links, ReportDefinition with its sections). Load reads
+// a plain XML description of a report instead of a .rpt file; README describes its format.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -13,14 +13,17 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class ReportDocument
 	{
-		private string name = "";
-		private SummaryInfo summaryInfo = new SummaryInfo();
-		private Database database = new Database();
-		private ReportDefinition reportDefinition = new ReportDefinition();
-
 		public ReportDocument()
 		{
+			SummaryInfo = new SummaryInfo();
+			Database = new Database();
+			ReportDefinition = new ReportDefinition();
 		}
+
+		public string Name { get; private set; }
+		public SummaryInfo SummaryInfo { get; private set; }
+		public Database Database { get; private set; }
+		public ReportDefinition ReportDefinition { get; private set; }
 
 		/// <summary>
 		/// Reads the report from a description file whose root element is &lt;Report&gt;. Without a
@@ -38,34 +41,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 		/// </summary>
 		internal void Read(XmlElement e, string defaultName)
 		{
-			name = Description.Text(e, "name", defaultName);
-			summaryInfo.ReportComments = Description.Text(e, "comments", "");
+			Name = Description.Text(e, "name", defaultName);
+			SummaryInfo.ReportComments = Description.Text(e, "comments", "");
 			foreach (XmlElement t in e.SelectNodes("Table"))
-				database.Tables.Add(new Table(Description.Text(t, "name", "")));
+				Database.Tables.Add(new Table(Description.Text(t, "name", "")));
 			foreach (XmlElement l in e.SelectNodes("Link"))
-				database.Links.Add(new TableLink(new Table(Description.Text(l, "source", "")), new Table(Description.Text(l, "destination", ""))));
+				Database.Links.Add(new TableLink(new Table(Description.Text(l, "source", "")), new Table(Description.Text(l, "destination", ""))));
 			foreach (XmlElement s in e.SelectNodes("Section"))
-				reportDefinition.Sections.Add(new Section(s));
-		}
-
-		public string Name
-		{
-			get { return name; }
-		}
-
-		public SummaryInfo SummaryInfo
-		{
-			get { return summaryInfo; }
-		}
-
-		public Database Database
-		{
-			get { return database; }
-		}
-
-		public ReportDefinition ReportDefinition
-		{
-			get { return reportDefinition; }
+				ReportDefinition.Sections.Add(new Section(s));
 		}
 	}
 
@@ -74,13 +57,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class SummaryInfo
 	{
-		private string reportComments = "";
-
-		public string ReportComments
-		{
-			get { return reportComments; }
-			set { reportComments = value; }
-		}
+		public string ReportComments { get; set; }
 	}
 
 	/// <summary>
@@ -88,18 +65,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class Database
 	{
-		private List<Table> tables = new List<Table>();
-		private List<TableLink> links = new List<TableLink>();
-
-		public List<Table> Tables
+		public Database()
 		{
-			get { return tables; }
+			Tables = new List<Table>();
+			Links = new List<TableLink>();
 		}
 
-		public List<TableLink> Links
-		{
-			get { return links; }
-		}
+		public List<Table> Tables { get; private set; }
+		public List<TableLink> Links { get; private set; }
 	}
 
 	/// <summary>
@@ -107,17 +80,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class Table
 	{
-		private string name;
-
 		internal Table(string name)
 		{
-			this.name = name;
+			Name = name;
 		}
 
-		public string Name
-		{
-			get { return name; }
-		}
+		public string Name { get; private set; }
 	}
 
 	/// <summary>
@@ -125,24 +93,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class TableLink
 	{
-		private Table sourceTable;
-		private Table destinationTable;
-
 		internal TableLink(Table sourceTable, Table destinationTable)
 		{
-			this.sourceTable = sourceTable;
-			this.destinationTable = destinationTable;
+			SourceTable = sourceTable;
+			DestinationTable = destinationTable;
 		}
 
-		public Table SourceTable
-		{
-			get { return sourceTable; }
-		}
-
-		public Table DestinationTable
-		{
-			get { return destinationTable; }
-		}
+		public Table SourceTable { get; private set; }
+		public Table DestinationTable { get; private set; }
 	}
 
 	/// <summary>
@@ -150,12 +108,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class ReportDefinition
 	{
-		private List<Section> sections = new List<Section>();
-
-		public List<Section> Sections
+		public ReportDefinition()
 		{
-			get { return sections; }
+			Sections = new List<Section>();
 		}
+
+		public List<Section> Sections { get; private set; }
 	}
 
 	/// <summary>
@@ -163,41 +121,22 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class Section
 	{
-		private AreaSectionKind kind;
-		private string name;
-		private int height;
-		private List<ReportObject> reportObjects = new List<ReportObject>();
-
 		/// <summary>
 		/// Reads a &lt;Section&gt; element and its &lt;Object&gt; children.
 		/// </summary>
 		internal Section(XmlElement e)
 		{
-			kind = (AreaSectionKind)Description.Enum(e, "kind", typeof(AreaSectionKind), AreaSectionKind.Detail);
-			name = Description.Text(e, "name", "Section");
-			height = Description.Int(e, "height");
+			Kind = (AreaSectionKind)Description.Enum(e, "kind", typeof(AreaSectionKind), AreaSectionKind.Detail);
+			Name = Description.Text(e, "name", "Section");
+			Height = Description.Int(e, "height");
+			ReportObjects = new List<ReportObject>();
 			foreach (XmlElement o in e.SelectNodes("Object"))
-				reportObjects.Add(ReportObject.Create(o));
+				ReportObjects.Add(ReportObject.Create(o));
 		}
 
-		public AreaSectionKind Kind
-		{
-			get { return kind; }
-		}
-
-		public string Name
-		{
-			get { return name; }
-		}
-
-		public int Height
-		{
-			get { return height; }
-		}
-
-		public List<ReportObject> ReportObjects
-		{
-			get { return reportObjects; }
-		}
+		public AreaSectionKind Kind { get; private set; }
+		public string Name { get; private set; }
+		public int Height { get; private set; }
+		public List<ReportObject> ReportObjects { get; private set; }
 	}
 }

@@ -13,26 +13,17 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class ReportObject
 	{
-		private ReportObjectKind kind;
-		private string name;
-		private int left;
-		private int top;
-		private int width;
-		private int height;
-		private Border border;
-		private ObjectFormat objectFormat;
-
 		internal ReportObject(XmlElement e, ReportObjectKind kind)
 		{
-			this.kind = kind;
-			name = Description.Text(e, "name", kind.ToString());
-			left = Description.Int(e, "left");
-			top = Description.Int(e, "top");
-			width = Description.Int(e, "width");
-			height = Description.Int(e, "height");
+			Kind = kind;
+			Name = Description.Text(e, "name", kind.ToString());
+			Left = Description.Int(e, "left");
+			Top = Description.Int(e, "top");
+			Width = Description.Int(e, "width");
+			Height = Description.Int(e, "height");
 			XmlElement b = e.SelectSingleNode("Border") as XmlElement;
-			border = new Border(b == null ? e.OwnerDocument.CreateElement("Border") : b);
-			objectFormat = new ObjectFormat(e);
+			Border = new Border(b == null ? e.OwnerDocument.CreateElement("Border") : b);
+			ObjectFormat = new ObjectFormat(e);
 		}
 
 		/// <summary>
@@ -60,45 +51,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 			}
 		}
 
-		public ReportObjectKind Kind
-		{
-			get { return kind; }
-		}
-
-		public string Name
-		{
-			get { return name; }
-		}
-
-		public int Left
-		{
-			get { return left; }
-		}
-
-		public int Top
-		{
-			get { return top; }
-		}
-
-		public int Width
-		{
-			get { return width; }
-		}
-
-		public int Height
-		{
-			get { return height; }
-		}
-
-		public Border Border
-		{
-			get { return border; }
-		}
-
-		public ObjectFormat ObjectFormat
-		{
-			get { return objectFormat; }
-		}
+		public ReportObjectKind Kind { get; private set; }
+		public string Name { get; private set; }
+		public int Left { get; private set; }
+		public int Top { get; private set; }
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+		public Border Border { get; private set; }
+		public ObjectFormat ObjectFormat { get; private set; }
 	}
 
 	/// <summary>
@@ -106,38 +66,18 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class FieldObject : ReportObject
 	{
-		private FieldDefinition dataSource;
-		private FieldFormat fieldFormat;
-		private Color color;
-		private Font font;
-
 		internal FieldObject(XmlElement e) : base(e, ReportObjectKind.FieldObject)
 		{
-			dataSource = new FieldDefinition(Description.Text(e, "field", ""), Description.Text(e, "formula", ""));
-			fieldFormat = new FieldFormat(Description.Text(e, "format", null));
-			color = Description.Color(e, "color", Color.Black);
-			font = Description.Font(e, "font");
+			DataSource = new FieldDefinition(Description.Text(e, "field", ""), Description.Text(e, "formula", ""));
+			FieldFormat = new FieldFormat(Description.Text(e, "format", null));
+			Color = Description.Color(e, "color", Color.Black);
+			Font = Description.Font(e, "font");
 		}
 
-		public FieldDefinition DataSource
-		{
-			get { return dataSource; }
-		}
-
-		public FieldFormat FieldFormat
-		{
-			get { return fieldFormat; }
-		}
-
-		public Color Color
-		{
-			get { return color; }
-		}
-
-		public Font Font
-		{
-			get { return font; }
-		}
+		public FieldDefinition DataSource { get; private set; }
+		public FieldFormat FieldFormat { get; private set; }
+		public Color Color { get; private set; }
+		public Font Font { get; private set; }
 	}
 
 	/// <summary>
@@ -146,24 +86,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class FieldDefinition
 	{
-		private string name;
-		private string formulaName;
-
 		internal FieldDefinition(string name, string formulaName)
 		{
-			this.name = name;
-			this.formulaName = formulaName;
+			Name = name;
+			FormulaName = formulaName;
 		}
 
-		public string Name
-		{
-			get { return name; }
-		}
-
-		public string FormulaName
-		{
-			get { return formulaName; }
-		}
+		public string Name { get; private set; }
+		public string FormulaName { get; private set; }
 	}
 
 	/// <summary>
@@ -171,17 +101,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class FieldFormat
 	{
-		private string formatString;
-
 		internal FieldFormat(string formatString)
 		{
-			this.formatString = formatString;
+			FormatString = formatString;
 		}
 
-		public string FormatString
-		{
-			get { return formatString; }
-		}
+		public string FormatString { get; private set; }
 	}
 
 	/// <summary>
@@ -189,31 +114,16 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class TextObject : ReportObject
 	{
-		private string text;
-		private Color color;
-		private Font font;
-
 		internal TextObject(XmlElement e) : base(e, ReportObjectKind.TextObject)
 		{
-			text = Description.Text(e, "text", "");
-			color = Description.Color(e, "color", Color.Black);
-			font = Description.Font(e, "font");
+			Text = Description.Text(e, "text", "");
+			Color = Description.Color(e, "color", Color.Black);
+			Font = Description.Font(e, "font");
 		}
 
-		public string Text
-		{
-			get { return text; }
-		}
-
-		public Color Color
-		{
-			get { return color; }
-		}
-
-		public Font Font
-		{
-			get { return font; }
-		}
+		public string Text { get; private set; }
+		public Color Color { get; private set; }
+		public Font Font { get; private set; }
 	}
 
 	/// <summary>
@@ -221,17 +131,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class BoxObject : ReportObject
 	{
-		private Color fillColor;
-
 		internal BoxObject(XmlElement e) : base(e, ReportObjectKind.BoxObject)
 		{
-			fillColor = Description.Color(e, "fillColor", Color.White);
+			FillColor = Description.Color(e, "fillColor", Color.White);
 		}
 
-		public Color FillColor
-		{
-			get { return fillColor; }
-		}
+		public Color FillColor { get; private set; }
 	}
 
 	/// <summary>
@@ -239,24 +144,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class LineObject : ReportObject
 	{
-		private Color lineColor;
-		private int lineThickness;
-
 		internal LineObject(XmlElement e) : base(e, ReportObjectKind.LineObject)
 		{
-			lineColor = Description.Color(e, "lineColor", Color.Black);
-			lineThickness = Description.Int(e, "lineThickness");
+			LineColor = Description.Color(e, "lineColor", Color.Black);
+			LineThickness = Description.Int(e, "lineThickness");
 		}
 
-		public Color LineColor
-		{
-			get { return lineColor; }
-		}
-
-		public int LineThickness
-		{
-			get { return lineThickness; }
-		}
+		public Color LineColor { get; private set; }
+		public int LineThickness { get; private set; }
 	}
 
 	/// <summary>
@@ -279,12 +174,10 @@ namespace CrystalDecisions.CrystalReports.Engine
 		internal SubreportObject(XmlElement e) : base(e, ReportObjectKind.SubreportObject)
 		{
 			element = e;
+			SubreportName = Description.Text(e, "subreport", "");
 		}
 
-		public string SubreportName
-		{
-			get { return Description.Text(element, "subreport", ""); }
-		}
+		public string SubreportName { get; private set; }
 
 		/// <summary>
 		/// Reads the &lt;Subreport&gt; element of that name under the description's root.
@@ -307,55 +200,25 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class Border
 	{
-		private LineStyle topLineStyle;
-		private LineStyle bottomLineStyle;
-		private LineStyle leftLineStyle;
-		private LineStyle rightLineStyle;
-		private Color borderColor;
-		private Color backgroundColor;
-
 		/// <summary>
 		/// Reads a &lt;Border&gt; element; a side that is not given has no line.
 		/// </summary>
 		internal Border(XmlElement e)
 		{
-			topLineStyle = (LineStyle)Description.Enum(e, "top", typeof(LineStyle), LineStyle.NoLine);
-			bottomLineStyle = (LineStyle)Description.Enum(e, "bottom", typeof(LineStyle), LineStyle.NoLine);
-			leftLineStyle = (LineStyle)Description.Enum(e, "left", typeof(LineStyle), LineStyle.NoLine);
-			rightLineStyle = (LineStyle)Description.Enum(e, "right", typeof(LineStyle), LineStyle.NoLine);
-			borderColor = Description.Color(e, "color", Color.Black);
-			backgroundColor = Description.Color(e, "background", Color.White);
+			TopLineStyle = (LineStyle)Description.Enum(e, "top", typeof(LineStyle), LineStyle.NoLine);
+			BottomLineStyle = (LineStyle)Description.Enum(e, "bottom", typeof(LineStyle), LineStyle.NoLine);
+			LeftLineStyle = (LineStyle)Description.Enum(e, "left", typeof(LineStyle), LineStyle.NoLine);
+			RightLineStyle = (LineStyle)Description.Enum(e, "right", typeof(LineStyle), LineStyle.NoLine);
+			BorderColor = Description.Color(e, "color", Color.Black);
+			BackgroundColor = Description.Color(e, "background", Color.White);
 		}
 
-		public LineStyle TopLineStyle
-		{
-			get { return topLineStyle; }
-		}
-
-		public LineStyle BottomLineStyle
-		{
-			get { return bottomLineStyle; }
-		}
-
-		public LineStyle LeftLineStyle
-		{
-			get { return leftLineStyle; }
-		}
-
-		public LineStyle RightLineStyle
-		{
-			get { return rightLineStyle; }
-		}
-
-		public Color BorderColor
-		{
-			get { return borderColor; }
-		}
-
-		public Color BackgroundColor
-		{
-			get { return backgroundColor; }
-		}
+		public LineStyle TopLineStyle { get; private set; }
+		public LineStyle BottomLineStyle { get; private set; }
+		public LineStyle LeftLineStyle { get; private set; }
+		public LineStyle RightLineStyle { get; private set; }
+		public Color BorderColor { get; private set; }
+		public Color BackgroundColor { get; private set; }
 	}
 
 	/// <summary>
@@ -363,23 +226,13 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// </summary>
 	public class ObjectFormat
 	{
-		private bool enableCanGrow;
-		private Alignment horizontalAlignment;
-
 		internal ObjectFormat(XmlElement e)
 		{
-			enableCanGrow = Description.Bool(e, "canGrow");
-			horizontalAlignment = (Alignment)Description.Enum(e, "align", typeof(Alignment), Alignment.LeftAlign);
+			EnableCanGrow = Description.Bool(e, "canGrow");
+			HorizontalAlignment = (Alignment)Description.Enum(e, "align", typeof(Alignment), Alignment.LeftAlign);
 		}
 
-		public bool EnableCanGrow
-		{
-			get { return enableCanGrow; }
-		}
-
-		public Alignment HorizontalAlignment
-		{
-			get { return horizontalAlignment; }
-		}
+		public bool EnableCanGrow { get; private set; }
+		public Alignment HorizontalAlignment { get; private set; }
 	}
 }
