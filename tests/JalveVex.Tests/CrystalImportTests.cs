@@ -3,11 +3,9 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using JalveVex.Basics.Drawing;
-using JalveVex.Basics.Serialization;
 using JalveVex.Reporting.Components;
 using JalveVex.Reporting.DOM;
 using JalveVex.Reporting.Import.CrystalReports;
-using JalveVex.Reporting.Rendering;
 using Xunit;
 
 namespace JalveVex.Tests
@@ -41,8 +39,10 @@ namespace JalveVex.Tests
 
 			Assert.Equal(new object[] { "Orders", "Customers" }, importer.TableNames.ToArray());
 			Assert.Equal("Orders->Customers", importer.Relations[0].ToString());
-			Document document = (Document)new XmlSerializationManager().DeSerialize(template);
+			ReportGenerator generator = new ReportGenerator();
+			generator.LoadTemplate(template);
 			Directory.Delete(dir, true);
+			Document document = generator.Template;
 			Page page = document.Pages[0];
 			DataBand band = (DataBand)page.ControlByName("DataBand1");
 			Assert.Equal("Orders", band.DataSource);
@@ -59,9 +59,8 @@ namespace JalveVex.Tests
 			Assert.Equal("GetData(\"Orders.Amount\")", amount.DataBindings[0].Expression);
 			Assert.Equal("0000", amount.TextFormat.FormatMask);
 
-			RenderEngine engine = new RenderEngine(new RecordingSite());
-			engine.Objects = new ObjectPointerCollection(new string[] { "Orders" }, new object[] { new ArrayList { new Item("Ann", 5), new Item("Bob", 7) } });
-			Document rendered = engine.RenderDocument(document);
+			generator.DataSources = new ObjectPointerCollection(new string[] { "Orders" }, new object[] { new ArrayList { new Item("Ann", 5), new Item("Bob", 7) } });
+			Document rendered = generator.RenderDocument(new RecordingSite());
 			Assert.Equal(new object[] { "Orders", "Ann", "5", "Bob", "7" }, ReportTemplates.Texts(rendered.Pages[0]).ToArray());
 		}
 	}
