@@ -507,13 +507,7 @@ public class RenderEngine {
   	return tempGraphics;
   }
 
-  ArrayList bandsStack = new ArrayList();
-  /// <summary>
-  /// The data bands being rendered, outermost first.
-  /// </summary>
-  internal ArrayList BandsStack {
-    get { return bandsStack; }
-  }
+  internal ArrayList bandsStack = new ArrayList();
   /// <summary>
   /// The band stack tracks nesting; the last entry is the innermost band, used for relations and
   /// for page and column notifications.

@@ -33,17 +33,19 @@ namespace JalveVex.Reporting.Rendering {
     public DateTime Now {get {return engine.Now;}}
 
     /// <summary>
-    /// Reads a field of the current item of the innermost open data band over the named data
-    /// source: "Orders.Amount" reads Amount of the band over "Orders". Gives an empty string
-    /// when no open band reads that data source.
+    /// Reads a field of the current row. "Orders.Amount" reads Amount from the row of the innermost
+    /// open band whose DataSource is "Orders"; without such a band the whole name is read from the
+    /// innermost band's row, and outside any band it gives an empty string.
     /// </summary>
-    public object GetData(string path) {
-      for (int i = engine.BandsStack.Count - 1; i >= 0; i--) {
-        DataBand band = (DataBand)engine.BandsStack[i];
-        if (band.DataSource != string.Empty && path.StartsWith(band.DataSource + "."))
-          return engine.GetDataItem(band.DataItem, path.Substring(band.DataSource.Length + 1));
+    public object GetData(string field) {
+      for (int i = engine.bandsStack.Count - 1; i >= 0; i--) {
+        DataBand band = (DataBand)engine.bandsStack[i];
+        if (band.DataSource.Length > 0 && field.StartsWith(band.DataSource + "."))
+          return engine.GetDataItem(band.DataItem, field.Substring(band.DataSource.Length + 1));
       }
-      return string.Empty;
+      if (engine.bandsStack.Count == 0)
+        return string.Empty;
+      return ((DataBand)engine.bandsStack[engine.bandsStack.Count - 1])[field];
     }
 	}
 }
