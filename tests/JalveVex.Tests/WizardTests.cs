@@ -72,6 +72,10 @@ namespace JalveVex.Tests
 				"Apples", "Apples", "1", "Apples", "2", "Total(Items.Amount)=3  {Items.Name=Apples}",
 				"Pears", "Pears", "3", "Pears", "4", "Total(Items.Amount)=7  {Items.Name=Pears}",
 				"Total(Items.Amount)=10" }, ReportTemplates.Texts(doc.Pages[0]).ToArray());
+			TextBox title = (TextBox)doc.ControlByName("titleText");
+			Assert.Equal(doc.StyleSheet.Styles["ReportTitle"].Font, title.Font);
+			// The title shrinks to its text, and keeps a whole line of its font (300 document units an inch).
+			Assert.True(title.Size.Height >= title.Font.GetHeight(300f));
 		}
 	}
 }

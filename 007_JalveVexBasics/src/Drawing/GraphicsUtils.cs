@@ -63,8 +63,35 @@ namespace JalveVex.Basics.Drawing
 			}
 		}
 
+		// Measures the text in the page unit of the graphics; libgdiplus (Mono) measures in pixels
+		// whatever the page unit, so the text is measured in pixels and the size converted.
+		public static SizeF MeasureString (Graphics g, string text, Font font, SizeF layoutArea, StringFormat format)
+		{
+			float unitsPerPixel = UnitsPerPixel (g) ;
+			GraphicsUnit pageUnit = g.PageUnit ;
+			float pageScale = g.PageScale ;
+			g.PageUnit = GraphicsUnit.Pixel ;
+			g.PageScale = 1f ;
+			try
+			{
+				SizeF size = g.MeasureString (text, font, new SizeF (layoutArea.Width / unitsPerPixel, layoutArea.Height / unitsPerPixel), format) ;
+				return new SizeF (size.Width * unitsPerPixel, size.Height * unitsPerPixel) ;
+			}
+			finally
+			{
+				g.PageUnit = pageUnit ;
+				g.PageScale = pageScale ;
+			}
+		}
+
 		// The font's em height in the page unit of the graphics.
 		private static float EmSize (Graphics g, Font font)
+		{
+			return font.SizeInPoints / 72f * g.DpiY * UnitsPerPixel (g) ;
+		}
+
+		// The length of a pixel in the page unit of the graphics.
+		private static float UnitsPerPixel (Graphics g)
 		{
 			float unitsPerInch ;
 			switch (g.PageUnit)
@@ -85,7 +112,7 @@ namespace JalveVex.Basics.Drawing
 					unitsPerInch = g.DpiY ;
 					break ;
 			}
-			return font.SizeInPoints / 72f * unitsPerInch / g.PageScale ;
+			return unitsPerInch / g.DpiY / g.PageScale ;
 		}
 	}
 }

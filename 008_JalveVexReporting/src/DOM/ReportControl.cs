@@ -247,12 +247,18 @@ namespace JalveVex.Reporting.DOM
 		}
 
 		/// <summary>
-		/// The style named by StyleName in the document's style sheet, or null.
+		/// The style named by StyleName in the document's style sheet, or null. A control with no
+		/// StyleName takes its parent control's style.
 		/// </summary>
 		protected Style GetStyle()
 		{
+			if (styleName == string.Empty)
+			{
+				ReportControl p = Parent as ReportControl;
+				return p == null ? null : p.GetStyle();
+			}
 			Document d = Document;
-			if (styleName == string.Empty || d == null || d.StyleSheet == null)
+			if (d == null || d.StyleSheet == null)
 				return null;
 			return d.StyleSheet.Styles[styleName];
 		}
@@ -499,7 +505,8 @@ namespace JalveVex.Reporting.DOM
 			production.Name = Name;
 			production.Size = Size;
 			production.Visible = Visible;
-			production.StyleName = StyleName;
+			Style style = GetStyle();
+			production.StyleName = style == null ? StyleName : style.Name;
 			production.Hyperlink = Hyperlink;
 			production.Bookmark = Bookmark;
 			production.ToolTip = ToolTip;

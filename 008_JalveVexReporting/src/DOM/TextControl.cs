@@ -432,7 +432,7 @@ namespace JalveVex.Reporting.DOM
                     curSize.Height = 50000f;
 
 
-                    float txtHeight = Engine.GetGraphics().MeasureString(Text, Font, curSize, GetStringFormat()).Height;
+                    float txtHeight = GraphicsUtils.MeasureString(Engine.GetGraphics(), Text, Font, curSize, GetStringFormat()).Height;
                     float calcHeight = txtHeight + this.Margins.Top + this.Margins.Bottom;
                     if (this.CanGrow)
                     {

@@ -2805,7 +2805,7 @@ namespace JalveVex.Reporting.Design
 		}
 
 		/// <summary>
-		/// Each error shows the file name after the last backslash with '$' turned into '.'. The
+		/// Each error shows the file name after the last backslash (or slash) with '$' turned into '.'. The
 		/// list is shown only when it has items.
 		/// </summary>
 		private void ShowErrorInScript()
@@ -2816,7 +2816,7 @@ namespace JalveVex.Reporting.Design
 				foreach(CompilerError ce in compilerResults.Errors)
 				{
 					string fileName = ce.FileName;
-					int pos = fileName.LastIndexOf("\\");
+					int pos = Math.Max(fileName.LastIndexOf("\\"), fileName.LastIndexOf("/"));
 					string s = fileName.Substring(pos+1).Replace("$", ".");
 					errorListBox.Items.Add(s+"  line: "+ ce.Line +" column: "+ ce.Column +" "+ ce.ErrorText);
 				}
@@ -2872,7 +2872,7 @@ namespace JalveVex.Reporting.Design
 			{
 				CompilerError ce = compilerResults.Errors[errorIndex];
 				string fileName = ce.FileName;
-				int pos = fileName.LastIndexOf("\\");
+				int pos = Math.Max(fileName.LastIndexOf("\\"), fileName.LastIndexOf("/"));
 				string s = fileName.Substring(pos+1).Replace("$", ".");
 				// The text before the first '.' is used as a name in controlsHash. For example,
 				// "a$b.cs" becomes "a.b.cs" and looks up "a". If no such name is found, nothing is

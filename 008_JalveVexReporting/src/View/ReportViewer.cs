@@ -1376,7 +1376,7 @@ namespace JalveVex.Reporting.View
 						f.MaxPage=source.Document.Pages.Count;
 						if(f.ShowDialog()==DialogResult.OK)
 						{
-							PageIndex=f.PageNumber;
+							SetCurrentPage(f.PageNumber);
 						}
 					}
 				}
