@@ -177,7 +177,7 @@ namespace JalveVex.Reporting.Generator
 			RectangleF bars = rect;
 			if (showLabel && label != string.Empty)
 			{
-				float labelHeight = g.MeasureString(label, font).Height;
+				float labelHeight = GraphicsUtils.MeasureString(g, label, font, SizeF.Empty, null).Height;
 				RectangleF labelRect = new RectangleF(rect.X, rect.Y, rect.Width, labelHeight);
 				bars.Height -= labelHeight;
 				StringFormat format = new StringFormat();
