@@ -378,9 +378,9 @@ namespace JalveVex.Reporting.Components
 							foreach (CompilerError ce in (e as ScriptException).CompilerResults.Errors)
 							{
 								string filename = ce.FileName;
-								// Keeps the text after the last backslash and turns "$" into ".".
+								// Keeps the text after the last backslash (or slash) and turns "$" into ".".
 								// For example, "C:\tmp\Report$cs" becomes "Report.cs".
-								int pos = filename.LastIndexOf("\\");
+								int pos = Math.Max(filename.LastIndexOf("\\"), filename.LastIndexOf("/"));
 								string file =  filename.Substring(pos + 1).Replace("$",".");
 								el.errorListBox.Items.Add (file + 
 									                        "  line: " + ce.Line.ToString () + 

@@ -317,7 +317,7 @@ namespace JalveVex.Reporting.Rendering
 		private string GetErrorMessage (CompilerError error)
 		{
 			string path = error.FileName;
-			int cut = path.LastIndexOf ("\\");
+			int cut = Math.Max (path.LastIndexOf ("\\"), path.LastIndexOf ("/"));
 			string fileName = path.Substring (cut + 1).Replace(nameSeparator, ".");
 		return  "Script error in " + fileName + 
 				" line:" + error.Line + " col:" + error.Column + " " + error.ErrorText;
