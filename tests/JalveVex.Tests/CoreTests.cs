@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
+using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using JalveVex.Reporting.Components;
@@ -117,6 +120,93 @@ namespace JalveVex.Tests
 						rows++;
 			Assert.Equal(80, rows);
 			Assert.Contains("Total 3240", ReportTemplates.Texts(doc.Pages[doc.Pages.Count - 1]).ToArray());
+		}
+
+		[Fact]
+		public void SerializedDocumentKeepsItsScriptsImportsAndGrowToBottom()
+		{
+			Document doc = ReportTemplates.ItemsReport();
+			doc.GenerateScript = "int pages = 0;";
+			doc.ImportsString = "System.Text";
+			((TextBox)doc.ControlByName("NameText")).GrowToBottom = true;
+			MemoryStream stream = new MemoryStream();
+			new BinaryFormatter().Serialize(stream, doc);
+			stream.Position = 0;
+			Document back = (Document)new BinaryFormatter().Deserialize(stream);
+			Assert.Equal("int pages = 0;", back.GenerateScript);
+			Assert.Equal("System.Text", back.ImportsString);
+			Assert.True(((TextBox)back.ControlByName("NameText")).GrowToBottom);
+		}
+
+		[Fact]
+		public void DottedFieldFollowsTheMatchingParentRelationPastOthers()
+		{
+			DataSet set = new DataSet();
+			DataTable customers = set.Tables.Add("Customers");
+			customers.Columns.Add("Id", typeof(int));
+			customers.Columns.Add("Name");
+			DataTable orders = set.Tables.Add("Orders");
+			orders.Columns.Add("Id", typeof(int));
+			orders.Columns.Add("CustomerId", typeof(int));
+			DataTable lines = set.Tables.Add("Lines");
+			lines.Columns.Add("OrderId", typeof(int));
+			set.Relations.Add("OrderLines", orders.Columns["Id"], lines.Columns["OrderId"]);
+			set.Relations.Add("CustomerOrders", customers.Columns["Id"], orders.Columns["CustomerId"]);
+			customers.Rows.Add(7, "Smith");
+			orders.Rows.Add(1, 7);
+			Assert.Equal("Smith", new RenderEngine(new RecordingSite()).GetDataItem(orders.Rows[0], "CustomerId.Name"));
+		}
+
+		static int DarkPixels(ReportControl control)
+		{
+			using (Bitmap bitmap = new Bitmap(200, 100))
+			{
+				using (Graphics g = Graphics.FromImage(bitmap))
+				{
+					g.Clear(Color.White);
+					g.PageUnit = GraphicsUnit.Document;
+					control.Paint(new PaintArguments(g, new RectangleF(0, 0, 600, 300)));
+				}
+				int dark = 0;
+				for (int x = 0; x < bitmap.Width; x++)
+					for (int y = 0; y < bitmap.Height; y++)
+						if (bitmap.GetPixel(x, y).R < 100)
+							dark++;
+				return dark;
+			}
+		}
+
+		[Fact]
+		public void ZipCodeLightsOnlyTheSegmentsOfEachDigitAndPictureKeepsItsMargins()
+		{
+			ZipCode one = new ZipCode();
+			one.Size = new JalveVex.Basics.Drawing.Vector(300, 120);
+			one.Code = "1";
+			ZipCode eight = new ZipCode();
+			eight.Size = one.Size;
+			eight.Code = "8";
+			Assert.True(DarkPixels(one) < DarkPixels(eight));
+
+			Picture picture = new Picture();
+			picture.Size = new JalveVex.Basics.Drawing.Vector(600, 300);
+			picture.Margins = new Margins(150, 0, 300, 0);
+			picture.SizeMode = PictureSizeMode.Normal;
+			picture.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
+			Bitmap image = new Bitmap(20, 20);
+			using (Graphics g = Graphics.FromImage(image))
+				g.Clear(Color.Black);
+			picture.Image = image;
+			using (Bitmap bitmap = new Bitmap(200, 100))
+			{
+				using (Graphics g = Graphics.FromImage(bitmap))
+				{
+					g.Clear(Color.White);
+					g.PageUnit = GraphicsUnit.Document;
+					picture.Paint(new PaintArguments(g, new RectangleF(0, 0, 600, 300)));
+				}
+				Assert.Equal(255, bitmap.GetPixel(5, 5).R);
+				Assert.True(bitmap.GetPixel(300 * 96 / 300 + 5, 150 * 96 / 300 + 5).R < 100);
+			}
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -178,6 +179,35 @@ namespace JalveVex.Tests
 				Assert.Equal("Items.Name", text.DataBindings.FindBinding("Value").Expression);
 				value.SetValue(text, "");
 				Assert.Null(text.DataBindings.FindBinding("Value"));
+			}
+		}
+
+		static T Field<T>(DesignerForm form, string name)
+		{
+			return (T)typeof(DesignerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		[Fact]
+		public void CutRenameToATakenNameAndPageChoiceWorkFromTheForm()
+		{
+			using (DesignerForm form = Open())
+			{
+				text.Name = box.Name;
+				Assert.NotEqual(box.Name, text.Name);
+
+				form.CanvasMouseDown(Center(form, text), Keys.None);
+				Field<MenuItem>(form, "cutItem").PerformClick();
+				Assert.DoesNotContain(text, page.Controls.Cast<ReportControl>());
+
+				Page second = new Page();
+				doc.Pages.Add(second);
+				form.SelectPage(second);
+				Assert.Equal(1, form.PageIndex);
+			}
+			using (DesignerForm empty = new DesignerForm())
+			{
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(Field<ViewCanvas>(empty, "viewCanvas"), new object[] { new KeyEventArgs(Keys.Left) });
 			}
 		}
 	}

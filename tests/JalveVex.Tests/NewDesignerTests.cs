@@ -100,5 +100,15 @@ namespace JalveVex.Tests
 			Assert.Same(amount, detail.Controls[1]);
 			Assert.False(undo.Enabled);
 		}
+
+		[Fact]
+		public void ClearDropsASelectedNonControlObject()
+		{
+			Document doc;
+			ReportDesigner designer = Designer(out doc);
+			designer.Selection.SelectedObject = doc;
+			designer.Selection.Clear();
+			Assert.Null(designer.Selection.SelectedObject);
+		}
 	}
 }

@@ -119,5 +119,17 @@ namespace JalveVex.Tests
 			int whole = int.Parse(Status(viewer).Panels[1].Text.Replace("Zoom: ", "").Replace("%", ""));
 			Assert.True(whole < width, width + " " + whole);
 		}
+
+		[Fact]
+		public void PageWidthIsAppliedToTheFirstDocumentAndSaveWaitsForOne()
+		{
+			ReportViewer viewer = ThreePages();
+			string first = Status(viewer).Panels[1].Text;
+			ZoomMenu(viewer, "Page Width");
+			Assert.Equal(Status(viewer).Panels[1].Text, first);
+
+			viewer.Source = new ReportGenerator();
+			viewer.SaveReport();
+		}
 	}
 }

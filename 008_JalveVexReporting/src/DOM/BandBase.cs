@@ -31,16 +31,20 @@ namespace JalveVex.Reporting.DOM
         protected override void OnPaint(PaintArguments args)
         {
             Graphics g = args.Graphics;
-            Pen framePen = new Pen(Color.Gray, 4.16666666666667F);
-            if (ShowCaption)
+            using (Pen framePen = new Pen(Color.Gray, 4.16666666666667F))
             {
-                // The caption is drawn above the band, in negative Y, so it does not take space
-                // from the band's own area.
-                g.FillRectangle(new SolidBrush(GetSectionCaptionColor()), 0, -captionHeight, Size.X, captionHeight);
-                g.DrawRectangle(framePen, 0, -captionHeight, Size.X, captionHeight);
-                GraphicsUtils.DrawString(g, GetSectionCaption(), new Font("Arial", 8), Brushes.Black, new PointF(0.4F, -captionHeight + 0.02F), StringFormat.GenericDefault);
+                if (ShowCaption)
+                {
+                    // The caption is drawn above the band, in negative Y, so it does not take space
+                    // from the band's own area.
+                    using (SolidBrush brush = new SolidBrush(GetSectionCaptionColor()))
+                        g.FillRectangle(brush, 0, -captionHeight, Size.X, captionHeight);
+                    g.DrawRectangle(framePen, 0, -captionHeight, Size.X, captionHeight);
+                    using (Font font = new Font("Arial", 8))
+                        GraphicsUtils.DrawString(g, GetSectionCaption(), font, Brushes.Black, new PointF(0.4F, -captionHeight + 0.02F), StringFormat.GenericDefault);
+                }
+                g.DrawRectangle(framePen, 0, 0, Size.X, Size.Y);
             }
-            g.DrawRectangle(framePen, 0, 0, Size.X, Size.Y);
             // Frame and caption are drawn first so the children paint over them.
             base.OnPaint(args);
         }

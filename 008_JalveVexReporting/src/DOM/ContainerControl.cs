@@ -39,10 +39,10 @@ namespace JalveVex.Reporting.DOM
                 g.PageUnit = GraphicsUnit.Document;
                 PointF point = control.Location;
                 g.TranslateTransform(point.X, point.Y);
-                // The clip rectangle is shifted by the child's location before being passed on.
+                // The clip rectangle is moved into the child's coordinates before being passed on.
                 RectangleF rect = args.Clip;
-                rect.X += point.X;
-                rect.Y += point.Y;
+                rect.X -= point.X;
+                rect.Y -= point.Y;
                 control.Paint(new PaintArguments(g, rect, args.ShowObjectBounds));
                 if (args.ShowObjectBounds)
                 {

@@ -193,7 +193,7 @@ namespace JalveVex.Reporting.DOM
 						break;
 					case PictureSizeMode.Normal:
 						Vector imagePosition=GetImagePosition();
-						g.DrawImage(this.image, (PointF)imagePosition);
+						g.DrawImage(this.image, (PointF)(r.Location+imagePosition));
 						break;
 					default:
 						break;

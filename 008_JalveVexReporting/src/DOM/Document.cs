@@ -76,10 +76,13 @@ namespace JalveVex.Reporting.DOM
 			MetricUnit = doc.MetricUnit;
 			Name = doc.Name;
 			SnapToGrid = doc.SnapToGrid;
+			CustomLanguageProvider = doc.CustomLanguageProvider;
             ScriptLanguage = doc.ScriptLanguage;
 			ShowGrid = doc.ShowGrid;
 			DoublePass = doc.DoublePass;
 			this.CommonScript = doc.CommonScript;
+			this.GenerateScript = doc.GenerateScript;
+			this.ImportsString = doc.ImportsString;
 			this.isTemplate = doc.IsTemplate;
 			this.metricUnit = doc.MetricUnit;
             foreach (Page p in doc.Pages)

@@ -290,12 +290,16 @@ namespace JalveVex.Reporting.DOM
             g.DrawLine(Pens.Black, -5, Size.Height, -dw, Size.Height);
             g.DrawLine(Pens.Black, -dw, 0f, -dw, Size.Height);
 
-            Pen pen = new Pen(Color.Gray, 5 * 5f / 6f);
-            if (ShowBottom)
+            using (Pen pen = new Pen(Color.Gray, 5 * 5f / 6f))
             {
-                g.FillRectangle((Brush)new SolidBrush(GetSectionCaptionColor()), 0, Size.Height - captionHeight, Size.X, captionHeight);
-                g.DrawRectangle(pen, 0, Size.Height - captionHeight, Size.X, captionHeight);
-                GraphicsUtils.DrawString(g, "end of " + Name, new Font("Arial", 8), Brushes.Black, new PointF(0.4f, Size.Height - captionHeight + 0.02f), StringFormat.GenericDefault);
+                if (ShowBottom)
+                {
+                    using (SolidBrush brush = new SolidBrush(GetSectionCaptionColor()))
+                        g.FillRectangle(brush, 0, Size.Height - captionHeight, Size.X, captionHeight);
+                    g.DrawRectangle(pen, 0, Size.Height - captionHeight, Size.X, captionHeight);
+                    using (Font font = new Font("Arial", 8))
+                        GraphicsUtils.DrawString(g, "end of " + Name, font, Brushes.Black, new PointF(0.4f, Size.Height - captionHeight + 0.02f), StringFormat.GenericDefault);
+                }
             }
         }
 

@@ -78,7 +78,7 @@ namespace JalveVex.Reporting.DOM
 			}
 		}
 
-		protected readonly Font DefaultFont=new Font("Arial", 12);
+		protected static readonly Font DefaultFont=new Font("Arial", 12);
 		
 		private Font font=null;
 
@@ -96,7 +96,7 @@ namespace JalveVex.Reporting.DOM
 					Style s=GetStyle();
 					if(s==null)
 					{
-						return this.DefaultFont;
+						return DefaultFont;
 					}
 					else
 					{
@@ -408,8 +408,9 @@ namespace JalveVex.Reporting.DOM
 				}
 			}
 			GraphicsUtils.DrawString(g, txt, this.Font, b, r1, f);
-			// The brush is created on each paint, so it is disposed here; the StringFormat is not.
+			// The brush and the StringFormat are created on each paint, so they are disposed here.
 			b.Dispose();
+			f.Dispose();
 			if(Angle!=0)
 			{
 				g.EndContainer(state1);

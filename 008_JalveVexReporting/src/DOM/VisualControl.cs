@@ -29,7 +29,7 @@ namespace JalveVex.Reporting.DOM
                 return new RectangleF(new PointF(0, 0), (SizeF)Size);
             }
         }
-        [Stored(StoredModes.Never)]
+        [Stored(StoredModes.Stored)]
         [ReportBindable()]
         [Category("Render")]
         [DefaultValue(false)]

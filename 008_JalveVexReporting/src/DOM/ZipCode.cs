@@ -43,9 +43,9 @@ public class ZipCode : Box {
 
     VectorRect er = ContentRectangle;
 
-    // Active and inactive segments share one color, so unlit segments draw the same as lit ones.
+    // Lit segments draw in Color, unlit ones in light gray.
     painter.ActiveColor = color;
-    painter.InactiveColor = color;
+    painter.InactiveColor = Color.LightGray;
     painter.DigitHeight = er.Height;
     // Digit geometry scales with the content height alone, so a box 60 units high gets digits 30
     // wide, 6 apart, with segments 1 unit thick.

@@ -429,6 +429,7 @@ namespace JalveVex.Reporting.Design
 			this.cutItem.Index = 0;
 			this.cutItem.Shortcut = System.Windows.Forms.Shortcut.CtrlX;
 			this.cutItem.Text = "C&ut";
+			this.cutItem.Click += new System.EventHandler(this.cutItem_Click);
 			// 
 			// copyItem
 			// 
@@ -1366,7 +1367,7 @@ namespace JalveVex.Reporting.Design
 				{
 					r.Name = GenerateName(r.GetType());
 				}
-				controlsHash.Add(r.Name, r);
+				controlsHash[r.Name] = r;
 			}
 		}
 		
@@ -1874,6 +1875,7 @@ namespace JalveVex.Reporting.Design
 		public void SelectPage(Page p)
 		{
 			selectionGroup.Clear();
+			pageIndex = Document.Pages.IndexOf(p);
 			viewCanvas.Page = p;
 			propertyGrid1.SelectedObject = p;
 			UpdateActions();
@@ -2369,6 +2371,11 @@ namespace JalveVex.Reporting.Design
 			OpenDocument();
 		}
 
+		private void cutItem_Click(object sender, System.EventArgs e)
+		{
+			CutToClipboard();
+		}
+
 		private void copyItem_Click(object sender, System.EventArgs e)
 		{
 			CopyToClipboard();
@@ -2554,7 +2561,7 @@ namespace JalveVex.Reporting.Design
 
 				// Unmodified arrows scroll the view and do nothing in ProcessKey. Modified arrows
 				// leave the view alone and act only on the selection.
-				if(!e.Alt && !e.Control && !e.Shift)
+				if(!e.Alt && !e.Control && !e.Shift && viewCanvas.Page!=null)
 				{
 					float bigStep = viewCanvas.Page.Document.GridStep;
 					switch(e.KeyCode)
@@ -2675,6 +2682,7 @@ namespace JalveVex.Reporting.Design
 							if(viewCanvas.Page!=o)
 							{
 								selectionGroup.Clear();
+								pageIndex = Document.Pages.IndexOf((Page)o);
 								viewCanvas.Page=(Page)o;
 								InitReportControlList();
 								index = objectList.IndexOf(o);
@@ -2787,10 +2795,12 @@ namespace JalveVex.Reporting.Design
 
 		private void resetMenuItem_Click(object sender, EventArgs e)
 		{
-			// The reset method is looked up again on each selected control's own type.
+			// The reset method is looked up again on each selected control's own type; a type
+			// without one is left as it is.
 			foreach(ReportControl r in selectionGroup.Selection)
 			{
-				GetResetMethod(r.GetType(), propertyGrid1.SelectedGridItem.PropertyDescriptor.Name).Invoke(r, null);
+				MethodInfo reset = GetResetMethod(r.GetType(), propertyGrid1.SelectedGridItem.PropertyDescriptor.Name);
+				if(reset!=null) reset.Invoke(r, null);
 			}
 			propertyGrid1.Refresh();
 			viewCanvas.Invalidate();

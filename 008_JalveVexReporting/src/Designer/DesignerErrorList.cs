@@ -134,18 +134,18 @@ namespace JalveVex.Reporting.Designer
 			
 				foreach(CompilerError  e in compilerResults.Errors)
 				{
-					// An entry whose file name has no dot makes Substring throw; the catch skips
-					// that entry and the list goes on.
+					// An entry whose file name has no dot, such as a general compiler error, is listed
+					// with no object name.
 					try
 					{
 						ei =new ErrorInfo();
-						string s=e.FileName;
+						string s=e.FileName==null?string.Empty:e.FileName;
 						int lastsl=Math.Max(s.LastIndexOf("\\"), s.LastIndexOf("/"));
 						// The file name after the last backslash (or slash) has "$" turned into "."; the part
 						// before the first dot is the object name and the rest is the property
 						// name, so "C:\t\Text1$Value" gives "Text1" and "Value".
 						string fn=s.Substring(lastsl+1).Replace("$",".");
-						ei.ObjectName=fn.Substring(0,fn.IndexOf("."));
+						ei.ObjectName=fn.Substring(0,Math.Max(fn.IndexOf("."),0));
 						ei.PropertyName=fn.Substring(fn.IndexOf(".")+1);
 					
 						ei.Line=e.Line;
@@ -181,10 +181,9 @@ namespace JalveVex.Reporting.Designer
 				if(control!=null)
 				{
 					PropertyInfo pi=control.GetType().GetProperty(ei.PropertyName,BindingFlags.Public|BindingFlags.Instance);
-					if(pi!=null)
+					ReportDataBinding rdb=control.DataBindings.FindBinding(ei.PropertyName);
+					if(pi!=null && rdb!=null)
 					{
-						ReportDataBinding rdb=control.DataBindings.FindBinding(ei.PropertyName);
-
 						using(ScriptEditorForm frm=new ScriptEditorForm(d))
 						{
 							string oldText=rdb.Expression;

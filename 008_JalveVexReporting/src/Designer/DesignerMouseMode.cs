@@ -338,6 +338,10 @@ internal class AddMouseMode: SelectMouseMode {
 		base.MouseUp(e);
 		// The designer returns to select mode after one placement.
 		this.Designer.MouseMode=Select;
+		// A press that placed nothing opened no command group.
+		if(newObject.Parent==null) {
+			return;
+		}
 		// A control with zero width or height gets a default size of 2 × 1 cm, converted to
 		// internal units.
 		if(newObject.Size.Width==0 || newObject.Size.Height==0) {

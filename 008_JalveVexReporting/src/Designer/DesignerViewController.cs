@@ -386,15 +386,15 @@ namespace JalveVex.Reporting.Designer {
 					// if we are at the top, go to the beginning
 					if(this.Origin.Y < 4) {
 						// Moves the view by one screen height divided by step. For example, a
-						// 600-pixel client with step 8 moves 75 pixels.
-						this.Origin += new Vector(0, this.ClientSize.Height / step);
+						// 600-pixel client with step 8 moves 75 pixels, but no further than PageHome.
+						this.Origin = new Vector(this.Origin.X, Math.Min(this.Origin.Y + this.ClientSize.Height / step, 4));
 					} else {
 						this.PageHome();
 					}
 				} else {
 					// if we are at the bottom, go to the end
 					if(this.Origin.Y + 4 > this.ClientSize.Height - this.VisibleAreaSizeToScreen.Height) {
-						this.Origin -= new Vector(0, this.ClientSize.Height / step);
+						this.Origin = new Vector(this.Origin.X, Math.Max(this.Origin.Y - this.ClientSize.Height / step, this.ClientSize.Height - 4 - this.VisibleAreaSizeToScreen.Height));
 					} else {
 						this.PageEnd();
 					}

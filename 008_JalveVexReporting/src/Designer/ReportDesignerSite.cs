@@ -23,9 +23,6 @@ namespace JalveVex.Reporting.Designer
 		{
 			this.component = component;
 			this.container = container;
-			// Only the parameterless constructor leaves DesignMode true; a fully constructed site
-			// reports false.
-			this.designMode=false;
 			this.name=name;
 			this.sp=sp;
 		}

@@ -262,7 +262,7 @@ namespace JalveVex.Reporting.Designer
 		/// <summary> убирает все из выделенного</summary>
 		public void Clear()
 		{
-			if (!IsEmpty)
+			if (!IsEmpty || selectedObject != null)
 			{
 				selectedObjects.Clear();
 				selectedObject = null;

@@ -453,8 +453,10 @@ public class RenderEngine {
                 found = rel;
                 break;
               }
-              if(rel.ParentTable == row.Table)
-                break;
+              // The first relation where the row's table is the parent is kept for the child rows
+              // in case no parent relation matches.
+              if(rel.ParentTable == row.Table && found == null)
+                found = rel;
             }
             if(ip)
               row = row.GetParentRow(found);

@@ -100,11 +100,6 @@ namespace JalveVex.Reporting.Rendering
 				
 			StringCollection imports = new StringCollection ();
 			imports.AddRange (document.Imports);
-			// The namespaces the generated code relies on are added only when missing, so no
-			// import is listed twice.
-			if (! imports.Contains ("System")) imports.Add ("System");
-			if (! imports.Contains ("JalveVex.Reporting.DOM")) imports.Add ("JalveVex.Reporting.DOM");
-			if (! imports.Contains ("JalveVex.Basics.Drawing")) imports.Add ("JalveVex.Basics.Drawing");
 	
 			//generate all imports
 			for (int i = 0; i < imports.Count; i++)
@@ -112,6 +107,11 @@ namespace JalveVex.Reporting.Rendering
 				// Entries are trimmed in place; entries left blank are skipped below.
 				imports[i] = imports[i].Trim ();
 			}
+			// The namespaces the generated code relies on are added only when missing, so no
+			// import is listed twice.
+			if (! imports.Contains ("System")) imports.Add ("System");
+			if (! imports.Contains ("JalveVex.Reporting.DOM")) imports.Add ("JalveVex.Reporting.DOM");
+			if (! imports.Contains ("JalveVex.Basics.Drawing")) imports.Add ("JalveVex.Basics.Drawing");
 			foreach (string import in imports)
 			{
 				if (import != string.Empty)

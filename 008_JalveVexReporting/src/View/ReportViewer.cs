@@ -658,9 +658,9 @@ namespace JalveVex.Reporting.View
 			pageIndex = 0;
 			if(source!=null && source.Document!=null && source.Document.Pages.Count>0)
 			{
+				viewCanvas1.Page = source.Document.Pages[0];
 				if(pageWidthMenuItem.Checked) ZoomPageWidth();
 				CenterPage(source.Document.Pages[0]);
-				viewCanvas1.Page = source.Document.Pages[0];
 			}
 			else
 			{
@@ -862,6 +862,7 @@ namespace JalveVex.Reporting.View
 		#region Global methods
 		public void SaveReport()
 		{
+			if(source==null || source.Document==null) return;
 			if(source!=null)
 			{
 				if(source.Document.Title=="")

@@ -284,6 +284,7 @@ namespace JalveVex.Reporting.View
 				mx.Scale( ZoomScale, ZoomScale );
 				mx.Translate( pointTo.X + Origin.X, pointTo.Y + Origin.Y );
 				g.Transform = mx;
+				mx.Dispose();
 				Brush brush = Brushes.White;
 				Pen pen	= new Pen( Color.Black, 1 / g.DpiX );
 				RectangleF rect	=	(RectangleF)page.Bounds;
@@ -300,6 +301,7 @@ namespace JalveVex.Reporting.View
 						g.DrawLine( gridPen, x, 0, x, rect.Height );
 					for( float y = step; y < rect.Height; y += step )
 						g.DrawLine( gridPen, 0, y, rect.Width, y );
+					gridPen.Dispose();
 				}
 				if( DesignerMode && Document != null)
 				{
@@ -308,10 +310,12 @@ namespace JalveVex.Reporting.View
 					g.DrawLine( borderPen, rect.Width - page.Margins.Right, 0, rect.Width - page.Margins.Right, rect.Height );
 					g.DrawLine( borderPen, 0, page.Margins.Top, rect.Width, page.Margins.Top );
 					g.DrawLine( borderPen, 0, rect.Height - page.Margins.Bottom, rect.Width, rect.Height - page.Margins.Bottom );
+					borderPen.Dispose();
 				}
 				// The border is drawn over the grid and margin guides, and before the page
 				// content.
 				g.DrawRectangle( pen, 0, 0, rect.Width, rect.Height );
+				pen.Dispose();
 				page.Paint( new PaintArguments( g, (VectorRect)pe.ClipRectangle ) );
 				g.EndContainer( gc );
 			}

@@ -714,14 +714,14 @@ namespace JalveVex.Reporting.Wizards
 		}
 
 		/// <summary>
-		/// Drops the data source name plus one separator. For example, with data source "Orders",
-		/// "Orders.Total" becomes "Total".
+		/// Drops a leading data source name plus its "." separator. For example, with data source
+		/// "Orders", "Orders.Total" becomes "Total".
 		/// </summary>
 		private string GetFieldWithoutDataSource(string fieldName)
 		{
-			int dataSourceIndex = fieldName.IndexOf(dataSourceTextBox.Text);
-			if (dataSourceIndex != -1)
-				fieldName = fieldName.Substring(dataSourceIndex+dataSourceTextBox.Text.Length+1);
+			string dataSourcePrefix = dataSourceTextBox.Text + ".";
+			if (fieldName.StartsWith(dataSourcePrefix))
+				fieldName = fieldName.Substring(dataSourcePrefix.Length);
 			return fieldName;
 		}
 

@@ -573,8 +573,8 @@ namespace JalveVex.Reporting.Wizards
 		{
 			// styleSheetName should be one of BuildInStyleSheet, because GetManifestResourceStream
 			// returns null for a resource that does not exist.
-			System.IO.Stream stream = typeof(CommonWizard).Assembly.GetManifestResourceStream("JalveVex.Reporting.Wizards.StyleSheets."+styleSheetName+".rss");
-			return (StyleSheet)new JalveVex.Basics.Serialization.XmlSerializationManager().DeSerialize(stream);
+			using (System.IO.Stream stream = typeof(CommonWizard).Assembly.GetManifestResourceStream("JalveVex.Reporting.Wizards.StyleSheets."+styleSheetName+".rss"))
+				return (StyleSheet)new JalveVex.Basics.Serialization.XmlSerializationManager().DeSerialize(stream);
 		}
 
 	}

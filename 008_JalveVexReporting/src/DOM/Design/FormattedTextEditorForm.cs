@@ -337,7 +337,7 @@ namespace JalveVex.Reporting.DOM.Design {
 			string rightPart = this.textBox.Text.Substring(this.textBox.SelectionStart + this.textBox.SelectionLength);
 			// The selected text is replaced by the field wrapped as "{=...}".
 			this.textBox.Text = leftPart + "{=" + fieldText + "}" + rightPart;
-			this.textBox.SelectionStart = leftPart.Length + fieldText.Length;
+			this.textBox.SelectionStart = leftPart.Length + fieldText.Length + 3;
 			this.textBox.SelectionLength = 0;
 			this.textBox.Focus();
 		}
@@ -440,13 +440,15 @@ namespace JalveVex.Reporting.DOM.Design {
 		}
 
 		bool fl = true;
+		string caption = null;
 		private void FormattedTextEditorForm_TextChanged(object sender, System.EventArgs e) {
 			// Setting this.Text raises TextChanged again, and the flag stops that nested call from
 			// adding the title a second time. With Title "Body" and Text "X", the caption becomes
-			// "Body : X".
+			// "Body : X". A new Title (e is null) goes in front of the last caption set.
 			if (fl) {
 				fl = false;
-				this.Text = Title + " : " + this.Text;
+				if (e != null || caption == null) caption = this.Text;
+				this.Text = Title + " : " + caption;
 				fl = true;
 			}
 		}

@@ -47,6 +47,7 @@ namespace JalveVex.Reporting.DOM.Design
 				Graphics g = Graphics.FromImage(res);
 				g.DrawImage(img, 0, 0);
 				g.Dispose();
+				img.Dispose();
 				return res;
 			}
 		}
