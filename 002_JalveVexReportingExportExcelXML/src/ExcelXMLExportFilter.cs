@@ -22,10 +22,9 @@ namespace JalveVex.Reporting.Export.ExcelXML
 		/// </summary>
 		private static Hashtable AdaptersTypes = new Hashtable();
 		/// <summary>
-		/// Adapter instances, rebuilt on every export, so concurrent exports share and clear this
-		/// table.
+		/// This filter's adapter instances, rebuilt on every export.
 		/// </summary>
-		private static Hashtable Adapters = new Hashtable();
+		private Hashtable Adapters = new Hashtable();
 
 		public ExcelXMLExportFilter()
 		{

@@ -398,7 +398,7 @@ namespace JalveVex.Reporting.Export.CSV
 					if (!cell.Render && cell.Control != null)
 					{
 						CSVAdapter adapter = FindAdapter(cell.Control.GetType());
-   						string result = adapter.GetText(cell.Control);
+   						string result = ConvertTXTString(adapter.GetText(cell.Control));
 						int length = result.Length;
 
 						// A spanned cell's text is split by each column's share of the control
@@ -479,8 +479,8 @@ namespace JalveVex.Reporting.Export.CSV
 					string cellText = string.Empty;
 					
 					// Render set means the width pass visited this cell and it has not been
-					// printed yet. Otherwise the cell is filled with spaces.
-					if (cell.Render == true)
+					// printed yet. Otherwise, or in an empty cell, the cell is filled with spaces.
+					if (cell.Render == true && cell.Control != null)
 					{
 						cellText = GetCellString(cell.Control, cellWidth);
 					}
@@ -518,7 +518,7 @@ namespace JalveVex.Reporting.Export.CSV
 			CSVAdapter adapter = FindAdapter(control.GetType());
 			if (adapter != null)
 			{
-				result = adapter.GetText(control);
+				result = ConvertTXTString(adapter.GetText(control));
 
 				ContentAlignment alignment = adapter.GetAlignment(control);
 
@@ -545,7 +545,7 @@ namespace JalveVex.Reporting.Export.CSV
 			{
 				result = result.PadLeft(columnWidth, ' ');
 			}
-			return ConvertTXTString(result);
+			return result;
 		}
 		#endregion
 

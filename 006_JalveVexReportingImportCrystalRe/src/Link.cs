@@ -42,8 +42,9 @@ namespace JalveVex.Reporting.Import.CrystalReports
 		/// <returns>True if equals.</returns>
 		public override bool Equals( object obj )
 		{
-			// The cast throws when obj is not a Link, and for a null obj too, since Link is a
-			// struct.
+			// Anything but a Link, null included, is not equal.
+			if ( !( obj is Link ) )
+				return false;
 			Link link = (Link)obj;
 			return ( ParentTableName == link.ParentTableName && ChildTableName == link.ChildTableName );
 		}

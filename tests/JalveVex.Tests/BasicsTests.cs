@@ -8,6 +8,7 @@ using JalveVex.Basics;
 using JalveVex.Basics.Drawing;
 using JalveVex.Basics.Serialization;
 using JalveVex.Basics.Text;
+using JalveVex.Basics.Utils;
 using Xunit;
 
 namespace JalveVex.Tests
@@ -34,6 +35,30 @@ namespace JalveVex.Tests
 	{
 		public int Add(SampleAtom item) { return List.Add(item); }
 		public SampleAtom this[int i] { get { return (SampleAtom)List[i]; } }
+	}
+
+	public struct SamplePair
+	{
+		public int X { get; set; }
+		public string Name { get; set; }
+	}
+
+	public class PairHolder
+	{
+		public SamplePair Pair { get; set; }
+	}
+
+	/// <summary>
+	/// What a property grid hands a converter: the edited object and its property.
+	/// </summary>
+	class GridContext : ITypeDescriptorContext
+	{
+		public object Instance { get; set; }
+		public PropertyDescriptor PropertyDescriptor { get; set; }
+		public IContainer Container { get { return null; } }
+		public void OnComponentChanged() { }
+		public bool OnComponentChanging() { return true; }
+		public object GetService(Type serviceType) { return null; }
 	}
 
 	public class BasicsTests
@@ -64,6 +89,26 @@ namespace JalveVex.Tests
 			Assert.Equal(9, back.Items[1].Count);
 			Assert.Equal(new Size(4, 3), back.Picture.Size);
 			Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)back.Picture).GetPixel(1, 1).ToArgb());
+		}
+
+		[Fact]
+		public void UnknownOrUnfillableChildElementsAreSkippedWithTheirContent()
+		{
+			string xml = "<root type=\"JalveVex.Tests.PlainAtom\" Title=\"r\"><Extra><Inner /></Extra><Title><Inner /></Title>"
+				+ "<Child type=\"JalveVex.Tests.PlainAtom\" Title=\"c\" /></root>";
+			PlainAtom back = (PlainAtom)new XmlSerializationManager().DeSerialize(new StringReader(xml));
+			Assert.Equal("r", back.Title);
+			Assert.Equal("c", back.Child.Title);
+		}
+
+		[Fact]
+		public void UniTypeConverterRebuildsAValueTypeFromItsPropertyValues()
+		{
+			PairHolder holder = new PairHolder { Pair = new SamplePair { X = 1 } };
+			GridContext context = new GridContext { Instance = holder, PropertyDescriptor = TypeDescriptor.GetProperties(holder)["Pair"] };
+			SamplePair pair = (SamplePair)new UniTypeConverter().CreateInstance(context, new Hashtable { { "X", 5 }, { "Name", "five" } });
+			Assert.Equal(5, pair.X);
+			Assert.Equal("five", pair.Name);
 		}
 
 		[Fact]

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using JalveVex.Basics.Drawing;
 using JalveVex.Reporting.DOM;
@@ -60,6 +62,33 @@ namespace JalveVex.Tests
 			new ExcelXMLExportFilter().Export(doc, stream);
 			Assert.Equal(File.ReadAllBytes(file), stream.ToArray());
 			File.Delete(file);
+		}
+
+		[Fact]
+		public void FiltersExportingOnTwoThreadsAtOnceGiveTheSameFile()
+		{
+			Document doc = Render(new ReportControl[] { Text("name", "Name", 0, 0, 600, 100) });
+			MemoryStream expected = new MemoryStream();
+			new ExcelXMLExportFilter().Export(doc, expected);
+			Exception error = null;
+			ThreadStart export = delegate
+			{
+				try
+				{
+					for (int i = 0; i < 200 && error == null; i++)
+					{
+						MemoryStream stream = new MemoryStream();
+						new ExcelXMLExportFilter().Export(doc, stream);
+						Assert.Equal(expected.ToArray(), stream.ToArray());
+					}
+				}
+				catch (Exception e) { error = e; }
+			};
+			Thread other = new Thread(export);
+			other.Start();
+			export();
+			other.Join();
+			Assert.Null(error);
 		}
 	}
 }

@@ -133,9 +133,11 @@ namespace JalveVex.Basics.Serialization {
 
 		public object DeSerialize(string fileName) {
 			Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-			object res = DeSerialize(stream);
-			stream.Close();
-			return res;
+			try {
+				return DeSerialize(stream);
+			} finally {
+				stream.Close();
+			}
 		}
 
 		public object DeSerialize(TextReader reader) {
@@ -196,10 +198,11 @@ namespace JalveVex.Basics.Serialization {
 					} 
 				} 
 				r.MoveToElement();
+				int depth = r.Depth;
 				if (!r.IsEmptyElement) {
 					while (r.Read()) {
-						if (r.NodeType == XmlNodeType.EndElement) break;
-						if (r.NodeType != XmlNodeType.Element) continue;
+						if (r.NodeType == XmlNodeType.EndElement && r.Depth == depth) break;
+						if (r.NodeType != XmlNodeType.Element || r.Depth != depth + 1) continue;
 						PropertyInfo prop = t.GetProperty(r.Name);
 						if (prop != null) {
 							if (prop.PropertyType.GetInterface("IEnumerable") != null) {
@@ -208,8 +211,8 @@ namespace JalveVex.Basics.Serialization {
 								if (meth != null && col != null) {
 									if (!r.IsEmptyElement) {
 										while (r.Read()) {
-											if (r.NodeType == XmlNodeType.EndElement) break;
-											if (r.NodeType == XmlNodeType.Element) {
+											if (r.NodeType == XmlNodeType.EndElement && r.Depth == depth + 1) break;
+											if (r.NodeType == XmlNodeType.Element && r.Depth == depth + 2) {
 												object item = DeSerializeGenieObject();
 												meth.Invoke(col, new object[] { item });
 											} 

@@ -80,7 +80,7 @@ namespace JalveVex.Basics.Utils
 			object obj;
 			if(t.IsClass) 
 				obj = t.GetConstructor(new Type[] {}).Invoke(null);
-			else obj = t.TypeInitializer.Invoke(null);
+			else obj = Activator.CreateInstance(t);
 			PropertyInfo[] props = t.GetProperties();
 			foreach(PropertyInfo prop in props) 
 			{

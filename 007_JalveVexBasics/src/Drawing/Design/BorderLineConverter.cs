@@ -45,7 +45,7 @@ namespace JalveVex.Basics.Drawing.Design
 		{
 			if(type == typeof(string)) 
 				return true;
-			return base.CanConvertTo(context, type);
+			return base.CanConvertFrom(context, type);
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) 

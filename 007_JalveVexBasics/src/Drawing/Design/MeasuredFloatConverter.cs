@@ -39,7 +39,7 @@ namespace JalveVex.Basics.Drawing.Design
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type type) 
 		{
 			if(type == typeof(string)) return true;
-			return base.CanConvertTo(context, type);
+			return base.CanConvertFrom(context, type);
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) 
