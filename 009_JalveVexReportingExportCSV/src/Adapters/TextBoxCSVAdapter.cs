@@ -9,11 +9,16 @@ namespace JalveVex.Reporting.Export.CSV.Adapters
 	public class TextBoxCSVAdapter : CSVAdapter
 	{		
 		/// <summary>
-		/// Inherits no Render override, so this type stays abstract and cannot be instantiated.
+		/// Wraps one TextBox; Render puts its text at the control's place on the page.
 		/// </summary>
 		public TextBoxCSVAdapter(ReportControl control)
 			: base(control)
 		{
 		}		
+
+		public override void Render(CSVFile file)
+		{
+			file.AddText(Control.Bounds, ((TextBox)Control).Text);
+		}
 	}
 }
