@@ -32,8 +32,8 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       writer.Write((ushort)(firstCol));
       for (int i = 0; i < CountCells; i++)
         writer.Write((ushort)((int)(xfIndexes[i])));
-      // The trailing value is firstCol + count, so three cells from column 5 write 8.
-      writer.Write((ushort)(firstCol + CountCells));
+      // The trailing value is the last column, so three cells from column 5 write 7.
+      writer.Write((ushort)(firstCol + CountCells - 1));
     }
 
     public override int Length
