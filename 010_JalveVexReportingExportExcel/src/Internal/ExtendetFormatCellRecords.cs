@@ -177,6 +177,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
         ExtendetFormatCellRecord format = obj as ExtendetFormatCellRecord ;
         retVal = base.Equals(obj) &&
           format.offset6 == this.offset6 &&
+          format.offset8 == this.offset8 &&
           format.offset10 == this.offset10 &&
           format.offset12 == this.offset12 &&
           format.offset14 == this.offset14 &&
