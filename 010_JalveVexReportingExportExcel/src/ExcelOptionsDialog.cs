@@ -209,10 +209,11 @@ namespace JalveVex.Reporting.Export.Excel
 			{
 				try
 				{
-					this.filter.PagesRange = this.pageRangeControl.PageRange;
 					// Parses with the current culture, matching the ToString in the constructor;
-					// empty or malformed text throws. PagesRange is already written by then.
-					this.filter.Accuracy = Single.Parse(this.accuracyTextBox.Text);
+					// empty or malformed text throws before the filter is written.
+					float accuracy = Single.Parse(this.accuracyTextBox.Text);
+					this.filter.PagesRange = this.pageRangeControl.PageRange;
+					this.filter.Accuracy = accuracy;
 					// Any state other than documentOnSheet checked maps to PagePerSheet.
 					this.filter.ExportMode = this.documentOnSheetRadioButton.Checked ? ExportMode.DocumentOnSheet : ExportMode.PagePerSheet;
 				}
