@@ -97,13 +97,13 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 
             if (cellsData.Count != 0)
             {
-                firstCol = ((CellInRowData)cellsData.GetByIndex(0)).ColNumber;
+                firstCol = ((CellInRowData)cellsData.GetByIndex(0)).ColNumber - 1;
                 lastCol = ((CellInRowData)cellsData.GetByIndex(cellsData.Count - 1)).ColNumber;                    
             }
 
-            // number and lastCol are reduced by one and firstCol is passed as stored. An empty row
-            // gives 0 and -1.
-            list.Add(new RowRecord(number - 1, firstCol, lastCol - 1, height));			
+            // The record takes the zero-based first column and the one after the last, as Excel
+            // counts them. An empty row gives 0 and 0.
+            list.Add(new RowRecord(number - 1, firstCol, lastCol, height));			
 
 		}
 

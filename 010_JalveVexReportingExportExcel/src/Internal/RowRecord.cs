@@ -22,6 +22,8 @@ namespace JalveVex.Reporting.Export.Excel.Internal
     public RowRecord(int number, int firstCol, int lastCol, int height)
     {
       this.number = number;
+      this.firstCol = firstCol;
+      this.lastCol = lastCol;
       this.height = height;
     }
 
