@@ -60,7 +60,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 
 			if (deficit > 0)
 			{
-				int sectorCount = deficit / OleDocument.BytePerSector + 1;
+				int sectorCount = (deficit + OleDocument.BytePerSector - 1) / OleDocument.BytePerSector;
 				for (int j = 0; j < sectorCount; j++)
 				{
 					int block = ((deficit > OleDocument.BytePerSector)? OleDocument.BytePerSector : deficit);
