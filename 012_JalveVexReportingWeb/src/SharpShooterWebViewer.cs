@@ -187,7 +187,7 @@ namespace JalveVex.Reporting.Web
 		[Browsable(false)]
 		public string PdfLink
 		{
-			get { return this.Page.Request.Url.AbsoluteUri + "?guid=" + this.CachedReportName + "&format=pdf"; }
+			get { return this.Page.Request.Url.AbsoluteUri + (this.Page.Request.Url.Query == "" ? "?" : "&") + "guid=" + this.CachedReportName + "&format=pdf"; }
 		}
 
 		[Category("Appearance")]
@@ -556,7 +556,7 @@ namespace JalveVex.Reporting.Web
 				output.AddAttribute(HtmlTextWriterAttribute.Class, pagerCssClass);
 			output.RenderBeginTag(HtmlTextWriterTag.Td);
 			if(!this.DesignMode)
-				output.AddAttribute(HtmlTextWriterAttribute.Href, this.Page.Request.Url.AbsoluteUri + "?guid=" + this.CachedReportName + "&format=pdf");
+				output.AddAttribute(HtmlTextWriterAttribute.Href, this.Page.Request.Url.AbsoluteUri + (this.Page.Request.Url.Query == "" ? "?" : "&") + "guid=" + this.CachedReportName + "&format=pdf");
 			output.RenderBeginTag(HtmlTextWriterTag.A);
 			output.Write(this.PdfText);
 			output.RenderEndTag();   
@@ -634,7 +634,7 @@ namespace JalveVex.Reporting.Web
 			bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);
 			viewer.Page.Cache.Insert(guid, ms.ToArray(), null,
 				System.Web.Caching.Cache.NoAbsoluteExpiration, viewer.CacheTimeOut);
-			return viewer.Page.Request.Url.AbsoluteUri + "?guid=" + guid + "&format=gif";
+			return viewer.Page.Request.Url.AbsoluteUri + (viewer.Page.Request.Url.Query == "" ? "?" : "&") + "guid=" + guid + "&format=gif";
 		}
 
 		public float Scale

@@ -45,6 +45,13 @@ namespace JalveVex.Tests
 				File.Delete(file);
 				Assert.Contains("Fruit report, page 3", text);
 				Assert.Contains("Plums", text);
+
+				// Asked for with a query string of its own, the page's image and PDF links still reach the control.
+				html = client.DownloadString("http://127.0.0.1:" + port + "/Default.aspx?from=menu");
+				client.DownloadData(Regex.Match(html, "src=\"([^\"]*format=gif)\"").Groups[1].Value.Replace("&amp;", "&"));
+				Assert.Equal("image/gif", client.ResponseHeaders["Content-Type"]);
+				client.DownloadData(Regex.Match(html, "href=\"([^\"]*format=pdf)\"").Groups[1].Value.Replace("&amp;", "&"));
+				Assert.Equal("application/pdf", client.ResponseHeaders["Content-Type"]);
 			}
 			finally
 			{
