@@ -536,6 +536,7 @@ namespace JalveVex.Reporting.Export.Html
 			{
 				Size = new System.Drawing.Size(Size.Width, height);
 			}
+			moreHideButton.Text = showAdvancedOptions ? "Hide advanced options" : "Show advanced options";
 
 			// Advanced controls start disabled and hidden in the designer. Enabled and Visible are
 			// switched together.
@@ -563,13 +564,18 @@ namespace JalveVex.Reporting.Export.Html
 		{
 			// Settings are written back only on OK. Any exception in the block cancels the close
 			// and keeps the dialog open with the user's input. That includes Int32.Parse on empty,
-			// non-numeric or out-of-range text.
+			// non-numeric or out-of-range text; both numbers and the page range are read before
+			// anything is written, so a refused OK leaves the filter as it was.
 			if(DialogResult == DialogResult.OK)
 			{
 				try
 				{
+					int accuracy = Int32.Parse(accuracyTextBox.Text.Trim());
+					// Parsed even when Text only has disabled this box, so a bad resolution still
+					// blocks OK.
+					int imagesResolution = Int32.Parse(imageResolutionTextBox.Text.Trim());
 					filter.PagesRange = pageRangeControl.PageRange;
-					filter.Accuracy = Int32.Parse(accuracyTextBox.Text.Trim());
+					filter.Accuracy = accuracy;
 					// Index-to-enum mappings here must match the item order in
 					// InitializeComboBoxes and the constructor's switches. An index of -1 matches
 					// no case and leaves the filter value as it was.
@@ -616,9 +622,7 @@ namespace JalveVex.Reporting.Export.Html
 							filter.ImagesFormat = ImagesFormat.Png;
 							break;
 					}
-					// Parsed even when Text only has disabled this box, so a bad resolution still
-					// blocks OK.
-					filter.ImagesResolution = Int32.Parse(imageResolutionTextBox.Text.Trim());
+					filter.ImagesResolution = imagesResolution;
 					filter.TextObjectOnly = textOnlyCheckBox.Checked;
 					filter.InsertHyperLinks = insertHyperlinksCheckBox.Checked;
 					filter.ReplaceWhiteSpaceWithNBSP = replaceWhiteSpaceWithNBSPCheckBox.Checked;

@@ -198,11 +198,11 @@ namespace JalveVex.Reporting.Export.Html
             }
 
             const float scaleFactor = 0.32f; //коэффициент уменьшения размеров
-            int fullWidth = (int) ((maxx - minx) * scaleFactor); //сужаем рисунок
-            int fullHeight = (int) ((maxy - miny) * scaleFactor); //укорачиваем рисунок
+            int fullWidth = Math.Max(1, (int) ((maxx - minx) * scaleFactor)); //сужаем рисунок
+            int fullHeight = Math.Max(1, (int) ((maxy - miny) * scaleFactor)); //укорачиваем рисунок
             // The bitmap is the background extent scaled by 0.32 and truncated, so an extent of
             // 250 by 100 gives an 80 by 32 pixel image. An extent under about 3.2 in either
-            // direction truncates to zero, and the Bitmap constructor rejects a zero size.
+            // direction still gets 1 pixel, since the Bitmap constructor rejects a zero size.
             Bitmap bmp = new Bitmap(fullWidth, fullHeight);
             using (Graphics g = Graphics.FromImage(bmp))
             {
@@ -215,6 +215,7 @@ namespace JalveVex.Reporting.Export.Html
                 for (int ind = backgroundControls.Count - 1; ind >= 0; ind--)
                 {
                     ReportControl c = (ReportControl) backgroundControls[ind];
+                    g.ResetTransform();
                     g.TranslateTransform(c.Bounds.Left - minx, c.Bounds.Top - miny);
                     c.Paint(new PaintArguments(g, new VectorRect(0f, 0f, 0f, 0f)));
                 }

@@ -80,6 +80,15 @@ namespace JalveVex.Tests
 		}
 
 		[Fact]
+		public void SpanModePaintsAFlatLineShape()
+		{
+			Shape line = new Shape { Name = "line", ShapeStyle = new LineShape(), Location = new Vector(200, 150), Size = new Vector(600, 0) };
+			XmlDocument html = new XmlDocument();
+			html.Load(Export(new HtmlExportFilter { ExportMode = ExportMode.Span }, Render(new ReportControl[] { line })));
+			Assert.Single(html.SelectNodes("//img").Cast<XmlNode>());
+		}
+
+		[Fact]
 		public void FragmentHoldsOnlyTheRangesPagesAndFilterIsListed()
 		{
 			HtmlExportFilter filter = new HtmlExportFilter { ResultType = ResultType.HtmlFragment, PagesRange = "2" };

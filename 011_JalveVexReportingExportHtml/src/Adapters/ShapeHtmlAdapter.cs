@@ -40,7 +40,7 @@ namespace JalveVex.Reporting.Export.Html.Adapters {
 
 		/// <summary>
 		/// Non-rectangular shapes are painted to a white bitmap at 96 dpi from 1/300 inch units,
-		/// e.g. height 600 gives 192 pixels, and embedded as an img.
+		/// e.g. height 600 gives 192 pixels and height 0 gives 1, and embedded as an img.
 		/// </summary>
 		protected override void RenderContent() {
 			JalveVex.Reporting.DOM.Shape shape = Control as JalveVex.Reporting.DOM.Shape;
@@ -48,8 +48,8 @@ namespace JalveVex.Reporting.Export.Html.Adapters {
 			if (shape.ShapeStyle as JalveVex.Basics.Drawing.RectangleShape == null) {
 				int	dpi = 96;
 
-				int  imageWidth = (int)(shape.Size.Width/300f*dpi);
-				int imageHeight = (int)(shape.Size.Height/300f*dpi);
+				int  imageWidth = System.Math.Max(1, (int)(shape.Size.Width/300f*dpi));
+				int imageHeight = System.Math.Max(1, (int)(shape.Size.Height/300f*dpi));
 			
 				if (Context.SupportImages) {
 					System.Drawing.Bitmap imageBitmap = new System.Drawing.Bitmap(imageWidth, imageHeight);
