@@ -204,7 +204,8 @@ namespace RegComponents
 				newDirectory.Properties["AuthNTLM"][0] = false;
 				newDirectory.Properties["EnableDefaultDoc"][0] = true;
 				newDirectory.Properties["EnableDirBrowsing"][0] = browse;
-				newDirectory.Properties["DefaultDoc"][0] = true;
+				// IIS's own list of default documents, Default.aspx among them.
+				newDirectory.Properties["DefaultDoc"][0] = "Default.htm,Default.asp,index.htm,Default.aspx";
 
 				newDirectory.Properties["Path"][0] = path;
 				// Parent paths are enabled only when AppIsolated is not boolean.
