@@ -157,16 +157,23 @@ namespace JalveVex.Tests
 			Assert.Equal("Smith", new RenderEngine(new RecordingSite()).GetDataItem(orders.Rows[0], "CustomerId.Name"));
 		}
 
+		/// <summary>The control painted on a white 200 by 100 pixel bitmap in Document units.</summary>
+		static Bitmap Painted(ReportControl control)
+		{
+			Bitmap bitmap = new Bitmap(200, 100);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				g.PageUnit = GraphicsUnit.Document;
+				control.Paint(new PaintArguments(g, new RectangleF(0, 0, 600, 300)));
+			}
+			return bitmap;
+		}
+
 		static int DarkPixels(ReportControl control)
 		{
-			using (Bitmap bitmap = new Bitmap(200, 100))
+			using (Bitmap bitmap = Painted(control))
 			{
-				using (Graphics g = Graphics.FromImage(bitmap))
-				{
-					g.Clear(Color.White);
-					g.PageUnit = GraphicsUnit.Document;
-					control.Paint(new PaintArguments(g, new RectangleF(0, 0, 600, 300)));
-				}
 				int dark = 0;
 				for (int x = 0; x < bitmap.Width; x++)
 					for (int y = 0; y < bitmap.Height; y++)
@@ -196,14 +203,8 @@ namespace JalveVex.Tests
 			using (Graphics g = Graphics.FromImage(image))
 				g.Clear(Color.Black);
 			picture.Image = image;
-			using (Bitmap bitmap = new Bitmap(200, 100))
+			using (Bitmap bitmap = Painted(picture))
 			{
-				using (Graphics g = Graphics.FromImage(bitmap))
-				{
-					g.Clear(Color.White);
-					g.PageUnit = GraphicsUnit.Document;
-					picture.Paint(new PaintArguments(g, new RectangleF(0, 0, 600, 300)));
-				}
 				Assert.Equal(255, bitmap.GetPixel(5, 5).R);
 				Assert.True(bitmap.GetPixel(300 * 96 / 300 + 5, 150 * 96 / 300 + 5).R < 100);
 			}
