@@ -25,7 +25,7 @@ namespace JalveVex.Tests
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
-			ListenerHost host = Program.Start(Path.Combine(root, "012_JalveVexReportingWeb", "example"), port);
+			ListenerHost host = Program.Start(Path.Combine(root, "JalveVex.Reporting.Web", "example"), port);
 			try
 			{
 				WebClient client = new WebClient();
