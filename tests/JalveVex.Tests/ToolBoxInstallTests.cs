@@ -7,7 +7,7 @@ using Xunit;
 namespace JalveVex.Tests
 {
 	/// <summary>
-	/// The toolbox installer (001) run against the Visual Studio stand-in, which writes its toolbox to a file on Quit.
+	/// The toolbox installer (CreateToolBox) run against the Visual Studio stand-in, which writes its toolbox to a file on Quit.
 	/// </summary>
 	public class ToolBoxInstallTests
 	{
