@@ -10,7 +10,7 @@ namespace JalveVex.Reporting.Export.CSV.Adapters
 		public override string GetText( ReportControl control )
 		{
 			// Line breaks become spaces so the formatted text stays on one output line.
-			return ((AdvancedText) (Object) control).GetFormattedText().ToString().Replace("\r\n", " ");
+			return ((AdvancedText) control).GetFormattedText().ToString().Replace("\r\n", " ");
 		}
 
 	}

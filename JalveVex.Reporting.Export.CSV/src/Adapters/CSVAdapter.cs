@@ -20,7 +20,7 @@ namespace JalveVex.Reporting.Export.CSV.Adapters
 		/// </summary>
 		public virtual ContentAlignment GetAlignment( ReportControl control )
 		{
-			return ((object) control as TextControl).TextAlign;
+			return (control as TextControl).TextAlign;
 		}
 	}
 }

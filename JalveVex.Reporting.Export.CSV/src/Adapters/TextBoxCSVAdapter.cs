@@ -9,7 +9,7 @@ namespace JalveVex.Reporting.Export.CSV.Adapters
 		public override string GetText( ReportControl control )
 		{
 			// Returns the text as is; the filter does the quoting and line-break handling.
-			return ((Object) control as TextBox).Text;
+			return (control as TextBox).Text;
 		}
 	}
 }
