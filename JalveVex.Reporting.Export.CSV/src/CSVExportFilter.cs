@@ -387,11 +387,11 @@ namespace JalveVex.Reporting.Export.CSV
 				tracer.GetRowCells(i, list);
 
 				int ProccessedColumns = 0;
-				int columnWidth = 0;
+				int column = 0;
 
 				foreach (Export.Tracing.Cell cell in list) 
 				{
-					// GetCellSpan takes the cell's index in the row, while columnWidth is the
+					// GetCellSpan takes the cell's index in the row, while column is the
 					// column index.
 					int cellSpan = (int) tracer.GetCellSpan(ProccessedColumns, i).Width;
 
@@ -413,34 +413,34 @@ namespace JalveVex.Reporting.Export.CSV
 
 							for (int j = 0; j < cellSpan - 1; j++)
 							{
-								int ActualLength = (int)(length * (tracer.X[columnWidth + j + 1] - tracer.X[columnWidth + j]) / cellWidth) ;
+								int ActualLength = (int)(length * (tracer.X[column + j + 1] - tracer.X[column + j]) / cellWidth) ;
 								
-								if (CalculatedColumnWidth[columnWidth + j] < ActualLength)
+								if (CalculatedColumnWidth[column + j] < ActualLength)
 								{
-									CalculatedColumnWidth[columnWidth + j] = ActualLength;
+									CalculatedColumnWidth[column + j] = ActualLength;
 								}
 								// Uses the column's final width, so a column that is already wider
 								// leaves less for the last one.
-								AccumulatedWidth += (int) CalculatedColumnWidth[columnWidth + j];
+								AccumulatedWidth += (int) CalculatedColumnWidth[column + j];
 							}
 
-							if (CalculatedColumnWidth[columnWidth + cellSpan - 1] < (length - AccumulatedWidth))
+							if (CalculatedColumnWidth[column + cellSpan - 1] < (length - AccumulatedWidth))
 							{
-								CalculatedColumnWidth[columnWidth + cellSpan - 1] = ( length - AccumulatedWidth);
+								CalculatedColumnWidth[column + cellSpan - 1] = ( length - AccumulatedWidth);
 							}
 						}
 						else
 						{
-							if (CalculatedColumnWidth[columnWidth] < length)
+							if (CalculatedColumnWidth[column] < length)
 							{
-								CalculatedColumnWidth[columnWidth] = length;
+								CalculatedColumnWidth[column] = length;
 							}
 						}
 					}
 					cell.Render = true;
 
 					ProccessedColumns ++;
-					columnWidth += cellSpan;
+					column += cellSpan;
 				}
 			}
 
@@ -459,7 +459,7 @@ namespace JalveVex.Reporting.Export.CSV
 				tracer.GetRowCells(i, list);
 
 				int ProccessedColumns = 0;
-				int columnWidth = 0;
+				int column = 0;
 
 				foreach (Export.Tracing.Cell cell in list) 
 				{
@@ -469,7 +469,7 @@ namespace JalveVex.Reporting.Export.CSV
 
 					for (int j = 0; j < cellSpan; j++)
 					{
-						cellWidth += (int) CalculatedColumnWidth[columnWidth + j];
+						cellWidth += (int) CalculatedColumnWidth[column + j];
 					}
 					
 					// A spanned cell also covers the separators between its columns, which keeps
@@ -501,7 +501,7 @@ namespace JalveVex.Reporting.Export.CSV
 					}
 
 					ProccessedColumns += 1;
-					columnWidth += cellSpan;
+					column += cellSpan;
 				}
 
 				writer.Write(rowSeparator);
