@@ -21,7 +21,7 @@ namespace JalveVex.Reporting.Import.CrystalReports
 		/// <summary>
 		/// Scale factor for converting Crystal Report units to report units.
 		/// </summary>
-		private const float pointsInInch = 0.20833333f;
+		private const float unitsPerTwip = 0.20833333f;
 		/// <summary>
 		/// Source file name of Crystal Report.
 		/// </summary>
@@ -222,9 +222,9 @@ namespace JalveVex.Reporting.Import.CrystalReports
 					// Sections are stacked top to bottom in the order the report defines them,
 					// with a gap of 59.05512 units after each one.
 					section.Location = new PointF( 0, yy );
-					// Section height is scaled by pointsInInch; a height of 1440 becomes about 300
+					// Section height is scaled by unitsPerTwip; a height of 1440 becomes about 300
 					// units.
-					section.Size = new SizeF( control.Size.Width, o.Height * pointsInInch );
+					section.Size = new SizeF( control.Size.Width, o.Height * unitsPerTwip );
 					yy += section.Size.Height + 59.05512f;
 					// The section is placed and sized before its objects are imported, because
 					// imported subreports take their size from the container they are added to.
@@ -359,8 +359,8 @@ namespace JalveVex.Reporting.Import.CrystalReports
 			LineObject s = o as LineObject;
 			c.ShapeStyle = new JalveVex.Basics.Drawing.RectangleShape();
 			// A thickness of zero becomes a 1-unit line; other thicknesses are scaled by
-			// pointsInInch.
-			c.Line = new BorderLine( JalveVex.Basics.Drawing.LineStyle.Solid, s == null ? System.Drawing.Color.Black : s.LineColor, ( s.LineThickness == 0 ? 1f : s.LineThickness * pointsInInch ) );
+			// unitsPerTwip.
+			c.Line = new BorderLine( JalveVex.Basics.Drawing.LineStyle.Solid, s == null ? System.Drawing.Color.Black : s.LineColor, ( s.LineThickness == 0 ? 1f : s.LineThickness * unitsPerTwip ) );
 			return c;
 		}
 		/// <summary>
@@ -443,10 +443,10 @@ namespace JalveVex.Reporting.Import.CrystalReports
 				}
 				if ( p != null )
 				{
-					// Object coordinates use the same pointsInInch scale as section heights,
+					// Object coordinates use the same unitsPerTwip scale as section heights,
 					// relative to the section.
-					p.Location = new PointF( o.Left * pointsInInch, o.Top * pointsInInch );
-					p.Size = new SizeF( o.Width * pointsInInch, o.Height * pointsInInch );
+					p.Location = new PointF( o.Left * unitsPerTwip, o.Top * unitsPerTwip );
+					p.Size = new SizeF( o.Width * unitsPerTwip, o.Height * unitsPerTwip );
 					p.Name = CheckName( o.Name );
 					// Inside a band, each control is wrapped in its own new Header section,
 					// because the band holds sections, not loose controls.
