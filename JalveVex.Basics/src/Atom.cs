@@ -18,8 +18,7 @@ namespace JalveVex.Basics
 		public virtual object Clone ()
 		{
 			Type t = this.GetType () ;
-			Type tac = t ;
-			object ret = tac.GetConstructor (new Type[0]).Invoke (null) ;
+			object ret = t.GetConstructor (new Type[0]).Invoke (null) ;
 
 			PropertyInfo [] pis = t.GetProperties
 				(BindingFlags.Public | BindingFlags.Instance) ;
@@ -38,10 +37,9 @@ namespace JalveVex.Basics
 							(pi, typeof (DefaultValueAttribute)) ;
 						if (da != null)
 						{
-							object defaultValue = da.Value;
 							// Values equal to the declared default are skipped, so the new
 							// instance keeps its own default.
-							if (object.Equals (val, defaultValue))
+							if (object.Equals (val, da.Value))
 								continue ;
 						}
 						MethodInfo shouldSerialize = this.GetType ().GetMethod 
