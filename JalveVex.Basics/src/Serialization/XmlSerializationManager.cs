@@ -56,7 +56,7 @@ namespace JalveVex.Basics.Serialization {
 
 		void SerializeEntity(object o, string tagName) {
 			if (o is Atom) {
-				SerializeGenieObject(o, tagName);
+				SerializeAtom(o, tagName);
 				return;
 			}
 			if (o is IEnumerable) {
@@ -95,7 +95,7 @@ namespace JalveVex.Basics.Serialization {
 			}
 		}
 
-		void SerializeGenieObject(object o, string tagName) {
+		void SerializeAtom(object o, string tagName) {
 			w.WriteStartElement(tagName);
 			w.WriteAttributeString("type", o.GetType().FullName);
 			MetaType mt = TypeUtils.FindMetaType(o.GetType());
@@ -169,7 +169,7 @@ namespace JalveVex.Basics.Serialization {
 
 		private object DeSerializeRoot() {
 			ReadElement();
-			return DeSerializeGenieObject();
+			return DeSerializeAtom();
 		}
 
 		private object DeSerializeImage() {
@@ -182,7 +182,7 @@ namespace JalveVex.Basics.Serialization {
 			return img;
 		}
 
-		private object DeSerializeGenieObject() {
+		private object DeSerializeAtom() {
 			string tn = r.GetAttribute("type");
 			Type t = TypeUtils.FindType(tn);
 			object res = null;
@@ -213,7 +213,7 @@ namespace JalveVex.Basics.Serialization {
 										while (r.Read()) {
 											if (r.NodeType == XmlNodeType.EndElement && r.Depth == depth + 1) break;
 											if (r.NodeType == XmlNodeType.Element && r.Depth == depth + 2) {
-												object item = DeSerializeGenieObject();
+												object item = DeSerializeAtom();
 												meth.Invoke(col, new object[] { item });
 											} 
 										} // while
@@ -221,7 +221,7 @@ namespace JalveVex.Basics.Serialization {
 								} 
 							}
 							if (prop.PropertyType.IsSubclassOf(typeof(Atom))) {
-								object po = DeSerializeGenieObject();
+								object po = DeSerializeAtom();
 								prop.SetValue(res, po, null);
 							}
 							if (prop.PropertyType.IsSubclassOf(typeof(Image)) || prop.PropertyType == typeof(Image)) {
