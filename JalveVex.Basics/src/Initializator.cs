@@ -34,10 +34,4 @@ namespace JalveVex.Basics
 			}
 		}
 	}
-	[AttributeUsage(AttributeTargets.Class)]
-	public class NeedRegisterAttribute : Attribute
-	{
-		public NeedRegisterAttribute()
-		{}
-	}
 }
