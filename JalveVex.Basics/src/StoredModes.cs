@@ -23,26 +23,4 @@ namespace JalveVex.Basics
 		Reference,
 		ByReference
 	}
-
-	/// <summary>
-	/// What a Stored property takes part in: Copy marks it for Atom.Clone.
-	/// </summary>
-	[Flags]
-	public enum StoredTypes
-	{
-		None = 0,
-		Copy = 1,
-		Serialize = 2,
-		All = Copy | Serialize
-	}
-
-	/// <summary>
-	/// Keeps the marked type out of the API documentation.
-	/// </summary>
-	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface)]
-	public class ExcludeDocumentationAttribute : Attribute
-	{
-		public ExcludeDocumentationAttribute()
-		{}
-	}
 }
