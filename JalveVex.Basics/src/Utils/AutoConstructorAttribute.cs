@@ -2,8 +2,6 @@ using System;
 
 namespace JalveVex.Basics.Utils
 {
-	public enum AutoConstructorKind { Standart, Special }
-
 	[AttributeUsage( AttributeTargets.Constructor )]
 	public class AutoConstructorAttribute : Attribute
 	{

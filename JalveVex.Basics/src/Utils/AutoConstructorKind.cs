@@ -1,0 +1,4 @@
+namespace JalveVex.Basics.Utils
+{
+	public enum AutoConstructorKind { Standart, Special }
+}
