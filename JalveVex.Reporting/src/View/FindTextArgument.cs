@@ -1,31 +1,6 @@
 namespace JalveVex.Reporting.View
 {
 	/// <summary>
-	/// Text search flags; matching is case-insensitive by default.
-	/// </summary>
-	public class FindTextOptions
-	{
-		public FindTextOptions()
-		{
-			
-		}
-
-		public bool MatchCase
-		{
-			get
-			{
-				return matchCase;
-			}
-			set
-			{
-				matchCase = value;
-			}
-		}
-
-		bool matchCase = false;
-	}
-
-	/// <summary>
 	/// A search request. Defaults to searching downward from the beginning, with empty text.
 	/// </summary>
 	public class FindTextArgument
