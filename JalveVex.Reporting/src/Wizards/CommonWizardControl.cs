@@ -122,7 +122,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // titleTextBox
             // 
-            this.titleTextBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.titleTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.titleTextBox.Location = new System.Drawing.Point(112, 16);
             this.titleTextBox.Name = "titleTextBox";
             this.titleTextBox.Size = new System.Drawing.Size(424, 20);
@@ -131,8 +131,8 @@ namespace JalveVex.Reporting.Wizards
             // 
             // orientationGroupBox
             // 
-            this.orientationGroupBox.Controls.Add((System.Windows.Forms.Control)this.landscapeRadioButton);
-            this.orientationGroupBox.Controls.Add((System.Windows.Forms.Control)this.portraitRradioButton);
+            this.orientationGroupBox.Controls.Add(this.landscapeRadioButton);
+            this.orientationGroupBox.Controls.Add(this.portraitRradioButton);
             this.orientationGroupBox.Dock = System.Windows.Forms.DockStyle.Left;
             this.orientationGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.orientationGroupBox.Location = new System.Drawing.Point(184, 16);
@@ -144,7 +144,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // landscapeRadioButton
             // 
-            this.landscapeRadioButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.landscapeRadioButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.landscapeRadioButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.landscapeRadioButton.Location = new System.Drawing.Point(8, 40);
             this.landscapeRadioButton.Name = "landscapeRadioButton";
@@ -154,7 +154,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // portraitRradioButton
             // 
-            this.portraitRradioButton.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.portraitRradioButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.portraitRradioButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.portraitRradioButton.Location = new System.Drawing.Point(8, 16);
             this.portraitRradioButton.Name = "portraitRradioButton";
@@ -164,7 +164,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // paperKindComboBox
             // 
-            this.paperKindComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.paperKindComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.paperKindComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.paperKindComboBox.Location = new System.Drawing.Point(64, 16);
             this.paperKindComboBox.Name = "paperKindComboBox";
@@ -186,7 +186,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // measureUnitComboBox
             // 
-            this.measureUnitComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.measureUnitComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.measureUnitComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.measureUnitComboBox.Location = new System.Drawing.Point(112, 40);
             this.measureUnitComboBox.Name = "measureUnitComboBox";
@@ -207,7 +207,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // pageNumberAlignComboBox
             // 
-            this.pageNumberAlignComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.pageNumberAlignComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.pageNumberAlignComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.pageNumberAlignComboBox.Location = new System.Drawing.Point(56, 40);
             this.pageNumberAlignComboBox.Name = "pageNumberAlignComboBox";
@@ -228,7 +228,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // pageNumberPositionComboBox
             // 
-            this.pageNumberPositionComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.pageNumberPositionComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.pageNumberPositionComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.pageNumberPositionComboBox.Location = new System.Drawing.Point(56, 16);
             this.pageNumberPositionComboBox.Name = "pageNumberPositionComboBox";
@@ -238,10 +238,10 @@ namespace JalveVex.Reporting.Wizards
             // 
             // paperKindGroupBox
             // 
-            this.paperKindGroupBox.Controls.Add((System.Windows.Forms.Control)this.standardPageSizeLabel);
-            this.paperKindGroupBox.Controls.Add((System.Windows.Forms.Control)this.customPageSizeTextBox);
-            this.paperKindGroupBox.Controls.Add((System.Windows.Forms.Control)this.customPageSizeLabel);
-            this.paperKindGroupBox.Controls.Add((System.Windows.Forms.Control)this.paperKindComboBox);
+            this.paperKindGroupBox.Controls.Add(this.standardPageSizeLabel);
+            this.paperKindGroupBox.Controls.Add(this.customPageSizeTextBox);
+            this.paperKindGroupBox.Controls.Add(this.customPageSizeLabel);
+            this.paperKindGroupBox.Controls.Add(this.paperKindComboBox);
             this.paperKindGroupBox.Dock = System.Windows.Forms.DockStyle.Left;
             this.paperKindGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.paperKindGroupBox.Location = new System.Drawing.Point(3, 16);
@@ -265,7 +265,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // customPageSizeTextBox
             // 
-            this.customPageSizeTextBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.customPageSizeTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.customPageSizeTextBox.Location = new System.Drawing.Point(64, 40);
             this.customPageSizeTextBox.Name = "customPageSizeTextBox";
             this.customPageSizeTextBox.Size = new System.Drawing.Size(109, 20);
@@ -286,14 +286,14 @@ namespace JalveVex.Reporting.Wizards
             // 
             // reportTitleGroupBox
             // 
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.showTitleCheckBox);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.titleTextBox);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.measureUnitLabel);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.measureUnitComboBox);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.styleSheetLabel);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.styleSheetComboBox);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.scriptLanguageLabel);
-            this.reportTitleGroupBox.Controls.Add((System.Windows.Forms.Control)this.scriptLanguageComboBox);
+            this.reportTitleGroupBox.Controls.Add(this.showTitleCheckBox);
+            this.reportTitleGroupBox.Controls.Add(this.titleTextBox);
+            this.reportTitleGroupBox.Controls.Add(this.measureUnitLabel);
+            this.reportTitleGroupBox.Controls.Add(this.measureUnitComboBox);
+            this.reportTitleGroupBox.Controls.Add(this.styleSheetLabel);
+            this.reportTitleGroupBox.Controls.Add(this.styleSheetComboBox);
+            this.reportTitleGroupBox.Controls.Add(this.scriptLanguageLabel);
+            this.reportTitleGroupBox.Controls.Add(this.scriptLanguageComboBox);
             this.reportTitleGroupBox.Dock = System.Windows.Forms.DockStyle.Top;
             this.reportTitleGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.reportTitleGroupBox.Location = new System.Drawing.Point(4, 4);
@@ -317,7 +317,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // styleSheetComboBox
             // 
-            this.styleSheetComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.styleSheetComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.styleSheetComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.styleSheetComboBox.Location = new System.Drawing.Point(112, 64);
             this.styleSheetComboBox.Name = "styleSheetComboBox";
@@ -338,7 +338,7 @@ namespace JalveVex.Reporting.Wizards
             // 
             // scriptLanguageComboBox
             // 
-            this.scriptLanguageComboBox.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left);
+            this.scriptLanguageComboBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right | System.Windows.Forms.AnchorStyles.Left;
             this.scriptLanguageComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.scriptLanguageComboBox.Location = new System.Drawing.Point(112, 88);
             this.scriptLanguageComboBox.Name = "scriptLanguageComboBox";
@@ -347,10 +347,10 @@ namespace JalveVex.Reporting.Wizards
             // 
             // pageNumberGroupBox
             // 
-            this.pageNumberGroupBox.Controls.Add((System.Windows.Forms.Control)this.pageNumberPositionComboBox);
-            this.pageNumberGroupBox.Controls.Add((System.Windows.Forms.Control)this.pageNumberAlignLabel);
-            this.pageNumberGroupBox.Controls.Add((System.Windows.Forms.Control)this.pageNumberAlignComboBox);
-            this.pageNumberGroupBox.Controls.Add((System.Windows.Forms.Control)this.pageNumberPositionLabel);
+            this.pageNumberGroupBox.Controls.Add(this.pageNumberPositionComboBox);
+            this.pageNumberGroupBox.Controls.Add(this.pageNumberAlignLabel);
+            this.pageNumberGroupBox.Controls.Add(this.pageNumberAlignComboBox);
+            this.pageNumberGroupBox.Controls.Add(this.pageNumberPositionLabel);
             this.pageNumberGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pageNumberGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.pageNumberGroupBox.Location = new System.Drawing.Point(304, 16);
@@ -362,9 +362,9 @@ namespace JalveVex.Reporting.Wizards
             // 
             // paperGroupBox
             // 
-            this.paperGroupBox.Controls.Add((System.Windows.Forms.Control)this.pageNumberGroupBox);
-            this.paperGroupBox.Controls.Add((System.Windows.Forms.Control)this.orientationGroupBox);
-            this.paperGroupBox.Controls.Add((System.Windows.Forms.Control)this.paperKindGroupBox);
+            this.paperGroupBox.Controls.Add(this.pageNumberGroupBox);
+            this.paperGroupBox.Controls.Add(this.orientationGroupBox);
+            this.paperGroupBox.Controls.Add(this.paperKindGroupBox);
             this.paperGroupBox.Dock = System.Windows.Forms.DockStyle.Top;
             this.paperGroupBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.paperGroupBox.Location = new System.Drawing.Point(4, 120);
@@ -382,8 +382,8 @@ namespace JalveVex.Reporting.Wizards
             // 
             // CommonWizardControl
             // 
-            this.Controls.Add((System.Windows.Forms.Control)this.paperGroupBox);
-            this.Controls.Add((System.Windows.Forms.Control)this.reportTitleGroupBox);
+            this.Controls.Add(this.paperGroupBox);
+            this.Controls.Add(this.reportTitleGroupBox);
             this.DockPadding.All = 4;
             this.Name = "CommonWizardControl";
             this.Size = new System.Drawing.Size(556, 212);
