@@ -791,8 +791,8 @@ namespace JalveVex.Reporting.View
 			{
 				// The mouse movement is converted from pixels to page units, and the start point
 				// is updated each time so each move adds only its own step.
-				difX = ((float)(e.X-dragStartX))/viewCanvas1.PixelScale;
-				difY = ((float)(e.Y-dragStartY))/viewCanvas1.PixelScale;
+				difX = (e.X-dragStartX)/viewCanvas1.PixelScale;
+				difY = (e.Y-dragStartY)/viewCanvas1.PixelScale;
 				viewCanvas1.Origin=new PointF(viewCanvas1.Origin.X+difX, viewCanvas1.Origin.Y+difY);
 				dragStartX=e.X;
 				dragStartY=e.Y;

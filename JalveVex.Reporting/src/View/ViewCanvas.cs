@@ -287,7 +287,7 @@ namespace JalveVex.Reporting.View
 				mx.Dispose();
 				Brush brush = Brushes.White;
 				Pen pen	= new Pen( Color.Black, 1 / g.DpiX );
-				RectangleF rect	=	(RectangleF)page.Bounds;
+				RectangleF rect	=	page.Bounds;
 				g.FillRectangle( brush, 0, 0, rect.Width, rect.Height );
 
 				if( DesignerMode && Document != null && Document.ShowGrid )

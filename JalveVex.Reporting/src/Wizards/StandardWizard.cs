@@ -66,8 +66,8 @@ namespace JalveVex.Reporting.Wizards {
 
 			// Width of one column: inner page width minus the gaps between columns, divided by the
 			// column count. For 1000 wide, gap 20 and 3 columns: (1000 - 40) / 3 = 320.
-			float totalWidth = (float)Page.GetInternalRectangle().Width - Unit.Convert(ColumnsGap, MeasureUnit, Unit.InternalUnit)*(ColumnsCount - 1);
-			totalWidth /= (float)ColumnsCount;
+			float totalWidth = Page.GetInternalRectangle().Width - Unit.Convert(ColumnsGap, MeasureUnit, Unit.InternalUnit)*(ColumnsCount - 1);
+			totalWidth /= ColumnsCount;
 			if(dataSection.LayoutType == DataLayoutType.List) {
 				float totalWidthK = 0;
 				foreach(FieldWizardInfo field in dataSection.Fields) {
