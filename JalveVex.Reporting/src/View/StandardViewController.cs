@@ -250,8 +250,8 @@ namespace JalveVex.Reporting.View {
 			if(this.zoomScale < ViewController.MinZoom) {
 				this.zoomScale = ViewController.MinZoom;
 			}
-			if(this.zoomScale > 100f) {
-				this.zoomScale = 100f;
+			if(this.zoomScale > ViewController.MaxZoom) {
+				this.zoomScale = ViewController.MaxZoom;
 			}
 		}
 
@@ -383,7 +383,7 @@ namespace JalveVex.Reporting.View {
 			// The larger ratio ensures the whole rectangle fits on both axes.
 			float factor = Math.Max((float)rect.Width / ClientSize.Width, (float)rect.Height / ClientSize.Height);
 			// Caps the result at the same 100x limit that CalculateZoom applies.
-			if(this.Zoom.Scale / factor > 100f) factor = this.Zoom.Scale / 100f;
+			if(this.Zoom.Scale / factor > ViewController.MaxZoom) factor = this.Zoom.Scale / ViewController.MaxZoom;
 
 			// change mode to scale mode
 			this.origin.Y += gap;
