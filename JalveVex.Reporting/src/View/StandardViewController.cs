@@ -186,8 +186,8 @@ namespace JalveVex.Reporting.View {
 					// Puts the control's top 4 pixels below the client top and the page's left
 					// edge at x = 4. For example, top = 250 and origin.Y = 10 gives origin.Y = 10
 					// - 246 = -236.
-					newOrigin.Y -= (rect.Top - 4);
-					newOrigin.X = 4;
+					newOrigin.Y -= (rect.Top - ViewController.MinMargin);
+					newOrigin.X = ViewController.MinMargin;
 
 				}
 
@@ -214,20 +214,20 @@ namespace JalveVex.Reporting.View {
 		/// </summary>
 		private void CalculateOrigin() {
 			//horiz
-			if(this.ClientSize.Width - 4 > this.VisibleAreaSizeToScreen.X) {
+			if(this.ClientSize.Width - ViewController.MinMargin > this.VisibleAreaSizeToScreen.X) {
 				this.origin.X = this.ClientSize.Width / 2 - this.VisibleAreaSizeToScreen.X / 2;
 			} else {
 				// Otherwise the origin is kept between ClientSize - 4 - pageSize and 4, so no gap
 				// wider than 4 pixels opens at either page edge.
-				this.origin.X = Math.Min(4, this.Origin.X);
-				this.origin.X = Math.Max(this.ClientSize.Width - 4 - this.VisibleAreaSizeToScreen.X, this.Origin.X);
+				this.origin.X = Math.Min(ViewController.MinMargin, this.Origin.X);
+				this.origin.X = Math.Max(this.ClientSize.Width - ViewController.MinMargin - this.VisibleAreaSizeToScreen.X, this.Origin.X);
 			}
 			// vertical
-			if(this.ClientSize.Height - 4 > this.VisibleAreaSizeToScreen.Y) {
+			if(this.ClientSize.Height - ViewController.MinMargin > this.VisibleAreaSizeToScreen.Y) {
 				this.origin.Y = this.ClientSize.Height / 2 - this.VisibleAreaSizeToScreen.Y / 2;
 			} else {
-				this.origin.Y = Math.Min(4, this.Origin.Y);
-				this.origin.Y = Math.Max(this.ClientSize.Height - 4 - this.VisibleAreaSizeToScreen.Y, this.Origin.Y);
+				this.origin.Y = Math.Min(ViewController.MinMargin, this.Origin.Y);
+				this.origin.Y = Math.Max(this.ClientSize.Height - ViewController.MinMargin - this.VisibleAreaSizeToScreen.Y, this.Origin.Y);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace JalveVex.Reporting.View {
 		override public bool HScrollBarActive { 
 			get {
 				// No scrollbar when the page fits or the client area is empty.
-				return this.ClientSize.Width - 4 >= this.VisibleAreaSizeToScreen.X? false: this.ClientSize.Width > 0;
+				return this.ClientSize.Width - ViewController.MinMargin >= this.VisibleAreaSizeToScreen.X? false: this.ClientSize.Width > 0;
 			}
 		}
 
@@ -306,7 +306,7 @@ namespace JalveVex.Reporting.View {
 		override public float HScrollBarPosition {
 			get {
 				// An origin of 4, with the page flush left, is position 0.
-				return this.HScrollBarActive? (4 - this.origin.X) * GetHScrollK(): 0;
+				return this.HScrollBarActive? (ViewController.MinMargin - this.origin.X) * GetHScrollK(): 0;
 			}
 			set {
 				if(this.HScrollBarActive) {
@@ -318,7 +318,7 @@ namespace JalveVex.Reporting.View {
 					}
 					// Inverse of the getter. It relies on GetHScrollK being non-zero, which holds
 					// while the scrollbar is active.
-					this.Origin = new JalveVex.Basics.Drawing.Vector(4 - value / GetHScrollK(), this.Origin.Y);
+					this.Origin = new JalveVex.Basics.Drawing.Vector(ViewController.MinMargin - value / GetHScrollK(), this.Origin.Y);
 				}
 			}
 		}
@@ -340,7 +340,7 @@ namespace JalveVex.Reporting.View {
 		/// <param name="newZoomScale">New zoom scale.</param>
 		private void ChangeZoomScale(float newZoomScale) {
 			// (4,4) is the top-left margin, so fitted zooms keep the page corner anchored.
-			ChangeZoomScale(new Point(4, 4), newZoomScale);
+			ChangeZoomScale(new Point(ViewController.MinMargin, ViewController.MinMargin), newZoomScale);
 		}
 
 		/// <summary>
