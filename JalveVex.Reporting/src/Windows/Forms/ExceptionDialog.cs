@@ -8,7 +8,7 @@ namespace JalveVex.Reporting.Windows.Forms
 	internal class ExceptionDialog : System.Windows.Forms.Form
 	{
 		public void ShowInternal()
-		{ this.ShowDialog( o ); }
+		{ this.ShowDialog( ownerForm ); }
 		
 		/// <summary>
 		/// Required designer variable.
@@ -18,7 +18,7 @@ namespace JalveVex.Reporting.Windows.Forms
 		private System.Windows.Forms.Button abortButton;
 		private System.Windows.Forms.Button ignoreButton;
 		Exception exception;
-		Form o;
+		Form ownerForm;
 		private System.Windows.Forms.Button ignoreAllButton;
 		private System.Windows.Forms.Button moreInfoButton;
 		private ExceptionQueryResult dialogResult = ExceptionQueryResult.Ignore;
@@ -139,7 +139,7 @@ namespace JalveVex.Reporting.Windows.Forms
 		public ExceptionQueryResult ShowException(Exception e, Form owner)
 		{
 			exception = e;
-			o = owner;
+			ownerForm = owner;
 			// This resets the result for each call on a reused dialog. Closing by Escape or the
 			// title bar leaves it as Ignore.
 			dialogResult = ExceptionQueryResult.Ignore;
