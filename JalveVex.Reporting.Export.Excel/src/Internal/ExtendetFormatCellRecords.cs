@@ -112,7 +112,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
           break;
       }
 
-      ushort wrapText = 0;
+      ushort rotation = 0;
       // The % operator keeps the sign, so a negative angle never reaches 90 or 270 and gives no
       // rotation.
       angle = angle % 360;
@@ -121,15 +121,15 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       angle = (int)Math.Round(angle / 90d, 0) * 90;
       if (angle == 90)
       {
-        wrapText = 0xB4;
+        rotation = 0xB4;
       }
       else if (angle == 270)
       {
-          wrapText = 90;
+          rotation = 90;
       }
       // The rotation value goes into the high byte of offset6.
-      wrapText <<= 8;
-      offset6 |= wrapText;
+      rotation <<= 8;
+      offset6 |= rotation;
 
       // The indent is limited to 4 bits before the 0x10 flag is added.
       if (offset8 > 15) offset8 = 15;
