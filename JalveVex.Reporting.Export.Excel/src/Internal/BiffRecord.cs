@@ -35,13 +35,13 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       long pos = bw.BaseStream.Position;
       // This is a placeholder, so the underlying stream must be seekable.
       bw.Write((ushort)(0));
-      long len = bw.BaseStream.Position;
+      long startpos = bw.BaseStream.Position;
       WriteRecord(bw);
       long endpos = bw.BaseStream.Position;
       bw.BaseStream.Position = pos;
       // The payload length excludes the 4-byte header and must fit in 16 bits. The Length property
       // includes the header, so a 16-byte payload gives Length 20.
-      bw.Write((ushort)(endpos - len));
+      bw.Write((ushort)(endpos - startpos));
       bw.BaseStream.Position = endpos;
     }
 
