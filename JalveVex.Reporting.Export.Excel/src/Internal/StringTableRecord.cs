@@ -100,8 +100,8 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       int index = 0;
       // The first record is the SST and the rest are ExpansionStringTableRecords. An empty
       // collection returns an empty list.
-      SharedStringTableRecord last = new SharedStringTableRecord(strings, index);
-      StringTableRecord record = last;
+      SharedStringTableRecord sharedTable = new SharedStringTableRecord(strings, index);
+      StringTableRecord record = sharedTable;
       int count = record.GetStringCount();
       while (count > 0)
       {
@@ -111,7 +111,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
         count = record.GetStringCount();
       }
       // This is set after the loop, on the record that is already in the list.
-      last.TotalCount = strings.Count;
+      sharedTable.TotalCount = strings.Count;
       return records;
     }
 
