@@ -137,12 +137,12 @@ namespace JalveVex.Reporting.Export.Excel.Internal
             {
                 int firstBlankCol = 0;
                 // Columns are 1-based, so -1 never matches and the first cell starts a fresh run.
-                int blankCol = - 1;
+                int prevCol = - 1;
                 ArrayList xfs = new ArrayList();
                 
                 foreach (CellInRowData cellData in cellsData.Values)
                 {
-                    if ((cellData.TextIndex >= 0) || ((cellData.ColNumber - 1) != blankCol))
+                    if ((cellData.TextIndex >= 0) || ((cellData.ColNumber - 1) != prevCol))
                     {
                         AddBlankRecordToArray(firstBlankCol, xfs, list);
                         // A new list rather than Clear, because the previous one was passed to the
@@ -163,7 +163,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
                         xfs.Add(cellData.XFIndex);
                     }                    
                     
-                    blankCol = cellData.ColNumber;
+                    prevCol = cellData.ColNumber;
                 }
                 AddBlankRecordToArray(firstBlankCol, xfs, list);
             }
