@@ -29,13 +29,13 @@ namespace JalveVex.Reporting.Export.Excel.Adapters
       System.Drawing.Color foreColor = System.Drawing.Color.Black;
       if (textControl.TextFill != null)
         foreColor = textControl.TextFill.GetReplaceColor();
-      if (((Box)textControl).Fill != null)
-        backColor = ((Box)textControl).Fill.GetReplaceColor();
+      if (textControl.Fill != null)
+        backColor = textControl.Fill.GetReplaceColor();
       // A missing border is replaced by a new Border, so CellStyle never receives null.
       Border border = null;
-      if (((Box)textControl).Border != null)
+      if (textControl.Border != null)
       {
-        border = ((Border)(((Box)textControl).Border));
+        border = textControl.Border;
       }
       else
       {
