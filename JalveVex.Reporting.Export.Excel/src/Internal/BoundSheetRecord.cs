@@ -40,7 +40,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 
     protected override void WriteRecord(System.IO.BinaryWriter writer)
     {
-      writer.Write((int)(this.Position));
+      writer.Write(this.Position);
       writer.Write((ushort)(0));
       WriteString(this.name, writer);
     }

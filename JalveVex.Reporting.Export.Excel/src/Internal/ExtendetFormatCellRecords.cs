@@ -160,10 +160,10 @@ namespace JalveVex.Reporting.Export.Excel.Internal
     {
       base.WriteRecord(writer);
       writer.Write((ushort)(0));
-      writer.Write((ushort)offset6);
+      writer.Write(offset6);
       writer.Write(offset8);
-      writer.Write((ushort)offset10);
-      writer.Write((ushort)offset12);
+      writer.Write(offset10);
+      writer.Write(offset12);
       // This bit is added only at write time, so Equals and GetHashCode never see it.
       writer.Write(offset14 | 0x4000000);
       writer.Write(color);

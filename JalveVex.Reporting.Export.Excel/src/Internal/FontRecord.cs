@@ -35,7 +35,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       attr |= (ushort)(font.Italic ? 0x2 : 0);
       attr |= (ushort)(font.Strikeout ? 0x8 : 0);
       attr |= (ushort)(font.Underline ? 0x10 : 0);
-      writer.Write((ushort)(attr));
+      writer.Write(attr);
       writer.Write((ushort)(this.colorIndex));
       // Weight is 700 for bold and 400 otherwise.
       writer.Write((ushort)(font.Bold ? 0x2BC : 0x190));

@@ -374,10 +374,10 @@ namespace JalveVex.Reporting.Export.Excel.Internal
                 }
                 // The last DIFAT sector is filled out with -1. 5 overflow entries give 5 numbers,
                 // then 1 + 122 fills, 128 entries in all.
-                wr.Write((int)FatBlockMark.FreeSector);
+                wr.Write(FatBlockMark.FreeSector);
                 for (int i = 0; i < Utilites.Deficit(difBlockCount, 127); i++)
 				{
-					wr.Write((int)FatBlockMark.FreeSector);
+					wr.Write(FatBlockMark.FreeSector);
 				}
                 WriteSequanceSector(startXBlockIndex, stream.GetBuffer());
 			}

@@ -66,9 +66,9 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       for (int i = 0; i < colors.Count; i++)
       {
         Color c = (Color)colors[i];
-        writer.Write((byte)(c.R));writer.Write((byte)(c.G));
+        writer.Write(c.R);writer.Write(c.G);
         // The fourth byte is the alpha channel.
-        writer.Write((byte)(c.B));writer.Write((byte)(c.A));
+        writer.Write(c.B);writer.Write(c.A);
       }
     }
 
