@@ -205,14 +205,14 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 			wr.Write((int)-1);
 			wr.Write((int)0);
 			wr.Write((int)0);
-			wr.Write((int)-2);
+			wr.Write(FatBlockMark.EndOfChainSector);
 			wr.Write((int)0);
 			// 0x44 and 0x48 hold the first DIFAT sector and the DIFAT count. They are patched only
 			// when DIFAT sectors exist.
 			wr.Write((int)-1);
 			wr.Write((int)0);
 			// 109 FAT sector slots from 0x4C: 76 + 109 * 4 = 512 bytes, one full header.
-			Utilites.Fill(wr, -1, 109);
+			Utilites.Fill(wr, FatBlockMark.FreeSector, 109);
 
             // Sector -1 maps to offset 0.
             WriteSector(-1, 0, stream.GetBuffer(), 0, BytePerSector);		
