@@ -7,21 +7,6 @@ namespace JalveVex.Reporting.Export.Excel
 	using JalveVex.Basics.Localization;
 
 	/// <summary>
-	/// Export mode defined for Format
-	/// </summary>
-	public enum ExportMode
-	{
-		/// <summary>
-		/// Export every page on its own sheet
-		/// </summary>
-		PagePerSheet = 0,
-		/// <summary>
-		/// Export all document in single sheet
-		/// </summary>
-		DocumentOnSheet = 1
-	}
-
-	/// <summary>
 	/// This dialog is designed to select option in acording to options, which was described
 	/// in Filter constructor
 	/// </summary>
