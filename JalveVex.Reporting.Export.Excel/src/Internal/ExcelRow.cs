@@ -3,23 +3,6 @@ using System.Collections;
 
 namespace JalveVex.Reporting.Export.Excel.Internal
 {
-    /// <summary>
-    /// One cell of a row. TextIndex is a string-table index, or -1 for a blank cell.
-    /// </summary>
-    internal struct CellInRowData
-    {
-        public readonly int ColNumber;
-        public readonly int XFIndex;
-        public readonly int TextIndex;
-
-        public CellInRowData(int colNumber, int xfIndex, int textIndex)
-        {
-            ColNumber = colNumber;
-            XFIndex = xfIndex;
-            TextIndex = textIndex;
-        }
-    }
-
 	/// <summary>
 	/// Holds one row's cells keyed by 1-based column in a SortedList, so cells come out in column
 	/// order whatever order they were added in.
