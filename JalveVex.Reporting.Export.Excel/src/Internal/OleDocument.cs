@@ -6,33 +6,6 @@ using JalveVex.Basics.Localization;
 
 namespace JalveVex.Reporting.Export.Excel.Internal
 {
-    /// <summary>
-    /// Orders directory entries by name length, then by string.Compare. "Workbook" sorts before
-    /// "SummaryInformation".
-    /// </summary>
-    internal class StreamNameComparer : IComparer
-    {
-        #region IComparer Members
-
-        public int Compare(object x, object y)
-        {
-            int result = 0;
-
-            string nameX = (x as OleStream).Name;
-            string nameY = (y as OleStream).Name;
-
-            result = nameX.Length - nameY.Length;
-
-            if (result == 0)
-            {
-                result = string.Compare(nameX, nameY);
-            }
-            return result;
-        }
-
-        #endregion
-    }
-
 	/// <summary>
 	/// Writes a compound document directly into the target stream. Sector n lies at byte (n + 1) *
 	/// 512 because the header takes the first 512 bytes. FAT[n] holds the next sector of n's chain
