@@ -52,8 +52,8 @@ namespace JalveVex.Reporting.Export.Excel
 		/// <summary>
 		/// Converts coordinate differences into column widths and row heights.
 		/// </summary>
-		readonly float scale2=0.048f;
-		readonly float scale3=0.24f;
+		readonly float colScale=0.048f;
+		readonly float rowScale=0.24f;
 
 		float currentY=0;
 
@@ -162,13 +162,13 @@ namespace JalveVex.Reporting.Export.Excel
 			for(int i=1; i<xx.Count; i++)
 			{
 				Excel.Range xlCell=(Excel.Range)worksheet.Cells[1,i];
-				xlCell.ColumnWidth=Math.Round((((float)xx.GetByIndex(i)-(float)xx.GetByIndex(i-1))*scale2),0);
+				xlCell.ColumnWidth=Math.Round((((float)xx.GetByIndex(i)-(float)xx.GetByIndex(i-1))*colScale),0);
 			}
 
 			for(int i=1; i<yy.Count; i++)
 			{
 				Single h=(float)yy.GetByIndex(i)-(float)yy.GetByIndex(i-1);
-				Single h2=(float)Math.Round(h*scale3,0);
+				Single h2=(float)Math.Round(h*rowScale,0);
 
 				// A gap over 300 adds an extra grid line 300 below its start and caps the row
 				// height at 72.
