@@ -3,23 +3,6 @@ using System.Collections;
 
 namespace JalveVex.Reporting.Export.Excel.Internal
 {
-    /// <summary>
-    /// One cell of a row. TextIndex is a string-table index, or -1 for a blank cell.
-    /// </summary>
-    internal struct CellInRowData
-    {
-        public readonly int ColNumber;
-        public readonly int XFIndex;
-        public readonly int TextIndex;
-
-        public CellInRowData(int colNumber, int xfIndex, int textIndex)
-        {
-            ColNumber = colNumber;
-            XFIndex = xfIndex;
-            TextIndex = textIndex;
-        }
-    }
-
 	/// <summary>
 	/// Holds one row's cells keyed by 1-based column in a SortedList, so cells come out in column
 	/// order whatever order they were added in.
@@ -137,12 +120,12 @@ namespace JalveVex.Reporting.Export.Excel.Internal
             {
                 int firstBlankCol = 0;
                 // Columns are 1-based, so -1 never matches and the first cell starts a fresh run.
-                int blankCol = - 1;
+                int prevCol = - 1;
                 ArrayList xfs = new ArrayList();
                 
                 foreach (CellInRowData cellData in cellsData.Values)
                 {
-                    if ((cellData.TextIndex >= 0) || ((cellData.ColNumber - 1) != blankCol))
+                    if ((cellData.TextIndex >= 0) || ((cellData.ColNumber - 1) != prevCol))
                     {
                         AddBlankRecordToArray(firstBlankCol, xfs, list);
                         // A new list rather than Clear, because the previous one was passed to the
@@ -163,7 +146,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
                         xfs.Add(cellData.XFIndex);
                     }                    
                     
-                    blankCol = cellData.ColNumber;
+                    prevCol = cellData.ColNumber;
                 }
                 AddBlankRecordToArray(firstBlankCol, xfs, list);
             }

@@ -6,33 +6,6 @@ using JalveVex.Basics.Localization;
 
 namespace JalveVex.Reporting.Export.Excel.Internal
 {
-    /// <summary>
-    /// Orders directory entries by name length, then by string.Compare. "Workbook" sorts before
-    /// "SummaryInformation".
-    /// </summary>
-    internal class StreamNameComparer : IComparer
-    {
-        #region IComparer Members
-
-        public int Compare(object x, object y)
-        {
-            int result = 0;
-
-            string nameX = (x as OleStream).Name;
-            string nameY = (y as OleStream).Name;
-
-            result = nameX.Length - nameY.Length;
-
-            if (result == 0)
-            {
-                result = string.Compare(nameX, nameY);
-            }
-            return result;
-        }
-
-        #endregion
-    }
-
 	/// <summary>
 	/// Writes a compound document directly into the target stream. Sector n lies at byte (n + 1) *
 	/// 512 because the header takes the first 512 bytes. FAT[n] holds the next sector of n's chain
@@ -205,14 +178,14 @@ namespace JalveVex.Reporting.Export.Excel.Internal
 			wr.Write((int)-1);
 			wr.Write((int)0);
 			wr.Write((int)0);
-			wr.Write((int)-2);
+			wr.Write(FatBlockMark.EndOfChainSector);
 			wr.Write((int)0);
 			// 0x44 and 0x48 hold the first DIFAT sector and the DIFAT count. They are patched only
 			// when DIFAT sectors exist.
 			wr.Write((int)-1);
 			wr.Write((int)0);
 			// 109 FAT sector slots from 0x4C: 76 + 109 * 4 = 512 bytes, one full header.
-			Utilites.Fill(wr, -1, 109);
+			Utilites.Fill(wr, FatBlockMark.FreeSector, 109);
 
             // Sector -1 maps to offset 0.
             WriteSector(-1, 0, stream.GetBuffer(), 0, BytePerSector);		
@@ -374,10 +347,10 @@ namespace JalveVex.Reporting.Export.Excel.Internal
                 }
                 // The last DIFAT sector is filled out with -1. 5 overflow entries give 5 numbers,
                 // then 1 + 122 fills, 128 entries in all.
-                wr.Write((int)FatBlockMark.FreeSector);
+                wr.Write(FatBlockMark.FreeSector);
                 for (int i = 0; i < Utilites.Deficit(difBlockCount, 127); i++)
 				{
-					wr.Write((int)FatBlockMark.FreeSector);
+					wr.Write(FatBlockMark.FreeSector);
 				}
                 WriteSequanceSector(startXBlockIndex, stream.GetBuffer());
 			}

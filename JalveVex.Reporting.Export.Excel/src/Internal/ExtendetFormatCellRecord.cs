@@ -112,7 +112,7 @@ namespace JalveVex.Reporting.Export.Excel.Internal
           break;
       }
 
-      ushort wrapText = 0;
+      ushort rotation = 0;
       // The % operator keeps the sign, so a negative angle never reaches 90 or 270 and gives no
       // rotation.
       angle = angle % 360;
@@ -121,15 +121,15 @@ namespace JalveVex.Reporting.Export.Excel.Internal
       angle = (int)Math.Round(angle / 90d, 0) * 90;
       if (angle == 90)
       {
-        wrapText = 0xB4;
+        rotation = 0xB4;
       }
       else if (angle == 270)
       {
-          wrapText = 90;
+          rotation = 90;
       }
       // The rotation value goes into the high byte of offset6.
-      wrapText <<= 8;
-      offset6 |= wrapText;
+      rotation <<= 8;
+      offset6 |= rotation;
 
       // The indent is limited to 4 bits before the 0x10 flag is added.
       if (offset8 > 15) offset8 = 15;
@@ -160,10 +160,10 @@ namespace JalveVex.Reporting.Export.Excel.Internal
     {
       base.WriteRecord(writer);
       writer.Write((ushort)(0));
-      writer.Write((ushort)offset6);
+      writer.Write(offset6);
       writer.Write(offset8);
-      writer.Write((ushort)offset10);
-      writer.Write((ushort)offset12);
+      writer.Write(offset10);
+      writer.Write(offset12);
       // This bit is added only at write time, so Equals and GetHashCode never see it.
       writer.Write(offset14 | 0x4000000);
       writer.Write(color);
@@ -196,68 +196,4 @@ namespace JalveVex.Reporting.Export.Excel.Internal
     }
 
   }
-
-  /// <summary>
-  /// Класс описывает формат для ячеек по умолчанию.
-  /// </summary>
-  internal class ExtendetFormatDefaultCellRecord : ExtendetFormatRecord
-  {
-
-    /// <summary>
-    /// Конструктор.
-    /// </summary>
-    /// <param name="fontIndex">Индекс фонта.</param>
-    /// <param name="formatIndex">Формат.</param>
-    public ExtendetFormatDefaultCellRecord(int fontIndex, int formatIndex)
-      : base(fontIndex, formatIndex)
-    {
-
-    }
-
-    protected override void WriteRecord(System.IO.BinaryWriter writer)
-    {
-      // The payload is the same 20 bytes long as in ExtendetFormatCellRecord, but with fixed
-      // values.
-      base.WriteRecord(writer);
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0x21));
-      writer.Write((ushort)(62464));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0x20C0));
-    }
-  }
-
-  /// <summary>
-  /// Класс для описания стиля.
-  /// </summary>
-  internal class ExtendetFormatStyleRecord : ExtendetFormatRecord
-  {
-
-    public ExtendetFormatStyleRecord(int fontIndex, int formatIndex)
-      : base(fontIndex, formatIndex)
-    {
-
-    }
-
-
-    protected override void WriteRecord(System.IO.BinaryWriter writer)
-    {
-      // The payload is the same 20 bytes long as in ExtendetFormatCellRecord, but with fixed
-      // values.
-      base.WriteRecord(writer);
-      writer.Write((ushort)(0xFFF5));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(62464));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0));
-      writer.Write((ushort)(0x20C0));
-    }
-
-  }
-
 }
