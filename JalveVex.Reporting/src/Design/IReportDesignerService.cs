@@ -20,37 +20,6 @@ using JalveVex.Basics.Drawing.Design;
 
 namespace JalveVex.Reporting.Design
 {
-	#region enum Mode
-	/// <summary>
-	/// Tool mode of the designer: select, add, pan or zoom.
-	/// </summary>
-	internal enum Mode
-	{
-		Select,
-		Add,
-		Pan,
-		Zoom,
-	}
-	#endregion
-	#region enum DragMode
-	/// <summary>
-	/// Kind of drag in progress. None means no drag.
-	/// </summary>
-	enum DragMode
-	{
-		None,
-		Move,
-		ReSizeT,
-		ReSizeL,
-		ReSizeR,
-		ReSizeB,
-		ReSizeTL,
-		ReSizeTR,
-		ReSizeBL,
-		ReSizeBR,
-		Rectangle
-	}
-	#endregion
 	#region IReportDesignerService
 	/// <summary>
 	/// IReportDesignerService service interface
