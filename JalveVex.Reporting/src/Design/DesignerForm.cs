@@ -2667,7 +2667,7 @@ namespace JalveVex.Reporting.Design
 				inSelectObjectFlag = true;
 				if(index!=-1)
 				{
-					object o = (object)objectList[index];
+					object o = objectList[index];
 					if(objectComboBox.SelectedIndex!=index)
 					{
 						objectComboBox.SelectedIndex=index;
