@@ -1883,10 +1883,9 @@ namespace JalveVex.Reporting.Design
 		
 		public void ToggleShowGrid()
 		{
-			bool b = true;
 			// XOR with true flips the flag. The grid is refreshed only when it is showing the
 			// document.
-			Document.ShowGrid ^= b;
+			Document.ShowGrid ^= true;
 			if(propertyGrid1.SelectedObject==Document)
 			{
 				propertyGrid1.Refresh();
@@ -1897,8 +1896,7 @@ namespace JalveVex.Reporting.Design
 
 		public void ToggleSnapToGrid()
 		{
-			bool b = true;
-			Document.SnapToGrid ^= b;
+			Document.SnapToGrid ^= true;
 			if(propertyGrid1.SelectedObject==Document)
 			{
 				propertyGrid1.Refresh();

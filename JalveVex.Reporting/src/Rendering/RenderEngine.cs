@@ -425,8 +425,7 @@ public class RenderEngine {
 
 	public object GetDataItem(object dataItem,string field) {
 		
-    object it = null;
-    it = dataItem;
+    object it = dataItem;
     // A null item gives an empty string rather than null, so bound text shows blank.
     if(it == null) 
       return string.Empty;
