@@ -682,19 +682,19 @@ namespace JalveVex.Reporting.Design
 			// 
 			this.popupSelectModeItem.Index = 0;
 			this.popupSelectModeItem.Text = "Select";
-			this.popupSelectModeItem.Click += new System.EventHandler(this.menuItem6_Click);
+			this.popupSelectModeItem.Click += new System.EventHandler(this.popupSelectModeItem_Click);
 			// 
 			// popupPanModeItem
 			// 
 			this.popupPanModeItem.Index = 1;
 			this.popupPanModeItem.Text = "Pan";
-			this.popupPanModeItem.Click += new System.EventHandler(this.menuItem7_Click);
+			this.popupPanModeItem.Click += new System.EventHandler(this.popupPanModeItem_Click);
 			// 
 			// popupZoomModeItem
 			// 
 			this.popupZoomModeItem.Index = 2;
 			this.popupZoomModeItem.Text = "Zoom";
-			this.popupZoomModeItem.Click += new System.EventHandler(this.menuItem8_Click);
+			this.popupZoomModeItem.Click += new System.EventHandler(this.popupZoomModeItem_Click);
 			// 
 			// images
 			// 
@@ -2269,12 +2269,12 @@ namespace JalveVex.Reporting.Design
 			}
 		}
 
-		private void menuItem6_Click(object sender, EventArgs e)
+		private void popupSelectModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchSelect();
 		}
 
-		private void menuItem7_Click(object sender, EventArgs e)
+		private void popupPanModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchPan();
 		}
@@ -2331,7 +2331,7 @@ namespace JalveVex.Reporting.Design
 			}
 		}
 
-		private void menuItem8_Click(object sender, EventArgs e)
+		private void popupZoomModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchZoom();
 		}
