@@ -3233,8 +3233,8 @@ namespace JalveVex.Reporting.Design
 		}
 
 		/// <summary>
-		/// In Page Width mode the zoom is refitted on every resize. The properties panel toggle at
-		/// 2759 refits as well.
+		/// In Page Width mode the zoom is refitted on every resize. The properties panel toggle
+		/// refits as well.
 		/// </summary>
 		private void viewCanvas_SizeChanged(object sender, System.EventArgs e)
 		{
