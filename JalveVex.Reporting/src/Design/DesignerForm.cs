@@ -2885,8 +2885,8 @@ namespace JalveVex.Reporting.Design
 				// The text before the first '.' is used as a name in controlsHash. For example,
 				// "a$b.cs" becomes "a.b.cs" and looks up "a". If no such name is found, nothing is
 				// selected.
-				string[] done = s.Split('.');
-				object o = controlsHash[done[0]];
+				string[] parts = s.Split('.');
+				object o = controlsHash[parts[0]];
 				if(o is Document)
 				{
 					propertyGrid1.SelectedObject = o;
