@@ -682,19 +682,19 @@ namespace JalveVex.Reporting.Design
 			// 
 			this.popupSelectModeItem.Index = 0;
 			this.popupSelectModeItem.Text = "Select";
-			this.popupSelectModeItem.Click += new System.EventHandler(this.menuItem6_Click);
+			this.popupSelectModeItem.Click += new System.EventHandler(this.popupSelectModeItem_Click);
 			// 
 			// popupPanModeItem
 			// 
 			this.popupPanModeItem.Index = 1;
 			this.popupPanModeItem.Text = "Pan";
-			this.popupPanModeItem.Click += new System.EventHandler(this.menuItem7_Click);
+			this.popupPanModeItem.Click += new System.EventHandler(this.popupPanModeItem_Click);
 			// 
 			// popupZoomModeItem
 			// 
 			this.popupZoomModeItem.Index = 2;
 			this.popupZoomModeItem.Text = "Zoom";
-			this.popupZoomModeItem.Click += new System.EventHandler(this.menuItem8_Click);
+			this.popupZoomModeItem.Click += new System.EventHandler(this.popupZoomModeItem_Click);
 			// 
 			// images
 			// 
@@ -1883,10 +1883,9 @@ namespace JalveVex.Reporting.Design
 		
 		public void ToggleShowGrid()
 		{
-			bool b = true;
 			// XOR with true flips the flag. The grid is refreshed only when it is showing the
 			// document.
-			Document.ShowGrid ^= b;
+			Document.ShowGrid ^= true;
 			if(propertyGrid1.SelectedObject==Document)
 			{
 				propertyGrid1.Refresh();
@@ -1897,8 +1896,7 @@ namespace JalveVex.Reporting.Design
 
 		public void ToggleSnapToGrid()
 		{
-			bool b = true;
-			Document.SnapToGrid ^= b;
+			Document.SnapToGrid ^= true;
 			if(propertyGrid1.SelectedObject==Document)
 			{
 				propertyGrid1.Refresh();
@@ -2271,12 +2269,12 @@ namespace JalveVex.Reporting.Design
 			}
 		}
 
-		private void menuItem6_Click(object sender, EventArgs e)
+		private void popupSelectModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchSelect();
 		}
 
-		private void menuItem7_Click(object sender, EventArgs e)
+		private void popupPanModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchPan();
 		}
@@ -2333,7 +2331,7 @@ namespace JalveVex.Reporting.Design
 			}
 		}
 
-		private void menuItem8_Click(object sender, EventArgs e)
+		private void popupZoomModeItem_Click(object sender, EventArgs e)
 		{
 			SwitchZoom();
 		}
@@ -2667,7 +2665,7 @@ namespace JalveVex.Reporting.Design
 				inSelectObjectFlag = true;
 				if(index!=-1)
 				{
-					object o = (object)objectList[index];
+					object o = objectList[index];
 					if(objectComboBox.SelectedIndex!=index)
 					{
 						objectComboBox.SelectedIndex=index;
@@ -2887,8 +2885,8 @@ namespace JalveVex.Reporting.Design
 				// The text before the first '.' is used as a name in controlsHash. For example,
 				// "a$b.cs" becomes "a.b.cs" and looks up "a". If no such name is found, nothing is
 				// selected.
-				string[] done = s.Split('.');
-				object o = controlsHash[done[0]];
+				string[] parts = s.Split('.');
+				object o = controlsHash[parts[0]];
 				if(o is Document)
 				{
 					propertyGrid1.SelectedObject = o;
@@ -3235,8 +3233,8 @@ namespace JalveVex.Reporting.Design
 		}
 
 		/// <summary>
-		/// In Page Width mode the zoom is refitted on every resize. The properties panel toggle at
-		/// 2759 refits as well.
+		/// In Page Width mode the zoom is refitted on every resize. The properties panel toggle
+		/// refits as well.
 		/// </summary>
 		private void viewCanvas_SizeChanged(object sender, System.EventArgs e)
 		{
