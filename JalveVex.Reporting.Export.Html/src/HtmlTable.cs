@@ -236,7 +236,7 @@ namespace JalveVex.Reporting.Export.Html
 			context.Writer.WriteAttribute("cellpadding","0");
 			// X holds column boundaries, so its last entry is the right edge of the grid. There
 			// are X.Count - 1 columns, and X must not be empty.
-			context.Writer.WriteAttribute("width",context.FormatUnits((float)tracer.X[tracer.X.Count-1]));
+			context.Writer.WriteAttribute("width",context.FormatUnits(tracer.X[tracer.X.Count-1]));
             if (context.SupportImages && backgroundControls.Count > 0)
             {
                 // The bitmap is disposed as soon as AddImage returns, so the image must be fully
@@ -280,7 +280,7 @@ namespace JalveVex.Reporting.Export.Html
 					{
 						// Column widths are truncated to whole units: boundaries of 10.0 and 25.7
 						// give 15. Row heights are not truncated.
-						context.Writer.WriteAttribute("width",context.FormatUnits((int)((float)tracer.X[i+1]-(float)tracer.X[i])));
+						context.Writer.WriteAttribute("width",context.FormatUnits((int)(tracer.X[i+1]-tracer.X[i])));
 					}
 					context.Writer.Write('>');
 					context.Writer.WriteEndTag("th");
