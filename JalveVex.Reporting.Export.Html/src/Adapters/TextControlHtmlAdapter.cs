@@ -28,10 +28,8 @@ namespace JalveVex.Reporting.Export.Html.Adapters {
 		}
 
 		protected override void RenderContent() {
-			JalveVex.Reporting.DOM.TextControl c = Control as 
-				JalveVex.Reporting.DOM.TextControl;
 			// Text is HTML-encoded so markup characters in report data appear as text.
-			RenderBody(c, Context);
+			RenderBody(Control, Context);
 		}
 
 		/// <summary>
