@@ -14,20 +14,6 @@ using JalveVex.Reporting.Components;
 
 namespace JalveVex.Reporting.Web
 {
-	public enum ViewMode
-	{
-		HtmlSinglePage,
-		HtmlWholeReport
-	}
-
-	public enum PagerPosition
-	{
-		Top,
-		Bottom,
-		Both,
-		None
-	}
-
 	[ToolboxData("<{0}:SharpShooterWebViewer runat=server></{0}:SharpShooterWebViewer>")]
 	public class SharpShooterWebViewer : WebControl, IPostBackEventHandler
 	{

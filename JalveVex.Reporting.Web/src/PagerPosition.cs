@@ -1,0 +1,10 @@
+namespace JalveVex.Reporting.Web
+{
+	public enum PagerPosition
+	{
+		Top,
+		Bottom,
+		Both,
+		None
+	}
+}

@@ -1,0 +1,8 @@
+namespace JalveVex.Reporting.Web
+{
+	public enum ViewMode
+	{
+		HtmlSinglePage,
+		HtmlWholeReport
+	}
+}
