@@ -252,7 +252,7 @@ namespace JalveVex.Reporting.Export.PDF
 		/// </summary>
 		private static XFont CreateFont(Font font)
 		{
-			return new XFont(font.Name, font.SizeInPoints / PointsPerUnit, (XFontStyleEx)(int)font.Style);
+			return new XFont(font.Name, font.SizeInPoints / PointsPerUnit, (XFontStyleEx)font.Style);
 		}
 
 		#endregion
