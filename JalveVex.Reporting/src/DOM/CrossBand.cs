@@ -27,7 +27,7 @@ namespace JalveVex.Reporting.DOM
 			Graphics g = args.Graphics;
 			Pen pen = new Pen(Color.Gray, 5 * 5f / 6f);
 
-			g.FillRectangle((Brush)new SolidBrush(GetSectionCaptionColor()), -captionWidth, 0f, captionWidth, Size.Y);
+			g.FillRectangle(new SolidBrush(GetSectionCaptionColor()), -captionWidth, 0f, captionWidth, Size.Y);
 			g.DrawRectangle(pen, -captionWidth, 0f, captionWidth, Size.Y);
 			StringFormat sf = new StringFormat();
 			sf.FormatFlags |= StringFormatFlags.DirectionVertical;

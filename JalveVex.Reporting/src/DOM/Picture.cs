@@ -50,7 +50,7 @@ namespace JalveVex.Reporting.DOM
 			// PhysicalDimension is in pixels for bitmaps; dividing by the DPI gives inches. For
 			// example, 600x300 pixels at 300 DPI is 2x1 inches, which becomes 600x300 units after
 			// the scaling below.
-			Vector imageSize=(Vector)this.Image.PhysicalDimension;
+			Vector imageSize=this.Image.PhysicalDimension;
 			// measured in inches
 			imageSize.X /= this.Image.HorizontalResolution;
 			imageSize.Y  /= this.Image.VerticalResolution;

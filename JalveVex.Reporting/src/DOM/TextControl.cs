@@ -367,7 +367,7 @@ namespace JalveVex.Reporting.DOM
 			VectorRect r=this.ContentRectangle;
 			RectangleF r1;
 			GraphicsContainer state1 = null;
-			r1=(RectangleF)r;
+			r1=r;
 			// The container keeps the transform and page-unit changes local to this control, and
 			// EndContainer restores them. This is done only when the text is rotated.
 			if(Angle!=0)
