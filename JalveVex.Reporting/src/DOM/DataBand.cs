@@ -374,8 +374,7 @@ namespace JalveVex.Reporting.DOM
             {
                 if (c is IRegularBand)
                 {
-                    IRegularBand b = (IRegularBand)c;
-                    list.Add(b);
+                    list.Add(c);
                 }
             }
             IRegularBand[] t = (IRegularBand[])list.ToArray(typeof(IRegularBand));

@@ -26,8 +26,7 @@ namespace JalveVex.Reporting.DOM
 
 		protected override string GetSectionCaption()
 		{
-			string s = base.GetSectionCaption();
-			return s;
+			return base.GetSectionCaption();
 		}
 
 		protected override Color GetSectionCaptionColor()
