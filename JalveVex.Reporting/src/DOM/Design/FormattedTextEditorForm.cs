@@ -439,17 +439,17 @@ namespace JalveVex.Reporting.DOM.Design {
 			}
 		}
 
-		bool fl = true;
+		bool canUpdateCaption = true;
 		string caption = null;
 		private void FormattedTextEditorForm_TextChanged(object sender, System.EventArgs e) {
 			// Setting this.Text raises TextChanged again, and the flag stops that nested call from
 			// adding the title a second time. With Title "Body" and Text "X", the caption becomes
 			// "Body : X". A new Title (e is null) goes in front of the last caption set.
-			if (fl) {
-				fl = false;
+			if (canUpdateCaption) {
+				canUpdateCaption = false;
 				if (e != null || caption == null) caption = this.Text;
 				this.Text = Title + " : " + caption;
-				fl = true;
+				canUpdateCaption = true;
 			}
 		}
 
