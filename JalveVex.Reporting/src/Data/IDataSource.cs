@@ -4,14 +4,4 @@ namespace JalveVex.Reporting.Data
 	{
 		DataNavigator GetDataNavigator();
 	}
-
-	public interface IDataSourceManager
-	{
-		/// <summary>
-		/// Results are untyped objects; callers must cast them before use.
-		/// </summary>
-		object GetDataSource(string name);
-		string[] GetKnownDataSourceNames();
-		object[] GetDataSources();
-	}
 }
