@@ -1,6 +1,5 @@
 namespace JalveVex.Reporting.Designer {
 	using System;
-	using SysPaint = System.Drawing.Graphics;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -32,7 +31,7 @@ namespace JalveVex.Reporting.Designer {
 		/// </summary>
 		/// <param name="g">Graphics to draw with</param>
 		/// <param name="rect">Rectangle to draw in.</param>
-		void Paint(SysPaint g, System.Drawing.Rectangle rect);
+		void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle rect);
 
 		/// <summary>
 		/// To be done when user drops control from a tool to any other 
