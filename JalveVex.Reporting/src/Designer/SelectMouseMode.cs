@@ -3,232 +3,110 @@ using JalveVex.Basics.Drawing;
 namespace JalveVex.Reporting.Designer {
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Collections;
 using System.Windows.Forms;
+using JalveVex.Reporting.View;
 using JalveVex.Reporting.CommandModel;
 using JalveVex.Reporting.DOM;
 
+
 /// <summary>
-/// Mouse handling of the select mode: a click selects (Shift toggles), dragging a selected
-/// control moves the selection (with Ctrl it copies it), dragging a handle resizes, and
-/// dragging on the page draws a lasso.
+/// Summary description for SelectMouseMode.
 /// </summary>
-internal partial class SelectMouseMode {
-	/// <summary>
-	/// Locations of the moved controls when the drag started, for the undo step.
-	/// </summary>
-	private Hashtable oldLocations=new Hashtable();
-	/// <summary>
-	/// Set when this mode's own MouseDown began the resize, so MouseUp records it. A resize
-	/// started by AddMouseMode is recorded there.
-	/// </summary>
-	private bool recordResize=false;
+internal partial class SelectMouseMode: DesignerMouseMode {
+	internal int dragStartX, dragStartY;
+	Vector firstLocation;
+	Vector movePoint;
+	private Type controlType=null;
+	internal bool drag=false;
+	internal DragMode dragMode=DragMode.None;
+	bool lassoMode=false;
+	ArrayList controlList=new ArrayList();
+	RectangleF boundRect = RectangleF.Empty;
+	internal VectorRect resizeRectOld ;
+	internal VectorRect resizeRect;
+	PointF fromSelection;
+	PointF toSelection;
 
-	/// <summary>
-	/// Screen pixels per page unit at the current zoom.
-	/// </summary>
-	private float ScreenScale {
-		get { return JalveVex.Reporting.View.ViewController.ScaleFactor*ViewController.Zoom.Scale; }
+	public SelectMouseMode() {
+		this.cursor=Cursors.Arrow;
 	}
 
-	public override void MouseDown(MouseModeArgs e) {
-		if(e.Button!=MouseButtons.Left || Designer.Document==null) {
-			return;
-		}
-		Point screenPoint=new Point(e.X, e.Y);
-		Vector point=ViewController.ScreenToPage(screenPoint);
-		dragStartX=e.X;
-		dragStartY=e.Y;
-		movePoint=point;
-		drag=false;
-		ReportControl control;
-		DragMode mode;
-		// A handle of a selected control starts a resize of that control.
-		if(Selection.IsControllerPoint(point, out control, out mode, 4/ScreenScale)) {
-			Selection.Main=control;
-			dragMode=mode;
-			resizeRect=control.Bounds;
-			resizeRectOld=resizeRect;
-			recordResize=true;
-			drag=true;
-			return;
-		}
-		control=ViewController.GetObjectAt(screenPoint);
-		if(control==null || control is Page) {
-			lassoMode=true;
-			fromSelection=new PointF(e.X, e.Y);
-			toSelection=fromSelection;
-			return;
-		}
-		if((e.Keys & Keys.Shift)==Keys.Shift && !(Selection.Main is Page)) {
-			Selection.Select(control, true);
-		} else if(!Selection.Selection.Contains(control) || Selection.Main is Page) {
-			Selection.Select(control);
+	public SelectMouseMode(Type controlType) {
+		this.cursor=ReportCursors.Pen;
+		this.controlType=controlType;
+	}
+	/// <summary>
+	/// Обновляет статусную строку
+	/// </summary>
+	private void UpdateStatusBar() {
+		if(!Selection.IsEmpty) {
+			VectorRect r=Selection.SelectionBounds;
+			// Bounds are kept in internal units and shown in the document's metric unit. The
+			// default format gives three decimals.
+			VectorRect rRealUnits=r.ConvertUnits(JalveVex.Basics.Drawing.Unit.InternalUnit, Designer.Document.MetricUnit);
+			string numFormat=JalveVex.Basics.Localization.LocalizationManager.GetString("ReportDesigner","NumFormat","#####0.000");
+			Designer.SetStatusText(string.Format(JalveVex.Basics.Localization.LocalizationManager.GetString("ReportDesigner", "LocationSizePattern", "Location ({0}; {1}) Size ({2}; {3})"), 
+				rRealUnits.X.ToString(numFormat), rRealUnits.Y.ToString(numFormat), rRealUnits.Width.ToString(numFormat), rRealUnits.Height.ToString(numFormat)));
 		} else {
-			Selection.Main=control;
+			// The status text is cleared when nothing is selected.
+			Designer.SetStatusText("");
 		}
-		if(Selection.Selection.Contains(control)) {
-			dragMode=(e.Keys & Keys.Control)==Keys.Control? DragMode.Copy: DragMode.Move;
-			firstLocation=control.Location;
-			oldLocations.Clear();
-			foreach(ReportControl r in Selection.MainSelection) {
-				oldLocations[r]=r.Location;
-			}
-		}
-		UpdateStatusBar();
 	}
 
-	public override void MouseMove(MouseModeArgs e) {
-		if(Designer.Document==null) {
-			return;
-		}
-		if(lassoMode) {
-			toSelection=new PointF(e.X, e.Y);
-			Designer.InvalidateView();
-			return;
-		}
-		if(e.Button!=MouseButtons.Left || dragMode==DragMode.None) {
-			UpdateCursor(e);
-			return;
-		}
-		// A move starts only once the pointer has left a small square around the press point,
-		// so a plain click never shifts a control.
-		if(!drag) {
-			if(Math.Abs(e.X-dragStartX)<3 && Math.Abs(e.Y-dragStartY)<3) {
-				return;
+	/// <summary>
+	/// Возвращает список компонентов, попавших в указанный прямоугольник
+	/// </summary>
+	private void GetControlList(JalveVex.Reporting.DOM.ContainerControl rr) {
+		foreach(ReportControl r in rr.Controls) {
+			// Only controls lying wholly inside the lasso, compared in screen coordinates, are
+			// collected. Children of containers are visited even when the container itself is not
+			// contained.
+			if(this.boundRect.Contains((RectangleF)ViewController.ObjectBounds2Screen(r))) {
+				controlList.Add(r);
 			}
-			drag=true;
-		}
-		Vector delta=new Vector(e.X-dragStartX, e.Y-dragStartY)/ScreenScale;
-		if(dragMode==DragMode.Move || dragMode==DragMode.Copy) {
-			Vector location=firstLocation+delta;
-			if(Designer.GridEnabled) {
-				location=location.Quant(Designer.GridStep, Designer.GridStep);
+			if(r is JalveVex.Reporting.DOM.ContainerControl) {
+				GetControlList(r as JalveVex.Reporting.DOM.ContainerControl);
 			}
-			Selection.Move(location);
-		} else {
-			Selection.Main.Bounds=ResizedRect(delta);
 		}
-		UpdateStatusBar();
-		Designer.InvalidateView();
 	}
 
-	public override void MouseUp(MouseModeArgs e) {
+	public override void OnPaint(PaintEventArgs e) {
 		if(lassoMode) {
-			lassoMode=false;
-			boundRect=new VectorRect(fromSelection.X, fromSelection.Y, toSelection.X-fromSelection.X, toSelection.Y-fromSelection.Y).PositiveRectangle();
-			controlList.Clear();
-			GetControlList(Designer.CurrentPage);
-			if(controlList.Count>0) {
-				Selection.Select((ReportControl[])controlList.ToArray(typeof(ReportControl)));
-			} else {
-				Selection.SelectedObject=Designer.CurrentPage;
+			using(Pen pen=new Pen(Color.Black)) {
+				pen.DashStyle=System.Drawing.Drawing2D.DashStyle.Dot;
+				// The rectangle is built from the two corners so the lasso can be dragged in any
+				// direction.
+				float x=Math.Min(this.fromSelection.X, toSelection.X);
+				float y=Math.Min(this.fromSelection.Y, toSelection.Y);
+				float width=Math.Abs(toSelection.X-this.fromSelection.X);
+				float height=Math.Abs(toSelection.Y-this.fromSelection.Y);
+				e.Graphics.DrawRectangle(pen, x, y, width, height);
 			}
-		} else if(drag) {
-			Designer.BeginCommand();
-			if(dragMode==DragMode.Move) {
-				foreach(DictionaryEntry entry in oldLocations) {
-					ReportControl r=(ReportControl)entry.Key;
-					if(r.Location!=(Vector)entry.Value) {
-						Designer.AddCommand(new ChangePropertyCommand(r, "Location", r.Location, entry.Value));
+		}
+
+		if(drag) {
+			foreach(ReportControl rr in Selection.Selection) {
+				if(!(rr is JalveVex.Reporting.DOM.Page)) {
+					VectorRect r=ViewController.ObjectBounds2Screen(rr);
+					using(HatchBrush br=new HatchBrush(HatchStyle.Percent25,Color.FromArgb(128,Color.Black),Color.FromArgb(128,Color.White))) {
+						e.Graphics.FillRectangle(br, (RectangleF)r);
 					}
+					// Red guide lines run across the whole client area through each edge of every
+					// dragged control.
+					e.Graphics.DrawLine(Pens.Red, r.Left, 0, r.Left, ViewController.ClientSize.Height);
+					e.Graphics.DrawLine(Pens.Red, r.Right, 0, r.Right, ViewController.ClientSize.Height);
+					e.Graphics.DrawLine(Pens.Red, 0, r.Top, ViewController.ClientSize.Width, r.Top);
+					e.Graphics.DrawLine(Pens.Red, 0, r.Bottom, ViewController.ClientSize.Width, r.Bottom);
 				}
-			} else if(dragMode==DragMode.Copy) {
-				CopyMovedControls();
-			} else if(recordResize && Selection.Main.Bounds!=resizeRectOld) {
-				Designer.AddCommand(new ChangePropertyCommand(Selection.Main, "Bounds", Selection.Main.Bounds, resizeRectOld));
 			}
-			Designer.LayoutBands();
-			Designer.EndCommand();
-		}
-		drag=false;
-		dragMode=DragMode.None;
-		recordResize=false;
-		UpdateStatusBar();
-		Designer.UpdateView();
-	}
-
-	/// <summary>
-	/// The rectangle of the resize drag moved by delta at the edges the drag mode names,
-	/// snapped to the grid when it is on. Width and height never go below zero.
-	/// </summary>
-	private VectorRect ResizedRect(Vector delta) {
-		VectorRect r=resizeRect;
-		if(dragMode==DragMode.ReSizeL || dragMode==DragMode.ReSizeTL || dragMode==DragMode.ReSizeBL) {
-			r.X+=delta.X;
-			r.Width-=delta.X;
-		}
-		if(dragMode==DragMode.ReSizeR || dragMode==DragMode.ReSizeTR || dragMode==DragMode.ReSizeBR) {
-			r.Width+=delta.X;
-		}
-		if(dragMode==DragMode.ReSizeT || dragMode==DragMode.ReSizeTL || dragMode==DragMode.ReSizeTR) {
-			r.Y+=delta.Y;
-			r.Height-=delta.Y;
-		}
-		if(dragMode==DragMode.ReSizeB || dragMode==DragMode.ReSizeBL || dragMode==DragMode.ReSizeBR) {
-			r.Height+=delta.Y;
-		}
-		if(Designer.GridEnabled) {
-			r=r.Quant(Designer.GridStep, Designer.GridStep);
-		}
-		r.Width=Math.Max(r.Width, 0);
-		r.Height=Math.Max(r.Height, 0);
-		return r;
-	}
-
-	/// <summary>
-	/// The originals go back to where the drag started and copies of them are placed where
-	/// they were dropped, under new names, then selected.
-	/// </summary>
-	private void CopyMovedControls() {
-		ArrayList copies=new ArrayList();
-		foreach(DictionaryEntry entry in oldLocations) {
-			ReportControl r=(ReportControl)entry.Key;
-			DOM.IContainerControl parent=r.Parent as DOM.IContainerControl;
-			if(parent==null || r.Location==(Vector)entry.Value) {
-				continue;
-			}
-			ReportControl copy=Designer.CopyControls(new ReportControl[] {r})[0];
-			copy.Location=r.Location;
-			r.Location=(Vector)entry.Value;
-			parent.Controls.Add(copy);
-			Designer.RenameControl(copy);
-			Designer.AddCommand(new AddCommand(copy, parent.Controls, parent.Controls.Count-1));
-			copies.Add(copy);
-		}
-		if(copies.Count>0) {
-			Selection.Select((ReportControl[])copies.ToArray(typeof(ReportControl)));
 		}
 	}
 
-	/// <summary>
-	/// Over a handle the cursor shows the resize direction, over a selected control it shows
-	/// a move.
-	/// </summary>
-	private void UpdateCursor(MouseModeArgs e) {
-		if(controlType!=null) {
-			return;
-		}
-		ReportControl control;
-		DragMode mode;
-		Vector point=ViewController.ScreenToPage(new Point(e.X, e.Y));
-		cursor=Cursors.Arrow;
-		if(Selection.IsControllerPoint(point, out control, out mode, 4/ScreenScale)) {
-			if(mode==DragMode.ReSizeL || mode==DragMode.ReSizeR) {
-				cursor=Cursors.SizeWE;
-			} else if(mode==DragMode.ReSizeT || mode==DragMode.ReSizeB) {
-				cursor=Cursors.SizeNS;
-			} else if(mode==DragMode.ReSizeTL || mode==DragMode.ReSizeBR) {
-				cursor=Cursors.SizeNWSE;
-			} else {
-				cursor=Cursors.SizeNESW;
-			}
-		} else {
-			control=ViewController.GetObjectAt(new Point(e.X, e.Y));
-			if(control!=null && Selection.Selection.Contains(control)) {
-				cursor=Cursors.SizeAll;
-			}
-		}
+	public override DesignerMouseMode Clone() {
+		// The clone keeps the control type and the designer.
+		return new SelectMouseMode() {Designer=Designer, controlType=this.controlType};
 	}
 }
 }
