@@ -204,7 +204,7 @@ namespace JalveVex.Reporting.Designer
 			// do nothing.
 			if (dragData != null && dragData is ReportDragData)
 			{
-				treeView.DoDragDrop((ReportDragData)dragData, DragDropEffects.Copy);
+				treeView.DoDragDrop(dragData, DragDropEffects.Copy);
 			}
 		}
 

@@ -63,7 +63,7 @@ internal partial class SelectMouseMode: DesignerMouseMode {
 			// Only controls lying wholly inside the lasso, compared in screen coordinates, are
 			// collected. Children of containers are visited even when the container itself is not
 			// contained.
-			if(this.boundRect.Contains((RectangleF)ViewController.ObjectBounds2Screen(r))) {
+			if(this.boundRect.Contains(ViewController.ObjectBounds2Screen(r))) {
 				controlList.Add(r);
 			}
 			if(r is JalveVex.Reporting.DOM.ContainerControl) {
@@ -91,7 +91,7 @@ internal partial class SelectMouseMode: DesignerMouseMode {
 				if(!(rr is JalveVex.Reporting.DOM.Page)) {
 					VectorRect r=ViewController.ObjectBounds2Screen(rr);
 					using(HatchBrush br=new HatchBrush(HatchStyle.Percent25,Color.FromArgb(128,Color.Black),Color.FromArgb(128,Color.White))) {
-						e.Graphics.FillRectangle(br, (RectangleF)r);
+						e.Graphics.FillRectangle(br, r);
 					}
 					// Red guide lines run across the whole client area through each edge of every
 					// dragged control.
