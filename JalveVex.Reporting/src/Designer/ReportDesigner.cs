@@ -408,8 +408,7 @@ namespace JalveVex.Reporting.Designer
 		private void DocumentModified()
 		{
 			modified = true;
-			DesignerToolArgs args = Args(true);
-			UpdateView(args);
+			UpdateView(Args(true));
 		}
 
 		/// <summary>
