@@ -322,7 +322,7 @@ namespace JalveVex.Reporting.Designer {
 			get {
 				// The page fits, so a scrollbar is shown only when Height is 0 or less. Otherwise
 				// a scrollbar is always shown.
-				return this.ClientSize.Height - 4 >= this.VisibleAreaSizeToScreen.Height? this.ClientSize.Height <= 0: true;
+				return this.ClientSize.Height - MinMargin >= this.VisibleAreaSizeToScreen.Height? this.ClientSize.Height <= 0: true;
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace JalveVex.Reporting.Designer {
 		override public float VScrollBarPosition {
 			get {
 				// Clamped at zero because the origin can sit above 4 after centering.
-				return this.VScrollBarActive? Math.Max((4 - this.Origin.Y) * GetVScrollK(), 0): 0;
+				return this.VScrollBarActive? Math.Max((MinMargin - this.Origin.Y) * GetVScrollK(), 0): 0;
 			}
 			set {
 				if(this.VScrollBarActive) {
@@ -366,7 +366,7 @@ namespace JalveVex.Reporting.Designer {
 					if(value > this.VScrollBarMaximum) {
 						value = this.VScrollBarMaximum;
 					}
-					this.Origin = new JalveVex.Basics.Drawing.Vector(this.Origin.X, 4 - value / GetVScrollK());
+					this.Origin = new JalveVex.Basics.Drawing.Vector(this.Origin.X, MinMargin - value / GetVScrollK());
 				}
 			}
 		}
@@ -384,17 +384,17 @@ namespace JalveVex.Reporting.Designer {
 				// up
 				if(flag) {
 					// if we are at the top, go to the beginning
-					if(this.Origin.Y < 4) {
+					if(this.Origin.Y < MinMargin) {
 						// Moves the view by one screen height divided by step. For example, a
 						// 600-pixel client with step 8 moves 75 pixels, but no further than PageHome.
-						this.Origin = new Vector(this.Origin.X, Math.Min(this.Origin.Y + this.ClientSize.Height / step, 4));
+						this.Origin = new Vector(this.Origin.X, Math.Min(this.Origin.Y + this.ClientSize.Height / step, MinMargin));
 					} else {
 						this.PageHome();
 					}
 				} else {
 					// if we are at the bottom, go to the end
-					if(this.Origin.Y + 4 > this.ClientSize.Height - this.VisibleAreaSizeToScreen.Height) {
-						this.Origin = new Vector(this.Origin.X, Math.Max(this.Origin.Y - this.ClientSize.Height / step, this.ClientSize.Height - 4 - this.VisibleAreaSizeToScreen.Height));
+					if(this.Origin.Y + MinMargin > this.ClientSize.Height - this.VisibleAreaSizeToScreen.Height) {
+						this.Origin = new Vector(this.Origin.X, Math.Max(this.Origin.Y - this.ClientSize.Height / step, this.ClientSize.Height - MinMargin - this.VisibleAreaSizeToScreen.Height));
 					} else {
 						this.PageEnd();
 					}
@@ -414,11 +414,11 @@ namespace JalveVex.Reporting.Designer {
 
 		override public void PageHome() {
 			// A y of 4 keeps the 4-pixel top gap that CalculateOrigin also uses.
-			this.Origin = new Vector(this.Origin.X, 4);
+			this.Origin = new Vector(this.Origin.X, MinMargin);
 		}
 
 		override public void PageEnd() {
-			this.Origin = new Vector(this.Origin.X, this.ClientSize.Height - 4 - this.VisibleAreaSizeToScreen.Height);
+			this.Origin = new Vector(this.Origin.X, this.ClientSize.Height - MinMargin - this.VisibleAreaSizeToScreen.Height);
 		}
 
 		/// <summary>
@@ -427,7 +427,7 @@ namespace JalveVex.Reporting.Designer {
 		/// <param name="upDownFlag">Direction up -- true, down -- false.</param>
 		override public void MouseWheel(bool upDownFlag) {
 			// The mouse wheel moves an eighth of the client height per notch.
-			PageScroll(upDownFlag, 8);
+			PageScroll(upDownFlag, WheelStep);
 		}
 
 
